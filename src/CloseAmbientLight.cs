@@ -1,0 +1,7 @@
+/// <summary>
+/// Declares nothing of its own; all behaviour comes from ShowHideObject.
+/// </summary>
+public class CloseAmbientLight : ShowHideObject
+{
+
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty sample component with no behaviour.
+/// </summary>
+public class DrawLine : MonoBehaviour {
+}

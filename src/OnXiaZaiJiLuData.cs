@@ -1,0 +1,11 @@
+/// <summary>
+/// create_time is a string here, unlike the int createtime used elsewhere.
+/// </summary>
+public struct OnXiaZaiJiLuData
+{
+    public string create_time;
+    public string name;
+    public int product_id;
+    public string load_url;
+    public string load_pwd;
+}

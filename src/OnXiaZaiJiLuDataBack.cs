@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// data stays null until it is assigned.
+/// </summary>
+public struct OnXiaZaiJiLuDataBack
+{
+    public int code;
+    public string msg;
+    public List<OnXiaZaiJiLuData> data;
+}

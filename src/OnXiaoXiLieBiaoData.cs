@@ -1,0 +1,16 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// type and both timestamps are ints; image may be an empty string.
+/// </summary>
+[Serializable]
+public struct OnXiaoXiLieBiaoData{
+    public int id;
+    public string content;
+    public int type;
+    public int createtime;
+    public string image;
+    public int updatetime;
+    public string gan_sha;
+}

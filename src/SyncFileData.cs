@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// data stays null until it is assigned.
+/// </summary>
+public struct SyncFileData
+{
+    public int code;
+    public string msg;
+    public List<OneSyncFileData> data;
+}
