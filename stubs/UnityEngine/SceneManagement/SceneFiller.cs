@@ -1,0 +1,109 @@
+// Engine stand-in: does what a scene file does. Fills the serialized fields of the components a declared scene holds
+// with plain new objects named after the field (a child with the component for a component field, the scene's
+// one instance for a project type it already holds, a blank placeholder for art), and serialized plain fields
+// (strings, lists, arrays, UnityEvents and other serializable classes) as Unity's deserializer leaves them: never null.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+namespace UnityEngine.SceneManagement
+{
+	public static class SceneFiller
+	{
+		/// <summary> Objects of these types start inactive, as the scene leaves its panels until the code shows them. </summary>
+		public static Func<Type, bool> StartsHidden = t => false;
+		/// <summary> How many elements an array or list field of objects gets (default none). </summary>
+		public static Func<FieldInfo, int> ElementCount = f => 0;
+		/// <summary> Called after a component's fields are filled, for what a scene sets beyond plain objects. </summary>
+		public static Action<Component> Filled = c => { };
+
+		static readonly Dictionary<Type, Component> shared = new Dictionary<Type, Component>();
+		static readonly HashSet<Component> done = new HashSet<Component>();
+
+		internal static void FillScene(Scene scene)
+		{
+			shared.Clear();
+			done.Clear();
+			List<Component> all = SceneManager.AllScenes().SelectMany(s => s.GetRootGameObjects())
+				.SelectMany(r => r.GetComponentsInChildren<Component>(true)).ToList();
+			foreach (Component c in all) if (IsShared(c.GetType()) && !shared.ContainsKey(c.GetType())) shared[c.GetType()] = c;
+			foreach (Component c in scene.GetRootGameObjects().SelectMany(r => r.GetComponentsInChildren<Component>(true)).ToArray()) Fill(c);
+		}
+
+		static bool IsShared(Type t) { return string.IsNullOrEmpty(t.Namespace) && t.Assembly != typeof(Object).Assembly; }
+
+		public static IEnumerable<FieldInfo> SerializedFields(Type type)
+		{
+			for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && !f.IsInitOnly) yield return f;
+		}
+
+		static void Fill(Component c)
+		{
+			if (!done.Add(c) || c.GetType().Assembly == typeof(Object).Assembly) return;
+			foreach (FieldInfo f in SerializedFields(c.GetType()))
+			{
+				object value = f.GetValue(c);
+				if (value is Object o ? (bool)o : value != null && !(value is IList l && l.Count == 0 && ElementCount(f) > 0)) continue;
+				object made = Make(f.FieldType, f.Name, c.transform, f);
+				if (made != null) f.SetValue(c, made);
+			}
+			Filled(c);
+		}
+
+		static object Make(Type type, string name, Transform parent, FieldInfo f)
+		{
+			if (type == typeof(string)) return "";
+			if (type.IsArray)
+			{
+				Type e = type.GetElementType();
+				int n = typeof(Object).IsAssignableFrom(e) ? ElementCount(f) : 0;
+				Array a = Array.CreateInstance(e, n);
+				for (int i = 0; i < n; i++) a.SetValue(Make(e, name + i, parent, null), i);
+				return a;
+			}
+			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+			{
+				Type e = type.GetGenericArguments()[0];
+				IList list = (IList)Activator.CreateInstance(type);
+				int n = typeof(Object).IsAssignableFrom(e) ? ElementCount(f) : 0;
+				for (int i = 0; i < n; i++) list.Add(Make(e, name + i, parent, null));
+				return list;
+			}
+			if (type == typeof(GameObject)) return Child(name, parent).gameObject;
+			if (type == typeof(Transform) || type == typeof(RectTransform)) return Child(name, parent);
+			if (typeof(Component).IsAssignableFrom(type))
+			{
+				if (type.IsAbstract) return null;
+				if (shared.TryGetValue(type, out Component existing)) return existing;
+				Transform t = Child(name, parent);
+				Component made = t.gameObject.AddComponent(type);
+				if (IsShared(type)) shared[type] = made;
+				if (StartsHidden(type)) t.gameObject.SetActive(false);
+				Fill(made);
+				return made;
+			}
+			if (typeof(Object).IsAssignableFrom(type))
+			{
+				if (type.IsAbstract || type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) return null;
+				Object art = (Object)Activator.CreateInstance(type, true);
+				art.name = name;
+				return art;
+			}
+			if (type.IsClass && !type.IsAbstract && type.IsSerializable && !typeof(Delegate).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
+				return Activator.CreateInstance(type);
+			return null;
+		}
+
+		static Transform Child(string name, Transform parent)
+		{
+			GameObject go = new GameObject(name);
+			go.transform.SetParent(parent, false);
+			return go.transform;
+		}
+	}
+}
