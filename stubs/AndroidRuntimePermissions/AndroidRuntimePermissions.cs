@@ -1,0 +1,9 @@
+// Stand-in for the AndroidRuntimePermissions plugin: every permission asked for is granted.
+using System.Linq;
+
+public static class AndroidRuntimePermissions
+{
+	public enum Permission { Denied = 0, Granted = 1, ShouldAsk = 2 }
+
+	public static Permission[] RequestPermissions(params string[] permissions) { return permissions.Select(p => Permission.Granted).ToArray(); }
+}

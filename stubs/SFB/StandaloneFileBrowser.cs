@@ -1,0 +1,34 @@
+// Stand-in for the StandaloneFileBrowser asset (SFB): dialogs answer from the setting UNITY_STANDIN_PICK (paths split by Path.PathSeparator; unset or empty = cancelled).
+using System;
+using System.IO;
+using System.Linq;
+
+namespace SFB
+{
+	public struct ExtensionFilter
+	{
+		public string Name;
+		public string[] Extensions;
+
+		public ExtensionFilter(string filterName, params string[] filterExtensions)
+		{
+			Name = filterName;
+			Extensions = filterExtensions;
+		}
+	}
+
+	public static class StandaloneFileBrowser
+	{
+		static string[] Picked(bool multiselect)
+		{
+			string[] paths = (Environment.GetEnvironmentVariable("UNITY_STANDIN_PICK") ?? "").Split(Path.PathSeparator, StringSplitOptions.RemoveEmptyEntries);
+			return multiselect ? paths : paths.Take(1).ToArray();
+		}
+
+		public static string[] OpenFilePanel(string title, string directory, ExtensionFilter[] extensions, bool multiselect) { return Picked(multiselect); }
+
+		public static string[] OpenFolderPanel(string title, string directory, bool multiselect) { return Picked(multiselect); }
+
+		public static string SaveFilePanel(string title, string directory, string defaultName, ExtensionFilter[] extensions) { return Picked(false).FirstOrDefault() ?? ""; }
+	}
+}

@@ -1,0 +1,17 @@
+// Stand-in for the SimpleDiskUtils plugin: free space of the disk holding Application.persistentDataPath, in MB.
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+namespace SimpleDiskUtils
+{
+	public static class DiskUtils
+	{
+		public static int CheckAvailableSpace(bool isExternalStorage = true)
+		{
+			string path = Path.GetFullPath(Application.persistentDataPath);
+			DriveInfo drive = DriveInfo.GetDrives().Where(d => path.StartsWith(d.RootDirectory.FullName)).OrderByDescending(d => d.RootDirectory.FullName.Length).First();
+			return (int)(drive.AvailableFreeSpace / (1024 * 1024));
+		}
+	}
+}
