@@ -1,4 +1,3 @@
-using System.Runtime.Remoting.Messaging;
 
 /// <summary>
 /// Each usage count sits next to its limit: useNum with vip1_max_load_num, and useMonthNum with

@@ -1,4 +1,3 @@
-using System.Runtime.Remoting.Messaging;
 
 /// <summary>
 /// data is a struct, so an empty reply reads as zero usage.

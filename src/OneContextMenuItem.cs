@@ -1,4 +1,3 @@
-using BaseClassForUnity;
 using UnityEngine.UI;
 using XLua;
 [Hotfix]

@@ -1,11 +1,9 @@
-using DataType;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Networking;
 using XLua;
-using static LLFramework.FormMgr;
 
 /// <summary>
 /// 一个场景的数据

@@ -8,7 +8,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using UFrame;
 using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.Events;

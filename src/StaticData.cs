@@ -1,4 +1,3 @@
-using HWJZ;
 using UnityEngine;
 
 /// <summary>

@@ -7,7 +7,6 @@ using UnityEngine.EventSystems;
 using HighlightingSystem;
 using XLua;
 using LitJson;
-using EventSystem;
 using UnityEngine.Video;
 using TMPro;
 

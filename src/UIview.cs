@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System;
 using UnityEngine.UI;
-using OA;
 
 /// <summary>
 /// Catalogue panel that fills the active scrolling view with one item per product, filtered by

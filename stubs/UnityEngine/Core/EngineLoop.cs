@@ -192,12 +192,12 @@ namespace UnityEngine
 			foreach (Behaviour b in behaviours.ToArray())
 				if (!b.destroyed && b.isActiveAndEnabled && started.Contains(b)) Call(b, "LateUpdate");
 			RunCoroutines(true);
+			SceneManagement.SceneManager.FinishPending();
 			foreach (var d in pendingDestroy.Where(d => d.at <= Time.time).ToArray())
 			{
 				pendingDestroy.Remove(d);
 				DestroyNow(d.obj);
 			}
-			SceneManagement.SceneManager.FinishPending();
 		}
 		static void RunInvokes(MonoBehaviour mb)
 		{

@@ -1,0 +1,68 @@
+// The host's part that scene files play in Unity: which root objects each scene holds. Types are named as strings so
+// that a scene declares what is in the build; the stand-in fills each component's serialized fields when it loads.
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace StartProgram
+{
+	public static class Scenes
+	{
+		public const string First = "StartMobileHorizontal";
+
+		static readonly string[] persistent =
+		{
+			"DontDestroyOnLoadObject", "UserInfo", "NetProbably", "GameManager", "DiversionRate", "SceneLoadManager",
+			"AddressData", "PauseCheckResetLogin", "Interaction", "DeviceModel", "GraphicsDevice", "PermissionsManager",
+			"InputManager", "HotUpdate", "NotificationManager", "DownFileManager", "ShuiYinStyleManager",
+			"VersionController", "AssetsPath", "AssetLoad", "CheckSrollRect", "FirstSceneText",
+		};
+
+		public static void Declare()
+		{
+			Type panel = Find("APanelUniversal"), panelOnEnable = Find("APanelUniversalOnEnable");
+			SceneFiller.StartsHidden = t => panel.IsAssignableFrom(t) || panelOnEnable.IsAssignableFrom(t);
+			SceneManager.Declare("StartMobileHorizontal", Start);
+			SceneManager.Declare("StartMobileVertical", Start);
+			SceneManager.Declare("MainMobile", () =>
+			{
+				Root("CanvasSpaceOverlay", "Canvas", "CanvasScaler", "CanvasSpaceOverlay");
+				Root("CanvasSpaceCamera", "Canvas", "CanvasSpaceCamera");
+				Root("OpenScene", "OpenScene");
+				Root("ParticleHua", "ParticleHua");
+				Root("SceneSwitch", "SceneSwitch");
+				Root("Main Camera", "Camera").tag = "MainCamera";
+			});
+			SceneManager.Declare("Design", () =>
+			{
+				Root("CanvasDesign", "Canvas", "CanvasScaler", "CanvasDesign");
+				Root("DesignSceneManager", "DesignSceneManager", "TopUI", "UIView", "UIRight", "UILeft", "ShowLine", "Lock",
+					"UIManager", "QuickSet", "DealWithTheQuickSet", "DeleteAllUI", "AllDats", "StaticData", "BrushManager",
+					"FloatWindows", "MoveTopView");
+			});
+		}
+
+		static void Start()
+		{
+			GameObject keep = Root("DontDestroyOnLoadObject", persistent);
+			Root("CanvasShow", "Canvas", "CanvasScaler", "CanvasShow").transform.SetParent(keep.transform, false);
+			Root("ButtomParticle", "ButtomParticle").transform.SetParent(keep.transform, false);
+			Root("IngameDebugConsole", "Canvas", "DebugManager").transform.SetParent(keep.transform, false);
+			Root("CanvasStart", "Canvas", "CanvasScaler", "CanvasStart");
+		}
+
+		/// <summary> A root object with the components of those names that are in the build. </summary>
+		public static GameObject Root(string name, params string[] types)
+		{
+			GameObject go = new GameObject(name);
+			foreach (Type t in types.Select(Find).Where(t => t != null)) go.AddComponent(t);
+			return go;
+		}
+
+		public static Type Find(string name)
+		{
+			return Type.GetType(name + ", Assembly-CSharp") ?? typeof(GameObject).Assembly.GetTypes().FirstOrDefault(t => t.Name == name);
+		}
+	}
+}

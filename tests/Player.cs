@@ -1,0 +1,39 @@
+// Test helper: a fresh player for each test, as a person starts the program: own data folder, the backend stand-in on
+// loopback, the scenes declared and the first one loaded.
+using System;
+using System.IO;
+using StartProgram;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public sealed class Player : IDisposable
+{
+	public readonly Backend.Server Backend;
+	public readonly string DataDir;
+
+	public Player()
+	{
+		DataDir = Path.Combine(Path.GetTempPath(), "standin-test-" + Guid.NewGuid().ToString("N"));
+		Environment.SetEnvironmentVariable("UNITY_STANDIN_DATA", DataDir);
+		Backend = global::Backend.Server.Start(0, null, Path.Combine(DataDir, "files"));
+		Environment.SetEnvironmentVariable("UNITY_STANDIN_BACKEND", "http://127.0.0.1:" + Backend.Port);
+		EngineLoop.Reset();
+		PlayerPrefs.Reload();
+		Scenes.Declare();
+		SceneManager.LoadScene(Scenes.First);
+		EngineLoop.RunFrames(2);
+	}
+
+	public static GameObject At(string path) { return Program.Find(path); }
+	public static bool Until(Func<bool> condition) { return EngineLoop.RunUntil(condition); }
+
+	public void Dispose()
+	{
+		EngineLoop.Reset();
+		Backend.Stop();
+		try { Directory.Delete(DataDir, true); } catch (IOException) { }
+	}
+}
