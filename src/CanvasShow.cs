@@ -17,7 +17,7 @@ public class CanvasShow : ASingletonObject<CanvasShow>
     /// <summary>
     /// Hides the waiting panel before the QR code is shown, so only the support panel is visible.
     /// </summary>
-    public void OnShenHe(DataManager.OnGetQuDaoErWeiMaDataBack o)
+    public void OnShenHe(OnGetQuDaoErWeiMaDataBack o)
     {
         panelWait.Hide();
         panelLianXiKeFu.OnGetQuDaoErWeiMa(o);

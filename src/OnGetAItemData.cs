@@ -8,4 +8,5 @@ public struct OnGetAItemData
     public string title;
     public string name;
     public int createtime;
+    public string PictureUrl;
 }

@@ -13,4 +13,8 @@ public struct OnXiaoXiLieBiaoData{
     public string image;
     public int updatetime;
     public string gan_sha;
+    public string title;
+    public string type_name;
+    public string create_time;
+    public string category;
 }

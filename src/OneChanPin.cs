@@ -90,6 +90,7 @@ public class OneChanPin
 
     public string mac_dat_url;
     public string imploded_mac_dat;
+    public string url5;
 
 
     /// <summary>

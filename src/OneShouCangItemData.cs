@@ -6,4 +6,5 @@ public struct OneShouCangItemData
     public int id;
     public int user_id;
     public string name;
+    public int num;
 }

@@ -14,4 +14,5 @@ public struct OneSyncFileData
     public string folder;
     public string url_load;
     public bool isNewUp;
+    public string key;
 }

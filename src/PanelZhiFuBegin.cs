@@ -364,8 +364,7 @@ public class PanelZhiFuBegin : APanelUniversal
                                                     );
                                                 })
                                         );
-                                    },
-                                    string.Empty)
+                                    })
                             );
                         }, string.Empty)
                 );
@@ -599,8 +598,7 @@ public class PanelZhiFuBegin : APanelUniversal
                                                     );
                                                 })
                                         );
-                                    },
-                                    string.Empty)
+                                    })
                             );
                         }, string.Empty)
                 );
@@ -630,7 +628,7 @@ public class PanelZhiFuBegin : APanelUniversal
 
                     if (isOk == false)
                         yield return ASingletonObject<NetProbably>.Instance.LingQuYouHuiQuan(o.data[i].id.ToString(),
-                            ASingletonObject<UserInfo>.Instance.userId);
+                            ASingletonObject<UserInfo>.Instance.userId, s => { });
                 }
                 ASingletonObject<CanvasSpaceOverlay>.Instance.panelZhiFu.panelZhiFuLingQuOk.Init(o);
                 break;

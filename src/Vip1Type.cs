@@ -7,5 +7,6 @@ public enum Vip1Type
 {
     None=-1,
     普通会员,
-    超级VIP
+    超级VIP,
+    免费VIP
 }

@@ -6,5 +6,8 @@ public enum VipType
     None=-1,
     普通会员,
     超级VIP,
-    普通VIP
+    普通VIP,
+    普通用户,
+    未开通,
+    体验VIP
 }
