@@ -220,6 +220,11 @@ public class CanvasSpaceOverlay : ASingletonObject<CanvasSpaceOverlay>
     /// </summary>
     public PanelXianZhiChaKan panelXianZhiChaKan;
 
+    public PanelGaoQingTuShow panelGaoQingTuShow;
+
+    /// <summary> 没有正在执行的委托时为 true，读取场景前等待 </summary>
+    public bool IsHaveDelegate = true;
+
     /// <summary>
     /// 打开支付界面
     /// </summary>
