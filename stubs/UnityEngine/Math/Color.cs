@@ -52,6 +52,8 @@ namespace UnityEngine
 		}
 
 		// Unity compares colours as Vector4s: equal when the squared distance is under 1e-10.
+		public static Color operator *(Color a, float b) => new Color(a.r * b, a.g * b, a.b * b, a.a * b);
+		public static Color operator *(Color a, Color b) => new Color(a.r * b.r, a.g * b.g, a.b * b.b, a.a * b.a);
 		public static bool operator ==(Color x, Color y) => (x.r - y.r) * (x.r - y.r) + (x.g - y.g) * (x.g - y.g) + (x.b - y.b) * (x.b - y.b) + (x.a - y.a) * (x.a - y.a) < 9.99999944E-11f;
 		public static bool operator !=(Color x, Color y) => !(x == y);
 		public static implicit operator Color(Vector4 v) => new Color(v.x, v.y, v.z, v.w);
