@@ -12,5 +12,8 @@ namespace UnityEngine
 			this.b = b;
 			this.a = a;
 		}
+
+		public static implicit operator Color32(Color c) => new Color32(To(c.r), To(c.g), To(c.b), To(c.a));
+		static byte To(float f) => (byte)System.Math.Round(Mathf.Clamp01(f) * 255f);
 	}
 }
