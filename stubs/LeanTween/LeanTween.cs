@@ -107,6 +107,7 @@ public static class LeanTween
 	{
 		if (runner == null)
 		{
+			tweens.Clear();
 			runner = new GameObject("~LeanTween");
 			runner.AddComponent<Runner>();
 			UnityEngine.Object.DontDestroyOnLoad(runner);
