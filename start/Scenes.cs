@@ -4,6 +4,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 namespace StartProgram
 {
@@ -19,10 +20,19 @@ namespace StartProgram
 			"VersionController", "AssetsPath", "AssetLoad", "CheckSrollRect", "FirstSceneText",
 		};
 
+		/// <summary> The panels a scene shows from the start; every other panel waits until the code shows it. </summary>
+		static readonly string[] shownAtStart = { "PanelLogin", "PanelMainMenu", "PanelDesign", "PanelDesignTop", "PanelDesignLeft", "PanelDesignRight" };
+
 		public static void Declare()
 		{
 			Type panel = Find("APanelUniversal"), panelOnEnable = Find("APanelUniversalOnEnable");
-			SceneFiller.StartsHidden = t => panel.IsAssignableFrom(t) || panelOnEnable.IsAssignableFrom(t);
+			SceneFiller.StartsHidden = t => (panel.IsAssignableFrom(t) || panelOnEnable.IsAssignableFrom(t)) && !shownAtStart.Contains(t.Name);
+			// As the scenes are made: a button carries its label, a panel its background image.
+			SceneFiller.Filled = c =>
+			{
+				if (c is Button && !c.GetComponent<Text>()) c.gameObject.AddComponent<Text>();
+				if ((panel.IsInstanceOfType(c) || panelOnEnable.IsInstanceOfType(c)) && !c.GetComponent<Graphic>()) c.gameObject.AddComponent<Image>();
+			};
 			SceneManager.Declare("StartMobileHorizontal", Start);
 			SceneManager.Declare("StartMobileVertical", Start);
 			SceneManager.Declare("MainMobile", () =>

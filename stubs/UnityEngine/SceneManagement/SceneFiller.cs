@@ -17,7 +17,7 @@ namespace UnityEngine.SceneManagement
 		public static Func<Type, bool> StartsHidden = t => false;
 		/// <summary> How many elements an array or list field of objects gets (default none). </summary>
 		public static Func<FieldInfo, int> ElementCount = f => 0;
-		/// <summary> Called after a component's fields are filled, for what a scene sets beyond plain objects. </summary>
+		/// <summary> Called for each component the scene holds once its fields are filled, for what a scene sets beyond plain objects. </summary>
 		public static Action<Component> Filled = c => { };
 
 		static readonly Dictionary<Type, Component> shared = new Dictionary<Type, Component>();
@@ -44,14 +44,15 @@ namespace UnityEngine.SceneManagement
 
 		static void Fill(Component c)
 		{
-			if (!done.Add(c) || c.GetType().Assembly == typeof(Object).Assembly) return;
-			foreach (FieldInfo f in SerializedFields(c.GetType()))
-			{
-				object value = f.GetValue(c);
-				if (value is Object o ? (bool)o : value != null && !(value is IList l && l.Count == 0 && ElementCount(f) > 0)) continue;
-				object made = Make(f.FieldType, f.Name, c.transform, f);
-				if (made != null) f.SetValue(c, made);
-			}
+			if (!done.Add(c)) return;
+			if (c.GetType().Assembly != typeof(Object).Assembly)
+				foreach (FieldInfo f in SerializedFields(c.GetType()))
+				{
+					object value = f.GetValue(c);
+					if (value is Object o ? (bool)o : value != null && !(value is IList l && l.Count == 0 && ElementCount(f) > 0)) continue;
+					object made = Make(f.FieldType, f.Name, c.transform, f);
+					if (made != null) f.SetValue(c, made);
+				}
 			Filled(c);
 		}
 
