@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine.UI's controls (engine stand-in): Selectable, Button, Toggle, ToggleGroup, Slider, InputField, Dropdown, ScrollRect.
-// Reset (sent when a component is added to a scene object) builds the children that the editor's UI menu gives each control.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -29,6 +28,7 @@ namespace UnityEngine.UI
 		public virtual void OnSelect(BaseEventData eventData) { }
 		public virtual void OnDeselect(BaseEventData eventData) { }
 
+		// Reset (sent as the editor does when a component is added to a scene object) builds what the editor's UI menu gives each control.
 		protected override void Reset() { m_TargetGraphic = GetComponent<Graphic>() ?? gameObject.AddComponent<Image>(); }
 		private protected T Child<T>(string name, Transform parent = null) where T : Component
 		{
