@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using RenderHeads.Media.AVProVideo;
 
 /// <summary>
 /// 欢迎界面

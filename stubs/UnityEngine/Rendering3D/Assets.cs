@@ -177,3 +177,8 @@ namespace UnityEngine
 		public byte[] bytes { get { return data; } }
 	}
 }
+
+namespace UnityEngine
+{
+	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+}

@@ -45,7 +45,8 @@ namespace UnityEngine.SceneManagement
 		static void Fill(Component c)
 		{
 			if (!done.Add(c)) return;
-			if (c.GetType().Assembly != typeof(Object).Assembly)
+			if (c.GetType().Assembly == typeof(Object).Assembly) EngineLoop.Call(c, "Reset");
+			else
 				foreach (FieldInfo f in SerializedFields(c.GetType()))
 				{
 					object value = f.GetValue(c);
