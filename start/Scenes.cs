@@ -17,7 +17,7 @@ namespace StartProgram
 			"DontDestroyOnLoadObject", "UserInfo", "NetProbably", "GameManager", "DiversionRate", "SceneLoadManager",
 			"AddressData", "PauseCheckResetLogin", "Interaction", "DeviceModel", "GraphicsDevice", "PermissionsManager",
 			"InputManager", "HotUpdate", "NotificationManager", "DownFileManager", "ShuiYinStyleManager",
-			"VersionController", "AssetsPath", "AssetLoad", "CheckSrollRect", "FirstSceneText",
+			"VersionController", "ToUpLoad.AssetBundle.AssetsPath", "AssetLoad", "CheckSrollRect", "FirstSceneText",
 		};
 
 		/// <summary> The panels a scene shows from the start; every other panel waits until the code shows it. </summary>
