@@ -42,6 +42,21 @@ public static class ExtensionMethod
             GameObject.Destroy(tra.GetChild(i).gameObject);
         }
     }
+    /// <summary>
+    /// 用贴图做材质：天空用全景天空盒，地板用标准材质；给了颜色就染色
+    /// </summary>
+    public static Material TextureToMaterial(this Texture tex, bool isSky, Color? color)
+    {
+        Material mat = new Material(Shader.Find(isSky ? "Skybox/Panoramic" : "Standard"));
+        mat.name = isSky ? "Skybox" : "Floor";
+        mat.mainTexture = tex;
+        if (color.HasValue)
+        {
+            mat.color = color.Value;
+        }
+        return mat;
+    }
+
     public static bool IsLastActiveGameObject(this GameObject obj)
     {
         // Only siblings after this one are checked; throws if the object has no parent.

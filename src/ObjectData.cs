@@ -63,6 +63,45 @@ public class ObjectData : ShowHideObject {
     /// </summary>
     public bool LightRandomCookie;
     public bool LightOnlyShow;
+
+    /// <summary>
+    /// 对应的产品
+    /// </summary>
+    public OneChanPin chanPin;
+    /// <summary>
+    /// 是否是当前选中的
+    /// </summary>
+    public bool isCurrern;
+    /// <summary>
+    /// 是否是复制出来的
+    /// </summary>
+    public bool isCopy;
+
+    /// <summary>
+    /// 换颜色：标了 ColorTag 的材质都换成这个颜色
+    /// </summary>
+    public void ChangeColor(Color col)
+    {
+        foreach (ColorTag colorTag in GetComponentsInChildren<ColorTag>(true))
+        {
+            foreach (Material mat in colorTag.mat)
+            {
+                if (mat)
+                {
+                    mat.color = col;
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// 一键布置时物体的类别
+    /// </summary>
+    public enum QuickSetType
+    {
+        None,
+        Road,
+    }
     /// <summary>
     /// Catalogue category of the item. Entries should be added at the end, since Unity stores enum
     /// fields as their numbers and reordering changes saved data.
@@ -133,7 +172,10 @@ public class ObjectData : ShowHideObject {
         Back_FinishedLow,
         Flower_GreenPlants,
         Flower_Petal,
-        ChengPinAnLi
+        ChengPinAnLi,
+        TwoDText,
+        Pic,
+        Movie
     }
 
     public enum SceneClass
@@ -172,6 +214,7 @@ public class ObjectData : ShowHideObject {
         Table,
         Chair,
         Other,
+        Office,
     }
 
     public enum LightClass

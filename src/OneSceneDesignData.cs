@@ -72,6 +72,14 @@ public class OneSceneDesignData
     /// </summary>
     public string carpetname;
     /// <summary>
+    /// 地毯的氛围色
+    /// </summary>
+    public Color carpetFenWeiColor = Color.white;
+    /// <summary>
+    /// 蓝天云彩材质的贴图偏移和缩放
+    /// </summary>
+    public MaterialSetWaterResult matSetWaterResult = new MaterialSetWaterResult();
+    /// <summary>
     /// 场景颜色
     /// </summary>
     public Color sceneColor;

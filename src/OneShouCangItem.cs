@@ -53,7 +53,7 @@ public class OneShouCangItem : ShowHideObject
                         ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("移动成功！");
                         // The list is closed only after panelKanTu2 has finished reloading, inside
                         // its callback.
-                        ASingletonObject<CanvasSpaceOverlay>.Instance.panelKanTu2.Init( () =>
+                        ASingletonObject<CanvasSpaceOverlay>.Instance.panelKanTu2.Init(null, () =>
                         {
                             //先把切换回团队切换菜单界面
                             //以保证在该窗口退出时再退出到主界面

@@ -14,6 +14,10 @@ public struct OpenData
     public Quaternion rotation;
     public string name;
     public string meshName;
+    /// <summary>
+    /// 立体文字的文字
+    /// </summary>
+    public string text;
     public string iconName;
 
     public ObjectData.MeshType type;

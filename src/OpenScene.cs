@@ -618,6 +618,26 @@ public class OpenScene : ShowHideObject
     }
 
 
+    /// <summary>
+    /// 清空打开过的方案：删除创建的物体和场景里的大物体，关闭
+    /// </summary>
+    public void CleatUpAllScene()
+    {
+        foreach (GameObject go in GameObject.FindGameObjectsWithTag(objTag))
+        {
+            Destroy(go);
+        }
+        GameObject mainScene = GameObject.Find("MainScene");
+        if (mainScene)
+        {
+            foreach (Transform child in mainScene.transform)
+            {
+                Destroy(child.gameObject);
+            }
+        }
+        Hide();
+    }
+
     public void SetLightShadow()
     {
         if (sceneDesignData.ifShadow)

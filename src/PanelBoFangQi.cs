@@ -219,7 +219,7 @@ public class PanelBoFangQi : APanelUniversal
     }
 
     /// <summary> 显示视频面板 </summary>
-    public void ShowVideo (PlayVideoMode mode, string video, bool isAutoPlay)
+    public void ShowVideo (PlayVideoMode mode, string video, bool isAutoPlay = true)
     {
         // The mode is stored first because the auto-hide, full-screen and close-button logic all
         // read it.

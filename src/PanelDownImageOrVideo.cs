@@ -6,6 +6,27 @@ public class PanelDownImageOrVideo : APanelUniversalOnEnable
 {
     public Text text;
     public Slider slider;
+    /// <summary>
+    /// 要下载的总个数
+    /// </summary>
+    public int allValue;
+    private int oneOK;
+    /// <summary>
+    /// 已完成的个数：更新进度条，全部完成后隐藏
+    /// </summary>
+    public int oneOKValue
+    {
+        get { return oneOK; }
+        set
+        {
+            oneOK = value;
+            slider.value = allValue == 0 ? 1 : (float)value / allValue;
+            if (value >= allValue)
+            {
+                Hide();
+            }
+        }
+    }
     public override void OnEnable()
     {
         base.OnEnable();

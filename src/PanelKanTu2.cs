@@ -528,6 +528,23 @@ public class PanelKanTu2 : APanelUniversalOnEnable
     }
 
     /// <summary>
+    /// 复位：停下还在进行的飞走动画
+    /// </summary>
+    public void ResetGaiWuPin()
+    {
+        LeanTween.cancel(gameObject);
+    }
+
+    /// <summary>
+    /// 飞走：缩小到看不见，开始时调用 onStart，飞完调用 onComplete
+    /// </summary>
+    public void DoFly(Action onStart, Action onComplete)
+    {
+        onStart();
+        LeanTween.scale(gameObject, Vector3.zero, 0.5f).setOnComplete(onComplete);
+    }
+
+    /// <summary>
     /// 这个还真不确定要不要分开写
     /// </summary>
     public void Init(string str = null, Action action = null)

@@ -30,6 +30,6 @@ public class PanelKanTuQuanPing : APanelUniversal
     {
         // Does not call base.Hide; closing goes through panelKanTu3 so it returns to the normal
         // viewer.
-        ASingletonObject<CanvasSpaceOverlay>.Instance.panelKanTu3.OnQuanPing(show: false);
+        ASingletonObject<CanvasSpaceOverlay>.Instance.panelKanTu3.OnQuanPing(false);
     }
 }

@@ -860,7 +860,7 @@ public class PanelLiCheng : APanelUniversal
     /// 加载好图
     /// </summary>
     /// <param name="img"></param>
-    public void SetShow3D(Texture img)
+    public void SetShow3D(Texture img = null)
     {
         ASingletonObject<CanvasSpaceOverlay>.Instance.panelKanTu2.transform.localScale =
             ASingletonObject<CanvasSpaceOverlay>.Instance.panelMain.transform.localScale =

@@ -15,6 +15,11 @@ public class PanelLoad3DShow : APanelUniversalOnEnable
 
     public Text textShuoMing;
 
+    /// <summary>
+    /// 正在加载的物品名
+    /// </summary>
+    public Text textLoadTile;
+
     public RectTransform quan;
 
     public override void OnEnable()

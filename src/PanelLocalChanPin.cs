@@ -991,7 +991,7 @@ public class PanelLocalChanPin : APanelUniversal
 			OneLocalImageOrVideoItem component = gameObject.GetComponent<OneLocalImageOrVideoItem>();
 			component.oneImageOrVideoUrl = ones[i];
 		}
-		StartCoroutine(ASingletonObject<DownFileManager>.Instance.DownImgs(ones, GetDeLegate: false, null, "file://"));
+		StartCoroutine(ASingletonObject<DownFileManager>.Instance.DownImgs(ones, false, null, "file://"));
 	}
 
 	/// <summary>

@@ -31,7 +31,7 @@ public class PanelSelect : APanelUniversalOnEnable
     /// <param name="no">不是的时候响应</param>
     /// <param name="yesText">是的时候按钮文本</param>
     /// <param name="noText">不是的时候按钮文本</param>
-    public void OnShow(string title, UnityAction yes, UnityAction no, string yesText = null, string noText = null, bool showOne = false)
+    public void OnShow(string title, UnityAction yes = null, UnityAction no = null, string yesText = null, string noText = null, bool showOne = false)
     {
         this.textTiShi.text = title;
         this.yes = yes;

@@ -7,7 +7,6 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using static C_PanelLoading;
 using static DesignSceneManager;
 
 public class PanelZhiNengSheJi : APanelUniversal

@@ -11,4 +11,5 @@ public class QuickSetObj : MonoBehaviour
     public List<GameObject> listpoint6;
     public List<GameObject> listpoint8;
     public List<GameObject> listpoint10;
+    public ObjectData.QuickSetType type;
 }
