@@ -6,7 +6,7 @@ using UnityEngine;
 /// Saved state of one placed object.
 /// </summary>
 [Serializable]
-public struct OpenData
+public class OpenData
 {
 
     public Vector3 pos;

@@ -1952,7 +1952,7 @@ public class OpenScene : ShowHideObject
                 {
                     ASingletonObject<CanvasShow>.Instance.panelTiShi.MoveToCenter();
                     ASingletonObject<CanvasShow>.Instance.panelTiShi.Show();
-                    ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("资源读取中...", ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide);
+                    ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("资源读取中...", actionOk: ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide);
                     yield return ww1;
                     ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide();
                 }
@@ -2072,7 +2072,7 @@ public class OpenScene : ShowHideObject
                         {
                             ASingletonObject<CanvasShow>.Instance.panelTiShi.MoveToCenter();
                             ASingletonObject<CanvasShow>.Instance.panelTiShi.Show();
-                            ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("资源读取中...", ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide);
+                            ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("资源读取中...", actionOk: ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide);
                             yield return ww2;
                             ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide();
                         }
@@ -2192,7 +2192,7 @@ public class OpenScene : ShowHideObject
                 {
                     ASingletonObject<CanvasShow>.Instance.panelTiShi.MoveToCenter();
                     ASingletonObject<CanvasShow>.Instance.panelTiShi.Show();
-                    ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("资源读取中...", ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide);
+                    ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("资源读取中...", actionOk: ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide);
                     yield return www;
                     ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide();
                 }
@@ -2340,7 +2340,7 @@ public class OpenScene : ShowHideObject
                 {
                     ASingletonObject<CanvasShow>.Instance.panelTiShi.MoveToCenter();
                     ASingletonObject<CanvasShow>.Instance.panelTiShi.Show();
-                    ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("资源读取中...", ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide);
+                    ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("资源读取中...", actionOk: ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide);
                     yield return ww;
                     ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide();
                 }

@@ -28,8 +28,8 @@ public class PanelSetGongSiMingChengAndShuiYin : APanelUniversal
         // Setting the slider value fires SetBgTouMingDu only if it differs from the current value,
         // so the call below also refreshes the label and image when the stored opacity equals the
         // slider's current value.
-        sliderShuiYinBeiJingA.value = ASingletonObject<ShuiYinStyleManager>.Instance.shuiYinStyle.bgTouMingDu;
-        SetBgTouMingDu(ASingletonObject<ShuiYinStyleManager>.Instance.shuiYinStyle.bgTouMingDu);
+        sliderShuiYinBeiJingA.value = (float)ASingletonObject<ShuiYinStyleManager>.Instance.shuiYinStyle.bgTouMingDu;
+        SetBgTouMingDu((float)ASingletonObject<ShuiYinStyleManager>.Instance.shuiYinStyle.bgTouMingDu);
         OnShowZiTi();
 
         // Starts from the name shown in the main title, so the edit box and preview always open

@@ -134,7 +134,7 @@ public class PanelVersion : APanelUniversalOnEnable
             }
             CanvasShow.Instance.panelTiShi.TiShi(string.Format("点击确定开始安装，完成后才能使用哦！"), "下载完成", () =>
             {
-                var actionSecond = new System.Action(() =>
+                var actionSecond = new UnityEngine.Events.UnityAction(() =>
                 {
                     Interaction.Instance.InstallApp(savePath);
                 });
