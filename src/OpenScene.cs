@@ -618,6 +618,26 @@ public class OpenScene : ShowHideObject
     }
 
 
+    /// <summary>
+    /// 清空打开过的方案：删除创建的物体和场景里的大物体，关闭
+    /// </summary>
+    public void CleatUpAllScene()
+    {
+        foreach (GameObject go in GameObject.FindGameObjectsWithTag(objTag))
+        {
+            Destroy(go);
+        }
+        GameObject mainScene = GameObject.Find("MainScene");
+        if (mainScene)
+        {
+            foreach (Transform child in mainScene.transform)
+            {
+                Destroy(child.gameObject);
+            }
+        }
+        Hide();
+    }
+
     public void SetLightShadow()
     {
         if (sceneDesignData.ifShadow)
@@ -1932,7 +1952,7 @@ public class OpenScene : ShowHideObject
                 {
                     ASingletonObject<CanvasShow>.Instance.panelTiShi.MoveToCenter();
                     ASingletonObject<CanvasShow>.Instance.panelTiShi.Show();
-                    ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("资源读取中...", ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide);
+                    ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("资源读取中...", actionOk: ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide);
                     yield return ww1;
                     ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide();
                 }
@@ -2052,7 +2072,7 @@ public class OpenScene : ShowHideObject
                         {
                             ASingletonObject<CanvasShow>.Instance.panelTiShi.MoveToCenter();
                             ASingletonObject<CanvasShow>.Instance.panelTiShi.Show();
-                            ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("资源读取中...", ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide);
+                            ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("资源读取中...", actionOk: ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide);
                             yield return ww2;
                             ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide();
                         }
@@ -2172,7 +2192,7 @@ public class OpenScene : ShowHideObject
                 {
                     ASingletonObject<CanvasShow>.Instance.panelTiShi.MoveToCenter();
                     ASingletonObject<CanvasShow>.Instance.panelTiShi.Show();
-                    ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("资源读取中...", ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide);
+                    ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("资源读取中...", actionOk: ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide);
                     yield return www;
                     ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide();
                 }
@@ -2320,7 +2340,7 @@ public class OpenScene : ShowHideObject
                 {
                     ASingletonObject<CanvasShow>.Instance.panelTiShi.MoveToCenter();
                     ASingletonObject<CanvasShow>.Instance.panelTiShi.Show();
-                    ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("资源读取中...", ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide);
+                    ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("资源读取中...", actionOk: ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide);
                     yield return ww;
                     ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide();
                 }
