@@ -4,7 +4,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using ZXing;
 using ZXing.Common;
-using SuperScrollView;
 using System.Linq;
 using LitJson;
 using XLua;

@@ -14,7 +14,6 @@ using UnityEngine.Events;
 using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityStandardAssets.ImageEffects;
 
 /// <summary>
 /// 每一个场景启动后的三次界面（通过小图按钮启动）

@@ -4,6 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using XLua;
+using RenderHeads.Media.AVProVideo;
 
 /// <summary>
 /// h获取公告通知
