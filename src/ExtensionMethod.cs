@@ -57,6 +57,15 @@ public static class ExtensionMethod
         return mat;
     }
 
+    /// <summary>
+    /// 字符串转整数，不是数字时为 0
+    /// </summary>
+    public static int AsInt(this string s)
+    {
+        int.TryParse(s, out int i);
+        return i;
+    }
+
     public static bool IsLastActiveGameObject(this GameObject obj)
     {
         // Only siblings after this one are checked; throws if the object has no parent.
