@@ -102,6 +102,7 @@ public class ObjectData : ShowHideObject {
         None,
         Road,
     }
+
     /// <summary>
     /// Catalogue category of the item. Entries should be added at the end, since Unity stores enum
     /// fields as their numbers and reordering changes saved data.
