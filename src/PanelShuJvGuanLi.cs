@@ -134,7 +134,7 @@ public class PanelShuJvGuanLi : APanelUniversal
     /// </summary>
     public static void CreateZipFiles(string sourceFilePath, ZipOutputStream zipStream, int subIndex)
     {
-        ICSharpCode.SharpZipLib.Checksums.Crc32 crc = new ICSharpCode.SharpZipLib.Checksums.Crc32();
+        ICSharpCode.SharpZipLib.Checksum.Crc32 crc = new ICSharpCode.SharpZipLib.Checksum.Crc32();
         string[] fileSystemEntries = Directory.GetFileSystemEntries(sourceFilePath);
         foreach (string text in fileSystemEntries)
         {

@@ -61,7 +61,7 @@ namespace UnityEngine
 			return true;
 		}
 
-		public byte[] EncodeToPNG()
+		byte[] TopDownRgba()
 		{
 			byte[] b = new byte[width * height * 4];
 			for (int y = 0; y < height; y++)
@@ -71,8 +71,20 @@ namespace UnityEngine
 					int i = (y * width + x) * 4;
 					b[i] = c.r; b[i + 1] = c.g; b[i + 2] = c.b; b[i + 3] = c.a;
 				}
+			return b;
+		}
+
+		public byte[] EncodeToPNG()
+		{
 			using MemoryStream ms = new MemoryStream();
-			new StbImageWriteSharp.ImageWriter().WritePng(b, width, height, StbImageWriteSharp.ColorComponents.RedGreenBlueAlpha, ms);
+			new StbImageWriteSharp.ImageWriter().WritePng(TopDownRgba(), width, height, StbImageWriteSharp.ColorComponents.RedGreenBlueAlpha, ms);
+			return ms.ToArray();
+		}
+
+		public byte[] EncodeToJPG(int quality = 75)
+		{
+			using MemoryStream ms = new MemoryStream();
+			new StbImageWriteSharp.ImageWriter().WriteJpg(TopDownRgba(), width, height, StbImageWriteSharp.ColorComponents.RedGreenBlueAlpha, ms, quality);
 			return ms.ToArray();
 		}
 	}

@@ -14,6 +14,11 @@ namespace UnityEngine
 	}
 }
 
+namespace UnityEngine
+{
+	public sealed class CanvasRenderer : Component { }
+}
+
 namespace UnityEngine.UI
 {
 	public abstract class Graphic : UIBehaviour
