@@ -59,4 +59,21 @@ public class DescriptionOfAProduct
     public List<string> zan_men_bai_and;
     public List<string> zan_men_bai_mac;
     public List<string> zan_men_bai_ios;
+    public string productId;
+    public bool ifshoucang;
+    public bool ifDownload;
+    public string mobileest;
+    public OneSpecificationData product_sur;
+    public string color_name;
+    public string asset_name;
+    public string logo;
+    public string content;
+    public List<Product_Hot> product_hot;
+    public List<Collect_Category_List> collect_category_list;
+    public bool ifStatus;
+    public string cid;
+    public string yushou;
+    public string yushou_price;
+    public string personal;
+    public string specialFor;
 }

@@ -1,11 +1,9 @@
-using DataType;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Networking;
 using XLua;
-using static LLFramework.FormMgr;
 
 /// <summary>
 /// 一个场景的数据
@@ -73,6 +71,14 @@ public class OneSceneDesignData
     /// 地毯
     /// </summary>
     public string carpetname;
+    /// <summary>
+    /// 地毯的氛围色
+    /// </summary>
+    public Color carpetFenWeiColor = Color.white;
+    /// <summary>
+    /// 蓝天云彩材质的贴图偏移和缩放
+    /// </summary>
+    public MaterialSetWaterResult matSetWaterResult = new MaterialSetWaterResult();
     /// <summary>
     /// 场景颜色
     /// </summary>

@@ -8,14 +8,12 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using UFrame;
 using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.Events;
 using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityStandardAssets.ImageEffects;
 
 /// <summary>
 /// 每一个场景启动后的三次界面（通过小图按钮启动）
@@ -861,7 +859,7 @@ public class PanelLiCheng : APanelUniversal
     /// 加载好图
     /// </summary>
     /// <param name="img"></param>
-    public void SetShow3D(Texture img)
+    public void SetShow3D(Texture img = null)
     {
         ASingletonObject<CanvasSpaceOverlay>.Instance.panelKanTu2.transform.localScale =
             ASingletonObject<CanvasSpaceOverlay>.Instance.panelMain.transform.localScale =

@@ -4,10 +4,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using HighlightingSystem;
 using XLua;
 using LitJson;
-using EventSystem;
 using UnityEngine.Video;
 using TMPro;
 
