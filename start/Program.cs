@@ -52,11 +52,17 @@ namespace StartProgram
 			return 0;
 		}
 
-		public static void Run(string line)
+		static void Run(string line)
+		{
+			try { Do(line); }
+			catch (Exception e) { Console.WriteLine("! " + e.Message); }
+		}
+
+		/// <summary> Carries out one screen command. </summary>
+		public static void Do(string line)
 		{
 			string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
 			if (parts.Length == 0) return;
-			try
 			{
 				switch (parts[0])
 				{
@@ -74,7 +80,6 @@ namespace StartProgram
 					default: Console.WriteLine("unknown command: " + parts[0]); break;
 				}
 			}
-			catch (Exception e) { Console.WriteLine("! " + e.Message); }
 		}
 
 		/// <summary> The active object at a path such as CanvasStart/panelLogin/btnLogin. </summary>

@@ -28,6 +28,9 @@ public sealed class Player : IDisposable
 	}
 
 	public static GameObject At(string path) { return Program.Find(path); }
+	/// <summary> What a person does: act on the screen, then the next frame is drawn. </summary>
+	public static void Click(string path) { Program.Do("click " + path); EngineLoop.Frame(); }
+	public static void Type(string path, string text) { Program.Do("type " + path + " " + text); EngineLoop.Frame(); }
 	public static bool Until(Func<bool> condition) { return EngineLoop.RunUntil(condition); }
 
 	public void Dispose()
