@@ -132,7 +132,7 @@ public partial class NetProbably : ASingletonObject<NetProbably>
         string error = www.error;
         if (ConnValidate.IsValidate(www))
         {
-            action(www.text, 0);
+            action(JsonMapper.ToObject(www.text)["msg"].ToString(), 0);
         }
         else
         {

@@ -104,10 +104,11 @@ namespace StartProgram
 		{
 			if (!t.gameObject.activeSelf) return;
 			List<string> what = new List<string>();
-			if (t.GetComponent<Button>()) what.Add("(button)");
-			if (t.GetComponent<InputField>() is InputField i) what.Add("[input: " + i.text + "]");
-			if (t.GetComponent<Toggle>() is Toggle g) what.Add(g.isOn ? "[x]" : "[ ]");
-			if (t.GetComponent<Text>() is Text x && !string.IsNullOrEmpty(x.text)) what.Add("\"" + x.text + "\"");
+			// GetComponents, not GetComponent: looking does not give a scene object the parts a script would ask for.
+			if (t.GetComponents<Button>().Length > 0) what.Add("(button)");
+			foreach (InputField i in t.GetComponents<InputField>()) what.Add("[input: " + i.text + "]");
+			foreach (Toggle g in t.GetComponents<Toggle>()) what.Add(g.isOn ? "[x]" : "[ ]");
+			foreach (Text x in t.GetComponents<Text>()) if (!string.IsNullOrEmpty(x.text)) what.Add("\"" + x.text + "\"");
 			if (what.Count > 0) sb.AppendLine(path + " " + string.Join(" ", what));
 			foreach (Transform c in t) Describe(c, path + "/" + c.name, sb);
 		}

@@ -686,7 +686,7 @@ namespace Backend
 				if (users.Any(x => x.Mobile == m)) throw new Fail(0, "该手机号已注册");
 				CheckCode(m, "regist", p["_code"]);
 				User inviter = p["cdKey"] == "" ? null : users.FirstOrDefault(x => x.CdKey == p["cdKey"]) ?? throw new Fail(0, "邀请码无效");
-				User u = new User { Id = nextId++, Mobile = m, Password = p["password"], Username = p["username"], InvitedBy = p["cdKey"] };
+				User u = new User { Id = nextId++, Mobile = m, Password = p["password"], Username = p["username"], Company = p["username"], InvitedBy = p["cdKey"] };
 				u.CdKey = "YQ" + u.Id.ToString("D6");
 				u.Channel = p["channel"] != "" ? p["channel"] : inviter?.Channel ?? Str(Arr("channels").FirstOrDefault()?["channel"]);
 				users.Add(u);

@@ -62,7 +62,7 @@ namespace UnityEngine
 			if (suspended == 0 && c.gameObject.activeInHierarchy) Wake(c);
 		}
 
-		static void Wake(Component c)
+		internal static void Wake(Component c)
 		{
 			if (c.destroyed) return;
 			if (awoken.Add(c)) Call(c, "Awake");

@@ -17,6 +17,7 @@ namespace UnityEngine
 		public GameObject(string name, params Type[] types)
 		{
 			this.name = name;
+			sceneMade = EngineLoop.suspended > 0;
 			AttachTransform();
 			sceneOf = SceneManager.GetActiveScene();
 			sceneOf.data?.roots.Add(this);
@@ -63,12 +64,22 @@ namespace UnityEngine
 
 		internal IEnumerable<Component> Live() { return components.Where(c => !c.destroyed); }
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-		public Component GetComponent(Type type) { return Live().FirstOrDefault(type.IsInstanceOfType); }
+		/// <summary> Made in place of a scene file's object: it carries the engine and asset components the scripts ask it for. </summary>
+		internal bool sceneMade;
+		public Component GetComponent(Type type)
+		{
+			Component c = Live().FirstOrDefault(type.IsInstanceOfType);
+			return c == null && sceneMade && SceneFiller.SuppliedOnDemand(type) ? SceneFiller.Supply(this, type) : c;
+		}
 		public Component GetComponent(string type) { return Live().FirstOrDefault(c => c.GetType().Name == type); }
 		public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
 		public T[] GetComponents<T>() { return Live().OfType<T>().ToArray(); }
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
+		public T GetComponentInChildren<T>(bool includeInactive)
+		{
+			T found = GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
+			return found == null && sceneMade ? GetComponent<T>() : found;
+		}
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
@@ -156,6 +167,7 @@ namespace UnityEngine
 			copy.name = src.name;
 			copy.tag = src.tag;
 			copy.layer = src.layer;
+			copy.sceneMade = src.sceneMade;
 			copy.activeSelfFlag = src.activeSelfFlag;
 			map[src] = copy;
 			foreach (Component c in src.Live())

@@ -55,8 +55,10 @@ namespace UnityEngine
 			Transform t = this;
 			foreach (string part in n.Split('/'))
 			{
-				t = t.children.FirstOrDefault(c => c.name == part);
-				if (t == null) return null;
+				Transform next = t.children.FirstOrDefault(c => c.name == part);
+				if (next == null && t.gameObject.sceneMade) next = SceneManagement.SceneFiller.SupplyChild(t, part);
+				if (next == null) return null;
+				t = next;
 			}
 			return t;
 		}

@@ -33,6 +33,42 @@ namespace UnityEngine.SceneManagement
 			foreach (Component c in scene.GetRootGameObjects().SelectMany(r => r.GetComponentsInChildren<Component>(true)).ToArray()) Fill(c);
 		}
 
+		/// <summary> An engine or asset component a scene object would have had when a script asks for it. </summary>
+		internal static bool SuppliedOnDemand(Type t) { return typeof(Component).IsAssignableFrom(t) && Concrete(t) != null && !typeof(Transform).IsAssignableFrom(t); }
+		static Type Concrete(Type t) { return t.IsAbstract ? t.Assembly.GetTypes().Where(x => !x.IsAbstract && t.IsAssignableFrom(x)).OrderBy(x => x.Name).FirstOrDefault() : t; }
+
+		/// <summary> Adds to a scene object the component a script asks it for, filled as the scene would have it. </summary>
+		internal static Component Supply(GameObject go, Type type)
+		{
+			bool building = EngineLoop.suspended > 0;
+			int before = go.transform.childCount;
+			EngineLoop.Suspend();
+			Component c = go.AddComponent(Concrete(type));
+			try
+			{
+				shared.Clear();
+				done.Clear();
+				foreach (Component one in SceneManager.AllScenes().SelectMany(s => s.GetRootGameObjects()).SelectMany(r => r.GetComponentsInChildren<Component>(true)))
+					if (IsShared(one.GetType()) && !shared.ContainsKey(one.GetType())) shared[one.GetType()] = one;
+				Fill(c);
+			}
+			finally { EngineLoop.Resume(new GameObject[0]); }
+			if (!building && go.activeInHierarchy)
+			{
+				EngineLoop.Wake(c);
+				for (int i = before; i < go.transform.childCount; i++) EngineLoop.ActiveChanged(go.transform.GetChild(i).gameObject, false);
+			}
+			return c;
+		}
+
+		/// <summary> The child a script looks for by name on a scene object, made as the scene would have it. </summary>
+		internal static Transform SupplyChild(Transform parent, string name)
+		{
+			EngineLoop.Suspend();
+			try { return Child(name, parent); }
+			finally { EngineLoop.Resume(new GameObject[0]); }
+		}
+
 		static bool IsShared(Type t) { return string.IsNullOrEmpty(t.Namespace) && t.Assembly != typeof(Object).Assembly; }
 
 		public static IEnumerable<FieldInfo> SerializedFields(Type type)
