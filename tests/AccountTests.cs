@@ -44,6 +44,7 @@ public class AccountTests
 			Player.Click("CanvasStart/panelLogin/btnLogin");
 			Assert.True(Player.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "MainMobile"));
 			Assert.False(string.IsNullOrEmpty(UserInfo.Instance.accessToken));
+			Assert.Equal(p.Backend.UserId("13800000001").ToString(), UserInfo.Instance.userId);
 			Text title = Player.At("CanvasSpaceOverlay/panelMain/panelMainTitle/textGongSiXinXi").GetComponent<Text>();
 			Assert.True(Player.Until(() => title.text.Contains("示例婚庆公司")), title.text);
 		}

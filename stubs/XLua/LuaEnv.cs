@@ -12,6 +12,16 @@ namespace XLua
 	{
 		static readonly List<Action<LuaEnv, ObjectTranslator>> initers = new List<Action<LuaEnv, ObjectTranslator>>();
 
+		static LuaEnv()
+		{
+			// MoonSharp takes the engine stand-in for Unity and reports on the console that Unity's script loader is
+			// missing; scripts come from DoString here, so that report is left out.
+			System.IO.TextWriter console = Console.Out;
+			Console.SetOut(System.IO.TextWriter.Null);
+			try { Script.DefaultOptions.ScriptLoader = new MoonSharp.Interpreter.Loaders.FileSystemScriptLoader(); }
+			finally { Console.SetOut(console); }
+		}
+
 		internal Script script = new Script();
 		internal readonly ObjectTranslator translator = new ObjectTranslator();
 
