@@ -6,21 +6,14 @@ public class FirstSceneText : ASingletonObject<FirstSceneText>
 {
     public Text firstSceneText;
 
-    private string nowUrl;
-
     /// <summary> 是否就是当前已读取的这一个 </summary>
     public bool IsThisGaiWuPin(string url)
     {
-        return url == nowUrl;
+        return System.IO.Path.GetFileNameWithoutExtension(url) == firstSceneText.text;
     }
 
     public void SetFirstSceneText(string sceneName)
     {
         firstSceneText.text = sceneName;
-    }
-
-    public void SetNowUrl(string url)
-    {
-        nowUrl = url;
     }
 }
