@@ -3,7 +3,7 @@ using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary> 下载记录、消费记录、汇美币查询：按标题取对应的记录 </summary>
+/// <summary> 下载记录、消费记录、余额查询：按标题取对应的记录 </summary>
 public class PanelXiaZaiJiLuOrChongZhiXiaoFei : APanelUniversal
 {
     public Text textTitle;
@@ -24,7 +24,7 @@ public class PanelXiaZaiJiLuOrChongZhiXiaoFei : APanelUniversal
         }
         else
         {
-            StartCoroutine(net.ZaltaDorBiLieBiao(userInfo.accessToken, userInfo.userId, o => textContent.text = "汇美币：" + o.data.userCurrency));
+            StartCoroutine(net.ZaltaDorBiLieBiao(userInfo.accessToken, userInfo.userId, o => textContent.text = "余额：" + o.data.userCurrency));
         }
     }
 
