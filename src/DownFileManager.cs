@@ -36,10 +36,6 @@ public class DownFileManager : ASingletonObject<DownFileManager>
         {
             yield break;
         }
-        // The local path is savePath followed by url, so url must be a path relative to savePath,
-        // not a full address.
-        string savePath = this.savePath + url;
-        
         if (isGet)
         {
             if (displayUGUI != null)
@@ -48,14 +44,14 @@ public class DownFileManager : ASingletonObject<DownFileManager>
                 // otherwise rawImage must be non-null or the texture assignment throws.
                 displayUGUI.AudioMuted = false;
                 displayUGUI.Play();
-                displayUGUI.OpenVideoFromFile(MediaPlayer.FileLocation.AbsolutePathOrURL, savePath, false);
+                displayUGUI.OpenVideoFromFile(MediaPlayer.FileLocation.AbsolutePathOrURL, url, false);
             }
             else
             {
                 WWW www = null;
                 try
                 {
-                    www = new WWW(savePath);
+                    www = new WWW(url);
                     while (!www.isDone)
                     {
                         yield return null;

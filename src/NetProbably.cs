@@ -469,7 +469,7 @@ public partial class NetProbably : ASingletonObject<NetProbably>
 
             int count = JsonMapper.ToObject(www.text)["data"]["data"].Count;
 
-            action(_data, count != 0);
+            action(_data, false);
 
             if (count!=0)
             {

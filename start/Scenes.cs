@@ -1,8 +1,10 @@
 // The host's part that scene files play in Unity: which root objects each scene holds. Types are named as strings so
 // that a scene declares what is in the build; the stand-in fills each component's serialized fields when it loads.
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -26,12 +28,42 @@ namespace StartProgram
 		public static void Declare()
 		{
 			Type panel = Find("APanelUniversal"), panelOnEnable = Find("APanelUniversalOnEnable");
+			SceneFiller.ElementCount = f => f.Name == "NineText" || f.Name == "NineBtn" ? 9 : 0;
 			SceneFiller.StartsHidden = t => (panel.IsAssignableFrom(t) || panelOnEnable.IsAssignableFrom(t)) && !shownAtStart.Contains(t.Name);
 			// As the scenes are made: a button carries its label, a panel its background image.
 			SceneFiller.Filled = c =>
 			{
 				if (c is Button && !c.GetComponent<Text>()) c.gameObject.AddComponent<Text>();
 				if ((panel.IsInstanceOfType(c) || panelOnEnable.IsInstanceOfType(c)) && !c.GetComponent<Graphic>()) c.gameObject.AddComponent<Image>();
+				// The library: its buttons read as OnReset leaves them, its swipe turns the pager's pages; the watch cache folder.
+				if (c is PanelKanTu2 k)
+				{
+					k.OnReset();
+					SlideLeftAndRightToTurnPages s = c.gameObject.AddComponent<SlideLeftAndRightToTurnPages>();
+					s.LeftBtn = k.pageManager.LeftBtn;
+					s.RightBtn = k.pageManager.RightBtn;
+				}
+				// The player's controls and its media events, wired in the scene.
+				if (c is PanelBoFangQi b)
+				{
+					b.btnPlay.onClick.AddListener(b.OnClickBtnPlay);
+					b.btnQuanPing.onClick.AddListener(b.OnClickBtnQuanPing);
+					b.media.Events.AddListener(b.OnEventsMedia);
+					b.sliderJinDu.AddTriggersListener(EventTriggerType.PointerUp, b.SetVideoJinDu);
+				}
+				// Favourite albums: the edit button's label, the view-all button heads the album list; an album's delete
+				// button and name field wait for edit mode.
+				if (c is PanelShouCang sc)
+				{
+					sc.btnBianJiZhuanji.GetComponent<Text>().text = "编辑专辑";
+					sc.btnKanQuanBuShouCang.transform.SetParent(sc.prefabItemParent, false);
+				}
+				if (c is OneShouCangItem album)
+				{
+					album.btnDelete.gameObject.SetActive(false);
+					album.input.interactable = false;
+				}
+				if (c is DownFileManager d) Directory.CreateDirectory(d.savePath = Application.streamingAssetsPath + "/Temp/WhileWatching");
 			};
 			SceneManager.Declare("StartMobileHorizontal", Start);
 			SceneManager.Declare("StartMobileVertical", Start);

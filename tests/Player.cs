@@ -32,6 +32,13 @@ public sealed class Player : IDisposable
 	public static void Click(string path) { Program.Do("click " + path); EngineLoop.Frame(); }
 	public static void Type(string path, string text) { Program.Do("type " + path + " " + text); EngineLoop.Frame(); }
 	public static bool Until(Func<bool> condition) { return EngineLoop.RunUntil(condition); }
+	/// <summary> Registers a new user and logs in: the main screen is up. </summary>
+	public static void LogInNewUser(Player p, string mobile = "13800000001")
+	{
+		AccountTests.Register(p, mobile, "示例婚庆公司", "secret1");
+		Click("CanvasStart/panelLogin/btnLogin");
+		Assert.True(Until(() => SceneManager.GetActiveScene().name == "MainMobile"));
+	}
 
 	public void Dispose()
 	{

@@ -1,4 +1,5 @@
 // Stand-in for AVPro Video's DisplayUGUI as this project extends it (a uGUI graphic that also opens and plays through its MediaPlayer).
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -18,7 +19,19 @@ namespace RenderHeads.Media.AVProVideo
 
 		/// <summary> The player it shows, the object's own MediaPlayer (added when it has none) unless one was assigned. </summary>
 		MediaPlayer Player { get { return _mediaPlayer != null ? _mediaPlayer : (_mediaPlayer = GetComponent<MediaPlayer>() ?? gameObject.AddComponent<MediaPlayer>()); } }
-		public void OpenVideoFromFile(MediaPlayer.FileLocation location, string path, bool autoPlay) { Player.OpenVideoFromFile(location, path, autoPlay); }
+		/// <summary> A video opens in the player; a picture (the covers and image sets the project shows here) is fetched into the default texture. </summary>
+		public void OpenVideoFromFile(MediaPlayer.FileLocation location, string path, bool autoPlay)
+		{
+			if (Regex.IsMatch(path ?? "", @"\.(mp4|mov|m4v|avi|wmv|mkv|webm)$", RegexOptions.IgnoreCase)) Player.OpenVideoFromFile(location, path, autoPlay);
+			else picture = new WWW(path);
+		}
+		void Update()
+		{
+			if (picture == null || !picture.isDone) return;
+			if (picture.error == null) _defaultTexture = picture.texture;
+			picture = null;
+		}
+		WWW picture;
 		public void Play() { Player.Play(); }
 		public void CloseVideo() { if (_mediaPlayer != null) _mediaPlayer.CloseVideo(); }
 	}

@@ -1,0 +1,245 @@
+// Jobs J8–J12, J14, J15: browse a library page by page, search, filter, view an image set, play a video, favourites and albums.
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using RenderHeads.Media.AVProVideo;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+public class CatalogueTests
+{
+	const string Library = "CanvasSpaceOverlay/panelKanTu2/", Pager = Library + "pageManager/";
+
+	static string[] Items()
+	{
+		return Player.At(Library + "AScrollToInsPrefabItem").GetComponentsInChildren<OneMuLuItem>().Select(i => i.textName.text).ToArray();
+	}
+
+	static bool Listed(params string[] names) { return Player.Until(() => Items().SequenceEqual(names)); }
+
+	static OneMuLuItem Item(string name)
+	{
+		return Player.At(Library + "AScrollToInsPrefabItem").GetComponentsInChildren<OneMuLuItem>().First(i => i.textName.text == name);
+	}
+
+	/// <summary> Logs a new user in, puts the log-in notes away and opens a library from its home tile. </summary>
+	static void OpenLibrary(Player p, string tile)
+	{
+		Player.LogInNewUser(p);
+		Player.Click("DontDestroyOnLoadObject/CanvasShow/panelTiShi/btnClose");
+		Assert.True(Player.Until(() => GameObject.Find("DontDestroyOnLoadObject/CanvasShow/panelLianXiKeFu")));
+		Player.Click("DontDestroyOnLoadObject/CanvasShow/panelLianXiKeFu/btnClose");
+		Player.Click("CanvasSpaceOverlay/panelMain/panelCenter/" + tile);
+	}
+
+	/// <summary> A file the backend's storage host serves. </summary>
+	static void Stored(Player p, string path, byte[] bytes)
+	{
+		string f = Path.Combine(p.Backend.FilesDir, "storage.example", path);
+		Directory.CreateDirectory(Path.GetDirectoryName(f));
+		File.WriteAllBytes(f, bytes);
+	}
+
+	static readonly string[] FirstPage = { "中式喜宴", "粉色花园", "作品15号", "作品14号", "作品13号", "作品12号", "作品11号", "作品10号" };
+
+	[Fact]
+	public void TheWorksLibraryTurnsBetweenItsTwoPagesByArrowsJumpPageButtonAndSwipe()
+	{
+		using (Player p = new Player())
+		{
+			OpenLibrary(p, "btnHunLiZuoPin");
+			Assert.True(Listed(FirstPage));
+			Player.Click(Pager + "RightBtn");
+			Assert.True(Listed("作品9号"));
+			Player.Click(Pager + "LeftBtn");
+			Assert.True(Listed(FirstPage));
+			Player.Type(Pager + "InputNumber", "2");
+			Assert.True(Listed("作品9号"));
+			Player.Click(Pager + "NineBtn0");
+			Assert.True(Listed(FirstPage));
+			Input.SetTouches(new Touch { position = new Vector2(1500, 500), phase = TouchPhase.Began });
+			EngineLoop.Frame();
+			Input.SetTouches(new Touch { position = new Vector2(500, 500), phase = TouchPhase.Ended });
+			EngineLoop.Frame();
+			Assert.True(Listed("作品9号"));
+			Player.Click(Library + "btnJingXuan");
+			Assert.Equal("全部", Player.At(Library + "btnJingXuan").GetComponent<Text>().text);
+			Assert.True(Listed("粉色花园"));
+		}
+	}
+
+	[Fact]
+	public void AnOrdinaryUserPastTheFreeLoginsIsStoppedAtThePageLimit()
+	{
+		using (Player p = new Player())
+		{
+			AccountTests.Register(p, "13800000002", "示例婚庆公司", "secret1");
+			using (HttpClient http = new HttpClient())
+				for (int i = 0; i < 30; i++)
+				{
+					HttpRequestMessage login = new HttpRequestMessage(HttpMethod.Post, "http://127.0.0.1:" + p.Backend.Port + "/api/user/login");
+					login.Headers.Host = "test.backend.example";
+					login.Content = new FormUrlEncodedContent(new[] { new System.Collections.Generic.KeyValuePair<string, string>("mobile", "13800000002"), new System.Collections.Generic.KeyValuePair<string, string>("password", "secret1") });
+					http.Send(login);
+				}
+			Player.Click("CanvasStart/panelLogin/btnLogin");
+			Assert.True(Player.Until(() => UserInfo.Instance.isXianZhiChaKan));
+			Player.Click("CanvasSpaceOverlay/panelMain/panelCenter/btnHunLiZuoPin");
+			Assert.True(Listed(FirstPage));
+			Player.Click(Pager + "RightBtn");
+			Assert.True(Player.At("CanvasSpaceOverlay/panelTiShiOpenVIP").activeSelf);
+			Assert.Equal(1, Player.At(Pager).GetComponent<PanelPageManager>().AskPage);
+		}
+	}
+
+	[Fact]
+	public void SearchFindsAnItemByNameNoneForAWordNoItemHasAndThePopularKeywordsSearchToo()
+	{
+		using (Player p = new Player())
+		{
+			Player.LogInNewUser(p);
+			const string title = "CanvasSpaceOverlay/panelMain/panelMainTitle/";
+			Player.Type(title + "inputSouSuo", "粉色花园");
+			Player.Click(title + "btnSouSuo");
+			Assert.True(Listed("粉色花园"));
+			Player.Type(title + "inputSouSuo", "没有的词");
+			Player.Click(title + "btnSouSuo");
+			Assert.True(Listed());
+			Player.At(title + "inputSouSuo").GetComponent<EventTrigger>().OnSelect(null);
+			Transform chips = Player.At("CanvasSpaceOverlay/panelDaJiaDouZaiSou/content").transform;
+			Assert.True(Player.Until(() => chips.childCount == 5));
+			chips.Cast<Transform>().First(c => c.GetComponentInChildren<Text>().text == "中式").GetComponent<Button>().onClick.Invoke();
+			Assert.True(Listed("中式喜宴"));
+		}
+	}
+
+	[Fact]
+	public void FilteringByColourNarrowsTheLibraryAndAllBringsItBack()
+	{
+		using (Player p = new Player())
+		{
+			OpenLibrary(p, "btnHunLiZuoPin");
+			Assert.True(Listed(FirstPage));
+			Player.Click(Library + "btnShaiXuan");
+			Player.At("CanvasSpaceOverlay/panelShaiXuan/groupYanSe").transform.Cast<Transform>().First(t => t.GetComponentInChildren<Text>().text == "粉色").GetComponent<Button>().onClick.Invoke();
+			Player.Click("CanvasSpaceOverlay/panelShaiXuan/btnOk");
+			Assert.True(Listed("粉色花园", "作品14号", "作品10号"));
+			Assert.Equal("全部", Player.At(Library + "btnShaiXuan").GetComponent<Text>().text);
+			Player.Click(Library + "btnShaiXuan");
+			Assert.True(Listed(FirstPage));
+		}
+	}
+
+	[Fact]
+	public void AnImageSetStepsThroughItsPicturesAndShowsFullScreenUnderTheCompanyWatermark()
+	{
+		using (Player p = new Player())
+		{
+			Stored(p, "catalogue/works/3-1.jpg", new Texture2D(1, 1).EncodeToPNG());
+			Stored(p, "catalogue/works/3-2.jpg", new Texture2D(2, 1).EncodeToPNG());
+			OpenLibrary(p, "btnHunLiZuoPin");
+			Assert.True(Listed(FirstPage));
+			Item("粉色花园").GetComponent<Button>().onClick.Invoke();
+			PanelkanTu3 viewer = CanvasSpaceOverlay.Instance.panelKanTu3;
+			Assert.True(Player.Until(() => viewer.scrollButtom.content.Cast<Transform>().Select(t => t.GetComponent<DisplayUGUI>()._defaultTexture.width).SequenceEqual(new[] { 1, 2 })));
+			Assert.Equal("示例婚庆公司", viewer.shuiYin.text);
+			Player.Click("CanvasSpaceOverlay/panelKanTu3/btnRight");
+			Assert.Equal(2, viewer.bigImage._defaultTexture.width);
+			Player.Click("CanvasSpaceOverlay/panelKanTu3/btnLeft");
+			Assert.Equal(1, viewer.bigImage._defaultTexture.width);
+			viewer.scrollButtom.content.GetChild(1).GetComponent<Button>().onClick.Invoke();
+			Assert.Equal(2, viewer.bigImage._defaultTexture.width);
+			Player.Click("CanvasSpaceOverlay/panelKanTu3/btnQuanPing");
+			Assert.Equal("示例婚庆公司", Player.At("CanvasSpaceOverlay/panelKanTuQuanPing/shuiYin").GetComponent<Text>().text);
+			Player.Click("CanvasSpaceOverlay/panelKanTuQuanPing/btnRight");
+			Assert.Equal(1, viewer.bigImage._defaultTexture.width);
+			Player.Click("CanvasSpaceOverlay/panelKanTuQuanPing/btnClose");
+			Assert.False(CanvasSpaceOverlay.Instance.panelKanTuQuanPing.gameObject.activeSelf);
+			Assert.Equal(viewer.bigImage.transform.parent, viewer.btnRight.transform.parent);
+		}
+	}
+
+	[Fact]
+	public void AVideoPlaysPausesSeeksGoesFullScreenAndIsCachedAfterItsFirstPlay()
+	{
+		using (Player p = new Player())
+		{
+			Stored(p, "catalogue/video/5.mp4", new byte[] { 1, 2, 3 });
+			OpenLibrary(p, "btnHunLiShiPin");
+			Assert.True(Listed("城堡童话", "草坪誓言"));
+			Item("草坪誓言").GetComponent<Button>().onClick.Invoke();
+			PanelBoFangQi player = CanvasSpaceOverlay.Instance.panelBoFangQi;
+			Assert.True(Player.Until(() => player.textEndTime.text == "00:10"));
+			string bo = "CanvasSpaceOverlay/panelKanTu3/panelVideo3/boFangQiJia/panelBoFangQi/";
+			Player.Click(bo + "btnPlay");
+			Assert.True(Player.Until(() => player.textStartTime.text == "00:01"));
+			Player.Click(bo + "btnPlay");
+			Assert.False(player.media.Control.IsPlaying());
+			player.sliderJinDu.value = 0.5f;
+			player.sliderJinDu.GetComponent<EventTrigger>().OnPointerUp(null);
+			Assert.Equal(5000f, player.media.Control.GetCurrentTimeMs());
+			Player.Click(bo + "btnQuanPing");
+			Assert.Equal(CanvasSpaceOverlay.Instance.transform, player.transform.parent);
+			Player.Click("CanvasSpaceOverlay/panelBoFangQi/btnQuanPing");
+			Assert.Equal(CanvasSpaceOverlay.Instance.panelKanTu3.panelVideo3.boFangQiJia, player.transform.parent);
+			string cached = Application.streamingAssetsPath + "/Temp/WhileWatching/5";
+			Assert.True(Player.Until(() => File.Exists(cached)));
+			Player.Click("CanvasSpaceOverlay/panelKanTu3/btnClose");
+			Item("草坪誓言").GetComponent<Button>().onClick.Invoke();
+			Assert.True(Player.Until(() => player.media.m_VideoPath == cached));
+		}
+	}
+
+	[Fact]
+	public void AFavouriteGoesIntoANewAlbumIsListedMovedAndRemoved()
+	{
+		using (Player p = new Player())
+		{
+			OpenLibrary(p, "btnHunLiZuoPin");
+			Assert.True(Listed(FirstPage));
+			// A long press on an item stars it: the album picker opens.
+			Item("粉色花园").OnPointerDown(null);
+			PanelShouCang albums = CanvasSpaceOverlay.Instance.panelShouCang;
+			Assert.True(Player.Until(() => albums.gameObject.activeSelf && albums.prefabItemParent.GetComponentsInChildren<OneShouCangItem>().Length == 1));
+			Assert.Equal("请选择收藏的位置", albums.textTitle.text);
+			Player.Click("CanvasSpaceOverlay/panelShouCang/btnAddZhuanji");
+			Player.Type("CanvasSpaceOverlay/canvasMatch1/panelInput(Clone)/input", "婚礼精选");
+			Player.Click("CanvasSpaceOverlay/canvasMatch1/panelInput(Clone)/btnOk");
+			System.Func<string, OneShouCangItem> album = name => albums.prefabItemParent.GetComponentsInChildren<OneShouCangItem>().FirstOrDefault(a => a.input.text == name);
+			System.Func<string[]> names = () => albums.prefabItemParent.GetComponentsInChildren<OneShouCangItem>().Select(a => a.input.text).ToArray();
+			Assert.True(Player.Until(() => album("婚礼精选") != null));
+			album("婚礼精选").GetComponent<Button>().onClick.Invoke();
+			string trace = "";
+			for (int f = 0; f < 60; f++) { trace += typeof(EngineLoop).GetField("suspended", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(null) + " " + albums.enabled + ((System.Collections.Generic.HashSet<Component>)typeof(EngineLoop).GetField("awoken", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null)).Contains(albums) + albums.GetInstanceID() + "/" + CanvasSpaceOverlay.Instance.panelShouCang.GetInstanceID() + albums.gameObject.activeSelf + albums.textTitle.text + string.Join(",", Items()) + "|"; EngineLoop.Frame(); System.Threading.Thread.Sleep(5); }
+			System.IO.File.WriteAllText("/tmp/scratch/trace.txt", trace);
+			// The favourites, then the new album, list it.
+			Player.Click(Library + "btnShouCang");
+			Assert.True(Listed("粉色花园"));
+			Player.Click(Library + "btnChaKanZhuanJi");
+			Assert.True(Player.Until(() => album("婚礼精选") != null));
+			Player.Click("CanvasSpaceOverlay/panelShouCang/btnBianJiZhuanji");
+			Assert.False(album("默认").btnDelete.gameObject.activeSelf || album("默认").input.interactable);
+			Assert.True(album("婚礼精选").btnDelete.gameObject.activeSelf && album("婚礼精选").input.interactable);
+			Player.Click("CanvasSpaceOverlay/panelShouCang/btnBianJiZhuanji");
+			Assert.Equal("x", albums.textTitle.text);
+			album("婚礼精选").GetComponent<Button>().onClick.Invoke();
+			Assert.True(Player.Until(() => !albums.gameObject.activeSelf) && Listed("粉色花园"));
+			// Moved to the default album through the item's right-click menu.
+			Item("粉色花园").OnPointerClick(new PointerEventData(null) { button = PointerEventData.InputButton.Right });
+			AMenu menu = Object.FindObjectOfType<AMenu>();
+			menu.GetComponentsInChildren<OneContextMenuItem>().First(m => m.GetComponentInChildren<Text>().text == "将此作品移动到其他专辑").GetComponent<Button>().onClick.Invoke();
+			Assert.True(Player.Until(() => albums.gameObject.activeSelf && names().SequenceEqual(new[] { "默认" })));
+			album("默认").GetComponent<Button>().onClick.Invoke();
+			Assert.True(Listed());
+			Player.Click(Library + "btnChaKanZhuanJi");
+			Assert.True(Player.Until(() => album("默认") != null));
+			album("默认").GetComponent<Button>().onClick.Invoke();
+			Assert.True(Player.Until(() => !albums.gameObject.activeSelf) && Listed("粉色花园"));
+			// The star on a favourite removes it.
+			Item("粉色花园").btnShouCang.onClick.Invoke();
+			Assert.True(Listed());
+		}
+	}
+}
