@@ -108,7 +108,7 @@ public class PanelVersion : APanelUniversalOnEnable
                 System.IO.FileInfo fileInfo = new System.IO.FileInfo(savePath);
                 fileInfo.Directory.Create();
                 var fs = fileInfo.Create();
-
+                yield return _downloader;
                 while (true)
                 {
                     if (length < _downloader.responseHeaders["Content-Length"].AsInt())
@@ -130,6 +130,7 @@ public class PanelVersion : APanelUniversalOnEnable
                     else
                         break;
                 }
+                using (fs) fs.Write(_downloader.bytes, 0, _downloader.bytes.Length);
                 yield return null;
             }
             CanvasShow.Instance.panelTiShi.TiShi(string.Format("点击确定开始安装，完成后才能使用哦！"), "下载完成", () =>

@@ -44,6 +44,7 @@ public class ScanQRCode : ShowHideObject
 
     public IEnumerator OnOk()
     {
+        ASingletonObject<CanvasSpaceOverlay>.Instance.openScene.Open(resultText);
         yield break;
     }
 

@@ -32,6 +32,7 @@ namespace StartProgram
 			{
 				if (c is Button && !c.GetComponent<Text>()) c.gameObject.AddComponent<Text>();
 				if ((panel.IsInstanceOfType(c) || panelOnEnable.IsInstanceOfType(c)) && !c.GetComponent<Graphic>()) c.gameObject.AddComponent<Image>();
+				if (c.GetType().Name == "PanelSaoYiSao") c.gameObject.AddComponent(Find("ScanQRCode"));
 			};
 			SceneManager.Declare("StartMobileHorizontal", Start);
 			SceneManager.Declare("StartMobileVertical", Start);
@@ -60,6 +61,7 @@ namespace StartProgram
 			Root("ButtomParticle", "ButtomParticle").transform.SetParent(keep.transform, false);
 			Root("IngameDebugConsole", "Canvas", "DebugManager").transform.SetParent(keep.transform, false);
 			Root("CanvasStart", "Canvas", "CanvasScaler", "CanvasStart");
+			Root("DetectionSpaceHint", "DetectionSpaceHint");
 		}
 
 		/// <summary> A root object with the components of those names that are in the build. </summary>

@@ -14,13 +14,15 @@ public sealed class Player : IDisposable
 	public readonly Backend.Server Backend;
 	public readonly string DataDir;
 
-	public Player()
+	/// <summary> before: what is in place when the program starts (files the hosts serve, the device's state). </summary>
+	public Player(Action<Player> before = null)
 	{
 		DataDir = Path.Combine(Path.GetTempPath(), "standin-test-" + Guid.NewGuid().ToString("N"));
 		Environment.SetEnvironmentVariable("UNITY_STANDIN_DATA", DataDir);
 		Backend = global::Backend.Server.Start(0, null, Path.Combine(DataDir, "files"));
 		Environment.SetEnvironmentVariable("UNITY_STANDIN_BACKEND", "http://127.0.0.1:" + Backend.Port);
 		EngineLoop.Reset();
+		before?.Invoke(this);
 		PlayerPrefs.Reload();
 		Scenes.Declare();
 		SceneManager.LoadScene(Scenes.First);

@@ -30,6 +30,8 @@ namespace XLua
 		public LuaEnv()
 		{
 			Global = new LuaTable(script.Globals, this);
+			// xLua's print goes to the Unity log.
+			script.Options.DebugPrint = s => UnityEngine.Debug.Log("LUA: " + s);
 			foreach (var initer in initers)
 			{
 				initer(this, translator);
