@@ -256,7 +256,7 @@ public partial class NetProbably : ASingletonObject<NetProbably>
 
         if (ConnValidate.IsValidate(www))
         {
-            action(www.text);
+            action(JsonMapper.ToObject(www.text)["msg"].ToString());
         }
         else
         {
@@ -303,7 +303,7 @@ public partial class NetProbably : ASingletonObject<NetProbably>
 
         if (ConnValidate.IsValidate(www))
         {
-            action(www.text);
+            action(JsonMapper.ToObject(www.text)["msg"].ToString());
         }
         else
         {

@@ -88,7 +88,7 @@ public class UserInfo : ASingletonObject<UserInfo>
                 vip1Type = Vip1Type.超级VIP;
                 break;
             case "vip12":
-                vipType = VipType.普通会员;
+                vip1Type = Vip1Type.普通会员;
                 break;
             default:
                 throw new Exception(string.Format("没见过的超级会员类型{0}", back.data.vip_two));

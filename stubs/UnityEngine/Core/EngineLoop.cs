@@ -198,6 +198,7 @@ namespace UnityEngine
 				pendingDestroy.Remove(d);
 				DestroyNow(d.obj);
 			}
+			Application.EndOfFrame();
 		}
 		static void RunInvokes(MonoBehaviour mb)
 		{
@@ -233,7 +234,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in GameObject.AllObjects().Where(g => g.transform.parentRef == null).ToArray()) DestroyNow(go);
 			awoken.Clear(); started.Clear(); behaviours.Clear(); timed.Clear(); pendingDestroy.Clear(); Errors.Clear();
-			QuitRequested = false;
+			QuitRequested = Application.quitAsked = false;
 			suspended = 0;
 			Time.ResetClock();
 			SceneManagement.SceneManager.ResetAll();

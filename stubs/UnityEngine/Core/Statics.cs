@@ -90,10 +90,14 @@ namespace UnityEngine
 		public static readonly List<string> OpenedUrls = new List<string>();
 		public static void OpenURL(string url) { OpenedUrls.Add(url); Debug.Log("OpenURL " + url); }
 		static bool quitCancelled;
+		internal static bool quitAsked;
 		public static void CancelQuit() { quitCancelled = true; }
-		public static void Quit()
+		/// <summary> As in a player, the quit is carried out after the frame: OnApplicationQuit, unless cancelled there. </summary>
+		public static void Quit() { quitAsked = true; }
+		internal static void EndOfFrame()
 		{
-			quitCancelled = false;
+			if (!quitAsked) return;
+			quitAsked = quitCancelled = false;
 			EngineLoop.Broadcast("OnApplicationQuit");
 			if (!quitCancelled) EngineLoop.QuitRequested = true;
 		}

@@ -133,7 +133,13 @@ namespace UnityEngine.SceneManagement
 				return art;
 			}
 			if (type.IsClass && !type.IsAbstract && type.IsSerializable && !typeof(Delegate).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
-				return Activator.CreateInstance(type);
+			{
+				// Its own plain fields are deserialized too (one of its own type is left, where Unity stops at its depth limit).
+				object o = Activator.CreateInstance(type);
+				foreach (FieldInfo g in SerializedFields(type))
+					if (g.GetValue(o) == null && g.FieldType != type && !typeof(Object).IsAssignableFrom(g.FieldType)) g.SetValue(o, Make(g.FieldType, g.Name, parent, g));
+				return o;
+			}
 			return null;
 		}
 
