@@ -10,15 +10,26 @@ public partial class OneMuLuItem
     /// </summary>
     public IEnumerator DownImagePhone(DescriptionOfAProduct d, OnVip1DownDataBack ovddb, bool isShare)
     {
+        // 今天第一次下载此作品时先记下次数，次数用完时后台拒绝，不下载
+        bool recorded = ovddb.code != 1;
+        if (!recorded)
+        {
+            yield return StartCoroutine(NetProbably.Instance.OnSheJiTuKuXiaZaiCiShuJiLu(UserInfo.Instance.accessToken, UserInfo.Instance.userId, d.id.ToString(), "vip1day", () => recorded = true));
+        }
+        PanelDownImageOrVideo panel = CanvasSpaceOverlay.Instance.panelDownImageOrVideo;
+        if (!recorded)
+        {
+            panel.Hide();
+            yield break;
+        }
         bool isVideo = d.category == "婚礼视频库";
         List<string> urls = (isVideo ? d.video : d.images) ?? new List<string>();
         List<string> paths = new List<string>();
-        PanelDownImageOrVideo panel = CanvasSpaceOverlay.Instance.panelDownImageOrVideo;
         panel.allValue = urls.Count;
         for (int i = 0; i < urls.Count; i++)
         {
             string url = AddressData.Instance.GetUrl(urls[i]);
-            string path = DownFileManager.Instance.savePath + '/' + Path.GetFileName(url);
+            string path = UnityEngine.Application.persistentDataPath + '/' + Path.GetFileName(url);
             yield return StartCoroutine(DownFileManager.Instance.DownAFile(url, path));
             paths.Add(path);
             if (!isShare)

@@ -89,6 +89,7 @@ public class PanelKanTu2 : APanelUniversalOnEnable
         btnSao.onClick.AddListener(OnClickBtnSao);
         btnSouSuo.onClick.AddListener(ASingletonObject<CanvasSpaceOverlay>.Instance.panelDaJiaDouZaiSou.Show);
         btnShaiXuan.onClick.AddListener(OnClickBtnShaiXuan);
+        btnAddLocal.onClick.AddListener(OnClickBtnAddLocal);
         if (btnBenDi)//在主页里
         {
             btnBenDi.onClick.AddListener(OnClickBtnBenDi);

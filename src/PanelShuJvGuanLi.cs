@@ -83,6 +83,9 @@ public class PanelShuJvGuanLi : APanelUniversal
         // This sets a process-wide default, so entry names with Chinese characters are encoded as
         // GB2312 in every later zip operation, not just this one.
         ZipConstants.DefaultCodePage = encoding.CodePage;
+        string msg = string.Empty;
+        UnZipFile(text, this.backPath, ref msg);
+        Debug.Log(msg);
         yield return new WaitForSeconds(1f);
         yield return new WaitForSeconds(1f);
         ASingletonObject<CanvasShow>.Instance.panelWait.text.text = string.Empty;

@@ -1,6 +1,7 @@
 // The host's part that scene files play in Unity: which root objects each scene holds. Types are named as strings so
 // that a scene declares what is in the build; the stand-in fills each component's serialized fields when it loads.
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -21,7 +22,7 @@ namespace StartProgram
 		};
 
 		/// <summary> The panels a scene shows from the start; every other panel waits until the code shows it. </summary>
-		static readonly string[] shownAtStart = { "PanelLogin", "PanelMainMenu", "PanelDesign", "PanelDesignTop", "PanelDesignLeft", "PanelDesignRight" };
+		static readonly string[] shownAtStart = { "PanelLogin", "PanelMainMenu", "PanelGeRenZhongXin", "PanelDesign", "PanelDesignTop", "PanelDesignLeft", "PanelDesignRight" };
 
 		public static void Declare()
 		{
@@ -32,7 +33,15 @@ namespace StartProgram
 			{
 				if (c is Button && !c.GetComponent<Text>()) c.gameObject.AddComponent<Text>();
 				if ((panel.IsInstanceOfType(c) || panelOnEnable.IsInstanceOfType(c)) && !c.GetComponent<Graphic>()) c.gameObject.AddComponent<Image>();
+				// A file row offers the download until the code shows the update button or changes the label.
+				if (c is OneFileForListItem row)
+				{
+					row.btnUpFile.gameObject.SetActive(false);
+					row.btnOpenOrDownFile.text = "下载文件";
+				}
 			};
+			// The build ships these folders in StreamingAssets: the code lists and moves works into them without making them.
+			foreach (string folder in new[] { "LocalWork", "LocalWorkBackup" }) Directory.CreateDirectory(Path.Combine(Application.streamingAssetsPath, folder));
 			SceneManager.Declare("StartMobileHorizontal", Start);
 			SceneManager.Declare("StartMobileVertical", Start);
 			SceneManager.Declare("MainMobile", () =>

@@ -511,14 +511,14 @@ namespace Backend
 		{
 			IEnumerable<string> urls = materials.Where(m => m.UserId == u.Id).Select(m => m.Url)
 				.Concat(products.Where(x => Owner(x) == u.Id).SelectMany(x => new[] { Str(x["image"]) }.Concat(new[] { "images", "video", "file_url", "mp3_url" }.SelectMany(k => x[k].AsArray().Select(Str)))));
-			long sum = 0;
-			foreach (string url in urls)
-			{
-				string key = string.Join("/", (url.Contains("://") ? url.Substring(url.IndexOf("://") + 3) : "/" + url).Split('/').Skip(1).Where(s => s != "" && s != ".."));
-				string file = key == "" ? null : Directory.GetDirectories(FilesDir).Select(h => Path.Combine(h, key)).FirstOrDefault(File.Exists);
-				sum += file == null ? 0 : new FileInfo(file).Length;
-			}
-			return sum;
+			return urls.Select(Stored).Where(f => f != null).Sum(f => new FileInfo(f).Length);
+		}
+
+		/// <summary>The stored file a URL on one of the file hosts points at, or null.</summary>
+		string Stored(string url)
+		{
+			string key = string.Join("/", (url.Contains("://") ? url.Substring(url.IndexOf("://") + 3) : "/" + url).Split('/').Skip(1).Where(s => s != "" && s != ".."));
+			return key == "" ? null : Directory.GetDirectories(FilesDir).Select(h => Path.Combine(h, key)).FirstOrDefault(File.Exists);
 		}
 
 		bool SignedToday(User u) => u.Signs.Any(d => d == DateTime.Today);
@@ -631,12 +631,8 @@ namespace Backend
 			{
 				throw new Fail(0, "今天已下载此作品");
 			}
-			JsonObject q = O("useNum", Used(u, "vip1", true), "vip1_max_load_num", u.DayLimit, "useMonthNum", Used(u, "vip1", false), "load_max_num_month", u.MonthLimit);
-			if (OverQuota(u, "vip1"))
-			{
-				throw new Fail(0, "您的下载次数已达上限", q);
-			}
-			return O("code", 1, "msg", "ok", "data", q);
+			// The check shows what is left; the record refuses once the quota is used up.
+			return O("code", 1, "msg", "ok", "data", O("useNum", Used(u, "vip1", true), "vip1_max_load_num", u.DayLimit, "useMonthNum", Used(u, "vip1", false), "load_max_num_month", u.MonthLimit));
 		}
 
 		JsonObject SaveProduct(P p, bool edit)
@@ -805,7 +801,13 @@ namespace Backend
 				return Ok(list);
 			};
 			api["/api/getkeywords"] = p => Ok(Arr("keywords").Select(Str));
-			api["/api/sync/filelist"] = p => Ok((data["sync_files"]?[p["type"]] as JsonArray ?? new JsonArray()).Select(x => (JsonNode)SyncFile(x)));
+			api["/api/sync/filelist"] = p => Ok((data["sync_files"]?[p["type"]] as JsonArray ?? new JsonArray()).Select(x =>
+			{
+				JsonObject o = SyncFile(x);
+				string file = Stored(Str(o["url"]));
+				o["md5"] = file == null ? "" : Convert.ToHexString(MD5.HashData(File.ReadAllBytes(file))).ToLowerInvariant();
+				return (JsonNode)o;
+			}));
 			api["/api/product/code"] = p => data["codes"]?[p["code"]] is JsonNode n ? Ok(Str(n)) : throw new Fail(0, "不存在");
 
 			// Catalogue
@@ -984,6 +986,7 @@ namespace Backend
 			api["/api/vip1/download_record"] = p =>
 			{
 				Vip1Check(p);
+				if (OverQuota(Req(p), "vip1")) throw new Fail(0, "您的下载次数已达上限");
 				downloads.Add(new Download { Id = nextId++, UserId = Req(p).Id, ProductId = p.I("id"), Kind = "vip1", Time = DateTime.Now });
 				return Ok(null, "记录成功");
 			};

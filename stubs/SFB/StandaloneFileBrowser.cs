@@ -1,4 +1,4 @@
-// Stand-in for the StandaloneFileBrowser asset (SFB): dialogs answer from the setting UNITY_STANDIN_PICK (paths split by Path.PathSeparator; unset or empty = cancelled).
+// Stand-in for the StandaloneFileBrowser asset (SFB): dialogs answer from the setting UNITY_STANDIN_PICK (paths split by Path.PathSeparator; unset or empty = cancelled; a folder given to a save dialog keeps the proposed name).
 using System;
 using System.IO;
 using System.Linq;
@@ -29,6 +29,10 @@ namespace SFB
 
 		public static string[] OpenFolderPanel(string title, string directory, bool multiselect) { return Picked(multiselect); }
 
-		public static string SaveFilePanel(string title, string directory, string defaultName, ExtensionFilter[] extensions) { return Picked(false).FirstOrDefault() ?? ""; }
+		public static string SaveFilePanel(string title, string directory, string defaultName, ExtensionFilter[] extensions)
+		{
+			string path = Picked(false).FirstOrDefault() ?? "";
+			return Directory.Exists(path) ? Path.Combine(path, defaultName + "." + extensions[0].Extensions[0]) : path;
+		}
 	}
 }

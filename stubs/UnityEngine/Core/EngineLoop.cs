@@ -21,6 +21,9 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		internal static int suspended;
 
+		// Unity's Mono carries the legacy code pages (GB2312 for zip entry names); .NET has them once registered.
+		static EngineLoop() { System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance); }
+
 		/// <summary> Set by Application.Quit. </summary>
 		public static bool QuitRequested { get; internal set; }
 		/// <summary> Every error and exception logged since the last Reset. </summary>
