@@ -102,7 +102,7 @@ public class PanelZhiFuBegin : APanelUniversal
         Dispose();
         // The && binds tighter than ||, so the claim button shows for users with no membership, or
         // for ordinary VIP users on a monthly plan.
-        btnLingQuBingKaiTong.gameObject.SetActive(ASingletonObject<UserInfo>.Instance.vipType == VipType.未开通 ||
+        btnLingQuBingKaiTong.gameObject.SetActive(ASingletonObject<UserInfo>.Instance.vipType == VipType.普通会员 ||
                                                   ASingletonObject<UserInfo>.Instance.vipType == VipType.普通VIP &&
                                                   ASingletonObject<UserInfo>.Instance.vipTimeType == VipTimeType.月会员);
         textName.text = "《" + chanPinZhiFuData.name + "》";
@@ -380,7 +380,7 @@ public class PanelZhiFuBegin : APanelUniversal
     {
         Show();
         Dispose();
-        btnLingQuBingKaiTong.gameObject.SetActive(ASingletonObject<UserInfo>.Instance.vipType == VipType.未开通 ||
+        btnLingQuBingKaiTong.gameObject.SetActive(ASingletonObject<UserInfo>.Instance.vipType == VipType.普通会员 ||
                                                   ASingletonObject<UserInfo>.Instance.vipType == VipType.普通VIP &&
                                                   ASingletonObject<UserInfo>.Instance.vipTimeType == VipTimeType.月会员);
         textName.text = "年会员";

@@ -8,6 +8,5 @@ public enum VipType
     超级VIP,
     普通VIP,
     普通用户,
-    未开通,
     体验VIP
 }

@@ -116,7 +116,7 @@ namespace UnityEngine.SceneManagement
 			if (type == typeof(Transform) || type == typeof(RectTransform)) return Child(name, parent);
 			if (typeof(Component).IsAssignableFrom(type))
 			{
-				if (type.IsAbstract) return null;
+				if ((type = Concrete(type)) == null) return null;
 				if (shared.TryGetValue(type, out Component existing)) return existing;
 				Transform t = Child(name, parent);
 				Component made = t.gameObject.AddComponent(type);
