@@ -32,6 +32,12 @@ namespace StartProgram
 			{
 				if (c is Button && !c.GetComponent<Text>()) c.gameObject.AddComponent<Text>();
 				if ((panel.IsInstanceOfType(c) || panelOnEnable.IsInstanceOfType(c)) && !c.GetComponent<Graphic>()) c.gameObject.AddComponent<Image>();
+				// The payment panel's plan, top-up and direct-purchase toggles are one group: one choice at a time.
+				if (c.GetType().Name == "PanelZhiFuBegin")
+				{
+					ToggleGroup group = c.gameObject.AddComponent<ToggleGroup>();
+					foreach (string f in new[] { "togYueHuiYuan", "togNianHuiYuan", "togChongZhi1", "togChongZhi2", "togZhiJieZhiFu" }) ((Toggle)c.GetType().GetField(f).GetValue(c)).group = group;
+				}
 			};
 			SceneManager.Declare("StartMobileHorizontal", Start);
 			SceneManager.Declare("StartMobileVertical", Start);

@@ -77,7 +77,7 @@ namespace Backend
 
 		class Album { public int Id, UserId; public string Type, Name; }
 		class Collect { public int Id, UserId, Cid, AlbumId; public string Type; }
-		class Order { public int UserId, RefId, CouponId; public string Sn, Kind, Method, Name; public double Amount; public bool Paid; public DateTime Time; }
+		class Order { public int UserId, RefId, CouponId, Score; public string Sn, Kind, Method, Name; public double Amount, Coin; public bool Paid; public DateTime Time; }
 		class Download { public int Id, UserId, ProductId; public string Kind; public DateTime Time; }
 		class Material { public int Id, ProductId, UserId; public string Name, Url, Type; }
 
@@ -159,6 +159,8 @@ namespace Backend
 				}
 				o.Paid = true;
 				User u = users.First(x => x.Id == o.UserId);
+				u.Score -= Math.Min(u.Score, o.Score);
+				u.Currency -= Math.Min(u.Currency, o.Coin);
 				if (o.Kind == "vip")
 				{
 					JsonObject plan = Plan(o.RefId);
@@ -606,15 +608,18 @@ namespace Backend
 			return o != null && Owner(o) == u.Id ? o : throw new Fail(0, "作品不存在");
 		}
 
-		JsonObject NewOrder(User u, string kind, int refId, string name, double amount, string method, int couponId = 0)
+		JsonObject NewOrder(User u, string kind, int refId, string name, double amount, P p, int couponId = 0)
 		{
-			Order o = new Order { UserId = u.Id, Kind = kind, RefId = refId, Name = name, Amount = Math.Max(0, amount), Method = method, CouponId = couponId, Time = DateTime.Now };
+			Order o = new Order { UserId = u.Id, Kind = kind, RefId = refId, Name = name, Amount = Math.Max(0, amount), Method = p["method"], CouponId = couponId, Time = DateTime.Now };
+			// Points and balance offset the price as the client shows it; they are taken only when the order is paid.
+			if (p["use_score"] == "1") o.Amount -= o.Score = (int)Math.Min(u.Score, o.Amount);
+			if (p["use_currency"] == "1") o.Amount -= o.Coin = Math.Min(u.Currency, o.Amount);
 			o.Sn = o.Time.ToString("yyyyMMddHHmmss") + (orders.Count + 1).ToString("D4");
 			orders.Add(o);
 			string nonce = Guid.NewGuid().ToString("N"), ts = Unix(o.Time).ToString(), amt = o.Amount.ToString("0.00", Inv);
 			Console.WriteLine($"[backend] order {o.Sn} ({kind} {refId}, {amt}) for user {u.Id}: unpaid");
 			// Flat reply, unpaid: nothing here is paid until a test calls MarkPaid.
-			return O("qrcodeUrl", "", "score", 0, "total_amount", amt, "order_sn", o.Sn, "appid", "", "partnerid", "", "prepayid", o.Sn, "package", "Sign=WXPay",
+			return O("qrcodeUrl", "", "score", o.Score, "total_amount", amt, "order_sn", o.Sn, "appid", "", "partnerid", "", "prepayid", o.Sn, "package", "Sign=WXPay",
 				"noncestr", nonce, "timestamp", ts, "sign", Convert.ToHexString(SHA1.HashData(Encoding.UTF8.GetBytes(o.Sn + nonce + ts))).ToLowerInvariant(),
 				"data", $"out_trade_no={o.Sn}&total_amount={amt}&subject={name}");
 		}
@@ -1055,7 +1060,7 @@ namespace Backend
 			{
 				User u = Req(p);
 				JsonObject x = Find(p.I("id")) ?? throw new Fail(0, "作品不存在");
-				return NewOrder(u, "product", Int(x["id"]), Str(x["name"]), Dbl(x["load_price"]), p["method"]);
+				return NewOrder(u, "product", Int(x["id"]), Str(x["name"]), Dbl(x["load_price"]), p);
 			};
 			api["/api/vippay"] = p =>
 			{
@@ -1064,13 +1069,13 @@ namespace Backend
 				double price = Dbl(plan["money"]);
 				JsonNode c = Find(Arr("coupons"), p.I("coupon_id"));
 				bool useCoupon = c != null && u.Coupons.TryGetValue(p.I("coupon_id"), out bool used) && !used && Dbl(c["use_money"]) <= price;
-				return NewOrder(u, "vip", Int(plan["id"]), Str(plan["name"]), price - (useCoupon ? Dbl(c["money"]) : 0), p["method"], useCoupon ? p.I("coupon_id") : 0);
+				return NewOrder(u, "vip", Int(plan["id"]), Str(plan["name"]), price - (useCoupon ? Dbl(c["money"]) : 0), p, useCoupon ? p.I("coupon_id") : 0);
 			};
 			api["/api/currencypay"] = p =>
 			{
 				User u = Req(p);
 				JsonObject c = Find(Arr("currency"), p.I("id")) ?? throw new Fail(0, "充值项不存在");
-				return NewOrder(u, "currency", p.I("id"), "充值", Dbl(c["money"]), p["method"]);
+				return NewOrder(u, "currency", p.I("id"), "充值", Dbl(c["money"]), p);
 			};
 			api["/api/pay/back"] = p =>
 			{
