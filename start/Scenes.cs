@@ -38,6 +38,7 @@ namespace StartProgram
 					ToggleGroup group = c.gameObject.AddComponent<ToggleGroup>();
 					foreach (string f in new[] { "togYueHuiYuan", "togNianHuiYuan", "togChongZhi1", "togChongZhi2", "togZhiJieZhiFu" }) ((Toggle)c.GetType().GetField(f).GetValue(c)).group = group;
 				}
+				if (c.GetType().Name == "PanelSaoYiSao") c.gameObject.AddComponent(Find("ScanQRCode"));
 			};
 			SceneManager.Declare("StartMobileHorizontal", Start);
 			SceneManager.Declare("StartMobileVertical", Start);
@@ -66,6 +67,7 @@ namespace StartProgram
 			Root("ButtomParticle", "ButtomParticle").transform.SetParent(keep.transform, false);
 			Root("IngameDebugConsole", "Canvas", "DebugManager").transform.SetParent(keep.transform, false);
 			Root("CanvasStart", "Canvas", "CanvasScaler", "CanvasStart");
+			Root("DetectionSpaceHint", "DetectionSpaceHint");
 		}
 
 		/// <summary> A root object with the components of those names that are in the build. </summary>
