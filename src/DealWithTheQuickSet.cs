@@ -69,14 +69,11 @@ public class DealWithTheQuickSet : MonoBehaviour
         switch (type)
         {
             case "item_wutai":
-                // This aliases the scene record's own list, so DestroyList below destroys the
-                // stage anchors recorded by the scene and empties that list; the loop then sees
-                // zero items unless AddList refills it during the loop.
-                listwutai = sceneEmissionRecord.wutai;
+                List<GameObject> wutai = sceneEmissionRecord.wutai;
                 DestroyList(listwutai);
-                for (int i = 0; i < listwutai.Count; i++)
+                for (int i = 0; i < wutai.Count; i++)
                 {
-                    yield return CreatObj(listwutai[i].gameObject, _colorGot, chanPins[1], YiJianBuZhiType.wutai);
+                    yield return CreatObj(wutai[i].gameObject, _colorGot, chanPins[1], YiJianBuZhiType.wutai);
                 }
                 break;
             case "item_ttai":

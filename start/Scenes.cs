@@ -26,12 +26,16 @@ namespace StartProgram
 		public static void Declare()
 		{
 			Type panel = Find("APanelUniversal"), panelOnEnable = Find("APanelUniversalOnEnable");
+			// The default venue's stage anchor, as its prefab holds it; the one-click slots.
+			SceneFiller.ElementCount = f => f.DeclaringType == typeof(SceneEmissionRecord) && f.Name == nameof(SceneEmissionRecord.wutai) ? 1
+				: f.DeclaringType == typeof(QuickSet) ? quickSetItems.Length : 0;
 			SceneFiller.StartsHidden = t => (panel.IsAssignableFrom(t) || panelOnEnable.IsAssignableFrom(t)) && !shownAtStart.Contains(t.Name);
 			// As the scenes are made: a button carries its label, a panel its background image.
 			SceneFiller.Filled = c =>
 			{
 				if (c is Button && !c.GetComponent<Text>()) c.gameObject.AddComponent<Text>();
 				if ((panel.IsInstanceOfType(c) || panelOnEnable.IsInstanceOfType(c)) && !c.GetComponent<Graphic>()) c.gameObject.AddComponent<Image>();
+				Design(c);
 			};
 			SceneManager.Declare("StartMobileHorizontal", Start);
 			SceneManager.Declare("StartMobileVertical", Start);
@@ -48,9 +52,62 @@ namespace StartProgram
 			{
 				Root("CanvasDesign", "Canvas", "CanvasScaler", "CanvasDesign");
 				Root("DesignSceneManager", "DesignSceneManager", "TopUI", "UIView", "UIRight", "UILeft", "ShowLine", "Lock",
-					"UIManager", "QuickSet", "DealWithTheQuickSet", "DeleteAllUI", "AllDats", "StaticData", "BrushManager",
+					"UIManager", "QuickSet", "DealWithTheQuickSet", "DeleteAllUI", "AllDats", "StaticData",
 					"FloatWindows", "MoveTopView");
+				Root("Design Camera", "Camera", "BrushManager");
 			});
+		}
+
+		static readonly string[] steps = { "舞台", "T台", "背景", "背景花", "路引", "路引花", "桌椅", "桌花", "交接区", "吊顶", "侧面灯光", "舞台灯光" };
+		static readonly ObjectData.MeshType[] stepTypes = { ObjectData.MeshType.Stage, ObjectData.MeshType.TStage, ObjectData.MeshType.Back_FinishedLow,
+			ObjectData.MeshType.Flower_Bg, ObjectData.MeshType.Road, ObjectData.MeshType.Flower_Road, ObjectData.MeshType.Table, ObjectData.MeshType.Flower_Table,
+			ObjectData.MeshType.Transtion, ObjectData.MeshType.Ider_Air, ObjectData.MeshType.Light, ObjectData.MeshType.Light };
+		static readonly string[] quickSetItems = { "item_bg", "item_wutai", "item_ttai", "item_Road", "item_table", "item_zhuohua", "item_diaoding_bk",
+			"item_cemiandengguang", "item_wutaidengguang", "item_bgFlower", "item_RoadFlower", "item_jiaoJieQu" };
+
+		/// <summary> What the design screens' scene sets in the inspector: template toggles, the one-click steps and slots, a category button. </summary>
+		static void Design(Component c)
+		{
+			if (c is PanelChooseDesign choose)
+				for (int i = 0; i < 3; i++) Child(choose.togGroupSelectType, i.ToString()).AddComponent<Toggle>();
+			if (c is PanelDesignLeft left)
+			{
+				OneGetDataButton category = left.btnWuTaiTTai.gameObject.AddComponent<OneGetDataButton>();
+				category.key = "舞台";
+				category.smallKey = "主舞台";
+			}
+			if (c is UIItem item)
+			{
+				item.go_btn_collect.AddComponent<IfDoCollection>();
+				item.target = null;
+			}
+			if (c is QuickSet quickSet)
+				for (int i = 0; i < quickSetItems.Length; i++) quickSet.items[i].name = quickSetItems[i];
+			if (c is PanelZhiNengSheJi z)
+			{
+				Transform options = Child(z, "options").transform;
+				z.btnColor.transform.SetParent(options, false);
+				z.btnSelectNum.transform.SetParent(options, false);
+				z.listBtnSheJiBuZhou = new[] { z.btnWuTai, z.btnTTai, z.btnZhuBeiJing, z.btnZhuBeiJingHua, z.btnLuYin, z.btnLuYinHua, z.btnZhuoYi, z.btnZhuoHua,
+					z.btnJiaoJieQu, z.btnDiaoDing, z.btnCeMianDengGuang, z.btnWuTaiDengGuang };
+				for (int i = 0; i < steps.Length; i++)
+				{
+					GameObject step = z.listBtnSheJiBuZhou[i].gameObject;
+					Child(z.listBtnSheJiBuZhou[i], "onSelectShow");
+					step.AddComponent<TMPro.TextMeshProUGUI>().text = steps[i];
+					step.AddComponent<OneGetDatsButton>().key = steps[i];
+					UISelectType select = step.AddComponent<UISelectType>();
+					select.meshType = stepTypes[i];
+					select.iswutaidengguang = i == steps.Length - 1;
+				}
+			}
+		}
+
+		static GameObject Child(Component parent, string name)
+		{
+			GameObject go = new GameObject(name);
+			go.transform.SetParent(parent.transform, false);
+			return go;
 		}
 
 		static void Start()

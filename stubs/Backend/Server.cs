@@ -853,7 +853,7 @@ namespace Backend
 				"level_one_text", "level_two_text", "user_collect_name", "mac_dat_url", "imploded_mac_dat", "url5" }, new[] { "id", "is_collect", "user_collect_id" });
 			api["/api/copys"] = p => Ok(Arr("models").Where(x => Int(x["level_one"]) == p.I("one") && (p.I("two") <= 0 || Int(x["level_two"]) == p.I("two"))
 				&& (p["name"] == "" || Str(x["name"]).Contains(p["name"]))).Select(model));
-			api["/api/materials/name"] = p => Ok(Arr("models").Where(x => Str(x["name"]) != "" && (Str(x["name"]) == p["name"] || Str(x["name"]) == p["type"])).Select(model));
+			api["/api/materials/name"] = p => Ok(Arr("models").Where(x => (p["name"] != "" && Str(x["name"]) == p["name"]) || (p["type"] != "" && Str(x["type"]) == p["type"])).Select(model));
 
 			// Favourites (type "1".."4" = the four libraries)
 			api["/api/user/collect"] = p =>

@@ -112,7 +112,7 @@ namespace UnityEngine
 					foreach (Component c in g.Live().ToArray()) DestroyComponent(c, false);
 					g.destroyed = true;
 				}
-				if (go.transform.parentRef != null) go.transform.parentRef.children.Remove(go.transform);
+				if (go.transform.parentRef != null) { go.transform.parentRef.children.Remove(go.transform); go.transform.parentRef.gone.Add(go.name); }
 				else go.sceneOf.data?.roots.Remove(go);
 			}
 			else if (obj is Transform) DestroyNow(((Component)obj).gameObject);

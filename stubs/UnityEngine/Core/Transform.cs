@@ -12,11 +12,13 @@ namespace UnityEngine
 	{
 		internal Transform parentRef;
 		internal List<Transform> children = new List<Transform>();
+		/// <summary> Names of children destroyed here: a scene object does not get them back on demand. </summary>
+		internal HashSet<string> gone = new HashSet<string>();
 		Vector3 localPos;
 		Quaternion localRot = Quaternion.identity;
 		Vector3 localScl = Vector3.one;
 
-		internal void ResetHierarchy() { parentRef = null; children = new List<Transform>(); }
+		internal void ResetHierarchy() { parentRef = null; children = new List<Transform>(); gone = new HashSet<string>(gone); }
 
 		public Transform parent { get { return parentRef; } set { SetParent(value, true); } }
 		public Transform root { get { Transform t = this; while (t.parentRef != null) t = t.parentRef; return t; } }
@@ -56,7 +58,7 @@ namespace UnityEngine
 			foreach (string part in n.Split('/'))
 			{
 				Transform next = t.children.FirstOrDefault(c => c.name == part);
-				if (next == null && t.gameObject.sceneMade) next = SceneManagement.SceneFiller.SupplyChild(t, part);
+				if (next == null && t.gameObject.sceneMade && !t.gone.Contains(part)) next = SceneManagement.SceneFiller.SupplyChild(t, part);
 				if (next == null) return null;
 				t = next;
 			}

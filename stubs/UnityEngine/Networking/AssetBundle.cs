@@ -59,7 +59,8 @@ namespace UnityEngine
 				default: return typeof(TextAsset);
 			}
 		}
-		// Each asset is made once, as Unity keeps one object per loaded asset: a prefab is a blank object outside any scene.
+		// Each asset is made once, as Unity keeps one object per loaded asset: a prefab is a blank object outside any scene that,
+		// like a scene's objects, carries the components and named children the scripts ask it for.
 		Object Asset(string entry)
 		{
 			if (loaded.TryGetValue(entry, out Object o) && o) return o;
@@ -67,7 +68,7 @@ namespace UnityEngine
 			Type kind = Kind(entry);
 			if (kind == typeof(GameObject))
 			{
-				GameObject go = new GameObject(n);
+				GameObject go = new GameObject(n) { sceneMade = true };
 				go.sceneOf.data?.roots.Remove(go);
 				go.sceneOf = default;
 				o = go;

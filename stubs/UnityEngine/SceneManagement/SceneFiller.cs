@@ -117,10 +117,11 @@ namespace UnityEngine.SceneManagement
 			if (typeof(Component).IsAssignableFrom(type))
 			{
 				if (type.IsAbstract) return null;
-				if (shared.TryGetValue(type, out Component existing)) return existing;
+				// An element of an array or list is an object of its own; a field gets the scene's one instance.
+				if (f != null && shared.TryGetValue(type, out Component existing)) return existing;
 				Transform t = Child(name, parent);
 				Component made = t.gameObject.AddComponent(type);
-				if (IsShared(type)) shared[type] = made;
+				if (f != null && IsShared(type)) shared[type] = made;
 				if (StartsHidden(type)) t.gameObject.SetActive(false);
 				Fill(made);
 				return made;
@@ -133,7 +134,11 @@ namespace UnityEngine.SceneManagement
 				return art;
 			}
 			if (type.IsClass && !type.IsAbstract && type.IsSerializable && !typeof(Delegate).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
-				return Activator.CreateInstance(type);
+			{
+				object o = Activator.CreateInstance(type);
+				foreach (FieldInfo s in SerializedFields(type)) if (s.FieldType == typeof(string) && s.GetValue(o) == null) s.SetValue(o, "");
+				return o;
+			}
 			return null;
 		}
 
