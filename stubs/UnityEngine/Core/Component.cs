@@ -55,6 +55,7 @@ namespace UnityEngine
 		internal bool done;
 		internal object waitingOn;
 		internal float resumeAt;
+		internal int frame;
 	}
 
 	public class MonoBehaviour : Behaviour

@@ -73,7 +73,7 @@ namespace UnityEngine
 		{
 			if (suspended > 0 || go.activeInHierarchy == wasActive) return;
 			if (!wasActive) Activate(go);
-			else Deactivate(go);
+			else Deactivate(go, true);
 		}
 		static void Activate(GameObject go)
 		{
@@ -81,9 +81,9 @@ namespace UnityEngine
 			foreach (Component c in go.Live().ToArray()) if (go.activeInHierarchy) Wake(c);
 			foreach (Transform child in go.transform.children.ToArray()) Activate(child.gameObject);
 		}
-		static void Deactivate(GameObject go)
+		static void Deactivate(GameObject go, bool root = false)
 		{
-			if (!go.activeSelf) return;
+			if (!go.activeSelf && !root) return;
 			foreach (Component c in go.Live().ToArray())
 			{
 				if (c is Behaviour b && b.enabled && awoken.Contains(c)) Call(c, "OnDisable");
@@ -142,6 +142,7 @@ namespace UnityEngine
 			catch (Exception e) { Debug.LogException(e); Finish(co); return; }
 			co.waitingOn = y;
 			co.child = null;
+			co.frame = Time.frameCount;
 			if (y is WaitForSeconds w) co.resumeAt = Time.time + w.seconds;
 			else if (y is Coroutine c) co.child = c;
 			else if (y is IEnumerator e && !(y is CustomYieldInstruction ci && !ci.keepWaiting))
@@ -164,6 +165,8 @@ namespace UnityEngine
 			if (y is WaitForEndOfFrame) return endOfFrame;
 			if (endOfFrame) return false;
 			if (co.child != null) return co.child.done;
+			// What it waits on is looked at from the next frame on: a routine runs once per frame.
+			if (co.frame == Time.frameCount) return false;
 			if (y is WaitForSeconds) return Time.time >= co.resumeAt;
 			if (y is AsyncOperation op) return op.isDone;
 			return true;

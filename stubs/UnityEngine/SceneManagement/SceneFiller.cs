@@ -135,8 +135,10 @@ namespace UnityEngine.SceneManagement
 			}
 			if (type.IsClass && !type.IsAbstract && type.IsSerializable && !typeof(Delegate).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
 			{
+				// Its own plain fields are deserialized too (one of its own type is left, where Unity stops at its depth limit).
 				object o = Activator.CreateInstance(type);
-				foreach (FieldInfo s in SerializedFields(type)) if (s.FieldType == typeof(string) && s.GetValue(o) == null) s.SetValue(o, "");
+				foreach (FieldInfo g in SerializedFields(type))
+					if (g.GetValue(o) == null && g.FieldType != type && !typeof(Object).IsAssignableFrom(g.FieldType)) g.SetValue(o, Make(g.FieldType, g.Name, parent, g));
 				return o;
 			}
 			return null;
