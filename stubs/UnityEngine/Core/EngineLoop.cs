@@ -115,7 +115,7 @@ namespace UnityEngine
 					foreach (Component c in g.Live().ToArray()) DestroyComponent(c, false);
 					g.destroyed = true;
 				}
-				if (go.transform.parentRef != null) go.transform.parentRef.children.Remove(go.transform);
+				if (go.transform.parentRef != null) { go.transform.parentRef.children.Remove(go.transform); go.transform.parentRef.gone.Add(go.name); }
 				else go.sceneOf.data?.roots.Remove(go);
 			}
 			else if (obj is Transform) DestroyNow(((Component)obj).gameObject);
@@ -145,6 +145,7 @@ namespace UnityEngine
 			catch (Exception e) { Debug.LogException(e); Finish(co); return; }
 			co.waitingOn = y;
 			co.child = null;
+			co.frame = Time.frameCount;
 			if (y is WaitForSeconds w) co.resumeAt = Time.time + w.seconds;
 			else if (y is Coroutine c) co.child = c;
 			else if (y is IEnumerator e && !(y is CustomYieldInstruction ci && !ci.keepWaiting))
@@ -167,6 +168,8 @@ namespace UnityEngine
 			if (y is WaitForEndOfFrame) return endOfFrame;
 			if (endOfFrame) return false;
 			if (co.child != null) return co.child.done;
+			// What it waits on is looked at from the next frame on: a routine runs once per frame.
+			if (co.frame == Time.frameCount) return false;
 			if (y is WaitForSeconds) return Time.time >= co.resumeAt;
 			if (y is AsyncOperation op) return op.isDone;
 			return true;
