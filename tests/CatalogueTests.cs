@@ -184,7 +184,7 @@ public class CatalogueTests
 			Assert.Equal(CanvasSpaceOverlay.Instance.transform, player.transform.parent);
 			Player.Click("CanvasSpaceOverlay/panelBoFangQi/btnQuanPing");
 			Assert.Equal(CanvasSpaceOverlay.Instance.panelKanTu3.panelVideo3.boFangQiJia, player.transform.parent);
-			string cached = Application.streamingAssetsPath + "/Temp/WhileWatching/5";
+			string cached = Application.persistentDataPath + "/5";
 			Assert.True(Player.Until(() => File.Exists(cached)));
 			Player.Click("CanvasSpaceOverlay/panelKanTu3/btnClose");
 			Item("草坪誓言").GetComponent<Button>().onClick.Invoke();

@@ -77,7 +77,7 @@ namespace Backend
 
 		class Album { public int Id, UserId; public string Type, Name; }
 		class Collect { public int Id, UserId, Cid, AlbumId; public string Type; }
-		class Order { public int UserId, RefId, CouponId; public string Sn, Kind, Method, Name; public double Amount; public bool Paid; public DateTime Time; }
+		class Order { public int UserId, RefId, CouponId, Score; public string Sn, Kind, Method, Name; public double Amount, Coin; public bool Paid; public DateTime Time; }
 		class Download { public int Id, UserId, ProductId; public string Kind; public DateTime Time; }
 		class Material { public int Id, ProductId, UserId; public string Name, Url, Type; }
 
@@ -159,6 +159,8 @@ namespace Backend
 				}
 				o.Paid = true;
 				User u = users.First(x => x.Id == o.UserId);
+				u.Score -= Math.Min(u.Score, o.Score);
+				u.Currency -= Math.Min(u.Currency, o.Coin);
 				if (o.Kind == "vip")
 				{
 					JsonObject plan = Plan(o.RefId);
@@ -511,14 +513,14 @@ namespace Backend
 		{
 			IEnumerable<string> urls = materials.Where(m => m.UserId == u.Id).Select(m => m.Url)
 				.Concat(products.Where(x => Owner(x) == u.Id).SelectMany(x => new[] { Str(x["image"]) }.Concat(new[] { "images", "video", "file_url", "mp3_url" }.SelectMany(k => x[k].AsArray().Select(Str)))));
-			long sum = 0;
-			foreach (string url in urls)
-			{
-				string key = string.Join("/", (url.Contains("://") ? url.Substring(url.IndexOf("://") + 3) : "/" + url).Split('/').Skip(1).Where(s => s != "" && s != ".."));
-				string file = key == "" ? null : Directory.GetDirectories(FilesDir).Select(h => Path.Combine(h, key)).FirstOrDefault(File.Exists);
-				sum += file == null ? 0 : new FileInfo(file).Length;
-			}
-			return sum;
+			return urls.Select(Stored).Where(f => f != null).Sum(f => new FileInfo(f).Length);
+		}
+
+		/// <summary>The stored file a URL on one of the file hosts points at, or null.</summary>
+		string Stored(string url)
+		{
+			string key = string.Join("/", (url.Contains("://") ? url.Substring(url.IndexOf("://") + 3) : "/" + url).Split('/').Skip(1).Where(s => s != "" && s != ".."));
+			return key == "" ? null : Directory.GetDirectories(FilesDir).Select(h => Path.Combine(h, key)).FirstOrDefault(File.Exists);
 		}
 
 		bool SignedToday(User u) => u.Signs.Any(d => d == DateTime.Today);
@@ -606,15 +608,18 @@ namespace Backend
 			return o != null && Owner(o) == u.Id ? o : throw new Fail(0, "作品不存在");
 		}
 
-		JsonObject NewOrder(User u, string kind, int refId, string name, double amount, string method, int couponId = 0)
+		JsonObject NewOrder(User u, string kind, int refId, string name, double amount, P p, int couponId = 0)
 		{
-			Order o = new Order { UserId = u.Id, Kind = kind, RefId = refId, Name = name, Amount = Math.Max(0, amount), Method = method, CouponId = couponId, Time = DateTime.Now };
+			Order o = new Order { UserId = u.Id, Kind = kind, RefId = refId, Name = name, Amount = Math.Max(0, amount), Method = p["method"], CouponId = couponId, Time = DateTime.Now };
+			// Points and balance offset the price as the client shows it; they are taken only when the order is paid.
+			if (p["use_score"] == "1") o.Amount -= o.Score = (int)Math.Min(u.Score, o.Amount);
+			if (p["use_currency"] == "1") o.Amount -= o.Coin = Math.Min(u.Currency, o.Amount);
 			o.Sn = o.Time.ToString("yyyyMMddHHmmss") + (orders.Count + 1).ToString("D4");
 			orders.Add(o);
 			string nonce = Guid.NewGuid().ToString("N"), ts = Unix(o.Time).ToString(), amt = o.Amount.ToString("0.00", Inv);
 			Console.WriteLine($"[backend] order {o.Sn} ({kind} {refId}, {amt}) for user {u.Id}: unpaid");
 			// Flat reply, unpaid: nothing here is paid until a test calls MarkPaid.
-			return O("qrcodeUrl", "", "score", 0, "total_amount", amt, "order_sn", o.Sn, "appid", "", "partnerid", "", "prepayid", o.Sn, "package", "Sign=WXPay",
+			return O("qrcodeUrl", "", "score", o.Score, "total_amount", amt, "order_sn", o.Sn, "appid", "", "partnerid", "", "prepayid", o.Sn, "package", "Sign=WXPay",
 				"noncestr", nonce, "timestamp", ts, "sign", Convert.ToHexString(SHA1.HashData(Encoding.UTF8.GetBytes(o.Sn + nonce + ts))).ToLowerInvariant(),
 				"data", $"out_trade_no={o.Sn}&total_amount={amt}&subject={name}");
 		}
@@ -631,12 +636,8 @@ namespace Backend
 			{
 				throw new Fail(0, "今天已下载此作品");
 			}
-			JsonObject q = O("useNum", Used(u, "vip1", true), "vip1_max_load_num", u.DayLimit, "useMonthNum", Used(u, "vip1", false), "load_max_num_month", u.MonthLimit);
-			if (OverQuota(u, "vip1"))
-			{
-				throw new Fail(0, "您的下载次数已达上限", q);
-			}
-			return O("code", 1, "msg", "ok", "data", q);
+			// The check shows what is left; the record refuses once the quota is used up.
+			return O("code", 1, "msg", "ok", "data", O("useNum", Used(u, "vip1", true), "vip1_max_load_num", u.DayLimit, "useMonthNum", Used(u, "vip1", false), "load_max_num_month", u.MonthLimit));
 		}
 
 		JsonObject SaveProduct(P p, bool edit)
@@ -805,7 +806,13 @@ namespace Backend
 				return Ok(list);
 			};
 			api["/api/getkeywords"] = p => Ok(Arr("keywords").Select(Str));
-			api["/api/sync/filelist"] = p => Ok((data["sync_files"]?[p["type"]] as JsonArray ?? new JsonArray()).Select(x => (JsonNode)SyncFile(x)));
+			api["/api/sync/filelist"] = p => Ok((data["sync_files"]?[p["type"]] as JsonArray ?? new JsonArray()).Select(x =>
+			{
+				JsonObject o = SyncFile(x);
+				string file = Stored(Str(o["url"]));
+				o["md5"] = file == null ? "" : Convert.ToHexString(MD5.HashData(File.ReadAllBytes(file))).ToLowerInvariant();
+				return (JsonNode)o;
+			}));
 			api["/api/product/code"] = p => data["codes"]?[p["code"]] is JsonNode n ? Ok(Str(n)) : throw new Fail(0, "不存在");
 
 			// Catalogue
@@ -853,7 +860,7 @@ namespace Backend
 				"level_one_text", "level_two_text", "user_collect_name", "mac_dat_url", "imploded_mac_dat", "url5" }, new[] { "id", "is_collect", "user_collect_id" });
 			api["/api/copys"] = p => Ok(Arr("models").Where(x => Int(x["level_one"]) == p.I("one") && (p.I("two") <= 0 || Int(x["level_two"]) == p.I("two"))
 				&& (p["name"] == "" || Str(x["name"]).Contains(p["name"]))).Select(model));
-			api["/api/materials/name"] = p => Ok(Arr("models").Where(x => Str(x["name"]) != "" && (Str(x["name"]) == p["name"] || Str(x["name"]) == p["type"])).Select(model));
+			api["/api/materials/name"] = p => Ok(Arr("models").Where(x => (p["name"] != "" && Str(x["name"]) == p["name"]) || (p["type"] != "" && Str(x["type"]) == p["type"])).Select(model));
 
 			// Favourites (type "1".."4" = the four libraries)
 			api["/api/user/collect"] = p =>
@@ -984,6 +991,7 @@ namespace Backend
 			api["/api/vip1/download_record"] = p =>
 			{
 				Vip1Check(p);
+				if (OverQuota(Req(p), "vip1")) throw new Fail(0, "您的下载次数已达上限");
 				downloads.Add(new Download { Id = nextId++, UserId = Req(p).Id, ProductId = p.I("id"), Kind = "vip1", Time = DateTime.Now });
 				return Ok(null, "记录成功");
 			};
@@ -1055,7 +1063,7 @@ namespace Backend
 			{
 				User u = Req(p);
 				JsonObject x = Find(p.I("id")) ?? throw new Fail(0, "作品不存在");
-				return NewOrder(u, "product", Int(x["id"]), Str(x["name"]), Dbl(x["load_price"]), p["method"]);
+				return NewOrder(u, "product", Int(x["id"]), Str(x["name"]), Dbl(x["load_price"]), p);
 			};
 			api["/api/vippay"] = p =>
 			{
@@ -1064,13 +1072,13 @@ namespace Backend
 				double price = Dbl(plan["money"]);
 				JsonNode c = Find(Arr("coupons"), p.I("coupon_id"));
 				bool useCoupon = c != null && u.Coupons.TryGetValue(p.I("coupon_id"), out bool used) && !used && Dbl(c["use_money"]) <= price;
-				return NewOrder(u, "vip", Int(plan["id"]), Str(plan["name"]), price - (useCoupon ? Dbl(c["money"]) : 0), p["method"], useCoupon ? p.I("coupon_id") : 0);
+				return NewOrder(u, "vip", Int(plan["id"]), Str(plan["name"]), price - (useCoupon ? Dbl(c["money"]) : 0), p, useCoupon ? p.I("coupon_id") : 0);
 			};
 			api["/api/currencypay"] = p =>
 			{
 				User u = Req(p);
 				JsonObject c = Find(Arr("currency"), p.I("id")) ?? throw new Fail(0, "充值项不存在");
-				return NewOrder(u, "currency", p.I("id"), "充值", Dbl(c["money"]), p["method"]);
+				return NewOrder(u, "currency", p.I("id"), "充值", Dbl(c["money"]), p);
 			};
 			api["/api/pay/back"] = p =>
 			{
