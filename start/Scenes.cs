@@ -33,6 +33,10 @@ namespace StartProgram
 			{
 				if (c is Button && !c.GetComponent<Text>()) c.gameObject.AddComponent<Text>();
 				if ((panel.IsInstanceOfType(c) || panelOnEnable.IsInstanceOfType(c)) && !c.GetComponent<Graphic>()) c.gameObject.AddComponent<Image>();
+				// The catalogue's toggle buttons carry the labels its reset gives them (本地, 最新, 收藏, 筛选).
+				if (c is PanelKanTu2 catalogue) catalogue.OnReset();
+				// A catalogue tile's first text is its name label.
+				if (c is OneMuLuItem tile) tile.textName.transform.SetAsFirstSibling();
 				// A file row offers the download until the code shows the update button or changes the label.
 				if (c is OneFileForListItem row)
 				{

@@ -2,6 +2,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -20,8 +22,6 @@ public class FilesTests
 		Assert.True(Player.Until(() => SceneManager.GetActiveScene().name == "MainMobile"));
 		EngineLoop.RunFrames(50);
 	}
-
-	static bool Dbg(bool b) { File.WriteAllText("/tmp/fs/dbg.txt", string.Join("\n", EngineLoop.Errors) + "\n----\n" + StartProgram.Program.Show()); return b; }
 
 	static void Pick(params string[] paths) { Environment.SetEnvironmentVariable("UNITY_STANDIN_PICK", string.Join(Path.PathSeparator, paths)); }
 
@@ -60,21 +60,21 @@ public class FilesTests
 			foreach (string key in new[] { "works/3-1.jpg", "works/3-2.jpg", "design/7.jpg" }) Store(p, "storage.example/catalogue/" + key, key);
 			LogIn(p, "vip1", 1);
 			Player.Click("CanvasSpaceOverlay/panelMain/panelCenter/btnHunLiZuoPin");
-			Assert.True(Dbg(Player.Until(() => Item("粉色花园") != null)));
+			Assert.True(Player.Until(() => Item("粉色花园") != null));
 			Press(Item("粉色花园").btnDown);
 			Assert.Equal("您今天已下载0次了!\n您今天还可以下载1次", Question());
 			Player.Click("CanvasSpaceOverlay/panelSelectDown/btnYes");
-			Assert.True(Dbg(Player.Until(() => Tip() == "保存完成了\n请到相册中查看")));
+			Assert.True(Player.Until(() => Tip() == "保存完成了\n请到相册中查看"));
 			Assert.Equal(new[] { "works/3-1.jpg", "works/3-2.jpg" }, Directory.GetFiles(Path.Combine(Application.persistentDataPath, "Gallery", "粉色花园")).OrderBy(f => f).Select(File.ReadAllText));
 
 			Player.Click("CanvasSpaceOverlay/panelKanTu2/btnGoHome");
 			Player.Click("CanvasSpaceOverlay/panelMain/panelCenter/btnHunLiSheJi");
-			Assert.True(Dbg(Player.Until(() => Item("蓝调舞台设计") != null)));
+			Assert.True(Player.Until(() => Item("蓝调舞台设计") != null));
 			Press(Item("蓝调舞台设计"));
 			Player.Click("CanvasSpaceOverlay/panelKanTu3/btnFenXiang");
 			Assert.Equal("您今天已分享效果图1次了!\n您今天还可以分享效果图0次", Question());
 			Player.Click("CanvasSpaceOverlay/panelSelectDown/btnYes");
-			Assert.True(Dbg(Player.Until(() => GameObject.Find("CanvasSpaceOverlay/panelDownImageOrVideo") == null)));
+			Assert.True(Player.Until(() => GameObject.Find("CanvasSpaceOverlay/panelDownImageOrVideo") == null));
 			Assert.Null(GameObject.Find("CanvasSpaceOverlay/panelShare"));
 
 			p.Backend.SetVip(p.Backend.UserId(Mobile), "vip1", 1, 2);
@@ -86,6 +86,188 @@ public class FilesTests
 			NativeShare shared = NativeShare.Shared.Last();
 			Assert.Equal(new[] { "com.tencent.mm" }, shared.Targets);
 			Assert.Equal("design/7.jpg", File.ReadAllText(shared.Files.Single()));
+		}
+	}
+
+	[Fact]
+	public void SourceFilesGoToPurchaseWhenUnpaidAreRefusedOverQuotaAndGiveLinkAndCodeToAVip()
+	{
+		using (Player p = new Player())
+		{
+			LogIn(p);
+			Player.Click("CanvasSpaceOverlay/panelMain/panelCenter/btnHunLiSheJi");
+			Assert.True(Player.Until(() => Item("蓝调舞台设计") != null));
+			Press(Item("蓝调舞台设计"));
+			Assert.True(Player.Until(() => CanvasSpaceOverlay.Instance.panelKanTu3.nowDescriptionOfAProduct?.id == 7));
+			Player.Click("CanvasSpaceOverlay/panelKanTu3/btnDownShiGong");
+			Shown("CanvasSpaceOverlay/panelZhiFu");
+			Player.Click("CanvasSpaceOverlay/panelZhiFu/btnClose");
+
+			// A yearly VIP with the month's downloads used up, then with one left today; the personal centre refreshes the membership.
+			p.Backend.SetVip(p.Backend.UserId(Mobile), "vip2", 365, 0, 0);
+			Player.Click("CanvasSpaceOverlay/panelMain/panelMainMenu/btnSetting");
+			Player.Click("CanvasSpaceOverlay/panelKanTu3/btnDownShiGong");
+			Assert.True(Player.Until(() => Tip() == "您的下载次数已达上限"), Tip());
+			Assert.Equal("单独购买此套方案", Player.At("DontDestroyOnLoadObject/CanvasShow/panelTiShi/btnDoSomeThing").GetComponent<Text>().text);
+			Player.Click("DontDestroyOnLoadObject/CanvasShow/panelTiShi/btnClose");
+			p.Backend.SetVip(p.Backend.UserId(Mobile), "vip2", 1, 1);
+			Player.Click("CanvasSpaceOverlay/panelKanTu3/btnDownShiGong");
+			Assert.Equal("您今天已下载0次了!\n您今天还可以下载1次", Question());
+			Player.Click("CanvasSpaceOverlay/panelSelectDown/btnYes");
+			Shown("CanvasSpaceOverlay/panelZhiFuOK");
+			Assert.Equal("《蓝调舞台设计》", Player.At("CanvasSpaceOverlay/panelZhiFuOK/zhifuOkTitle").GetComponent<Text>().text);
+			Assert.Equal("https://files.example/packages/7.zip", Player.At("CanvasSpaceOverlay/panelZhiFuOK/downUrl").GetComponent<Text>().text);
+			Assert.False(string.IsNullOrEmpty(Player.At("CanvasSpaceOverlay/panelZhiFuOK/downTiQuMa").GetComponent<Text>().text));
+		}
+	}
+
+	/// <summary> Two images and a cover made by the test, as files a person picks. </summary>
+	static string[] Pictures(Player p)
+	{
+		string[] files = { Path.Combine(p.DataDir, "cover.png"), Path.Combine(p.DataDir, "a.png"), Path.Combine(p.DataDir, "b.png") };
+		for (int i = 0; i < files.Length; i++) File.WriteAllBytes(files[i], new Texture2D(i + 2, 2).EncodeToPNG());
+		return files;
+	}
+
+	/// <summary> In the works library: new work, the name, the cover and two images picked, saved. </summary>
+	static void NewWork(string[] pictures, string name)
+	{
+		Player.Click("CanvasSpaceOverlay/panelMain/panelCenter/btnHunLiZuoPin");
+		Assert.True(Player.Until(() => Item("粉色花园") != null));
+		Player.Click("CanvasSpaceOverlay/panelKanTu2/btnAddLocal");
+		if (UserInfo.Instance.softwareVersion == ThisSoftwareVersion.Free)
+		{
+			Shown("CanvasSpaceOverlay/panelSelectShangChuanYunDuan");
+			Player.Click("CanvasSpaceOverlay/panelSelectShangChuanYunDuan/btnBenBi");
+		}
+		Shown("CanvasSpaceOverlay/panelLocalChanPin");
+		Player.Type("CanvasSpaceOverlay/panelLocalChanPin/inputName", name);
+		try
+		{
+			Pick(pictures[0]);
+			Player.Click("CanvasSpaceOverlay/panelLocalChanPin/btnFengMian");
+			Pick(pictures[1], pictures[2]);
+			Player.Click("CanvasSpaceOverlay/panelLocalChanPin/btnUp");
+		}
+		finally { Pick(); }
+		Player.Click("CanvasSpaceOverlay/panelLocalChanPin/btnOk");
+	}
+
+	[Fact]
+	public void FreeUserSavesALocalWorkWithItsCoverAndTwoImagesIntoLocalWork()
+	{
+		using (Player p = new Player())
+		{
+			string[] pictures = Pictures(p);
+			LogIn(p);
+			NewWork(pictures, "我的作品");
+			string folder = Path.Combine(Application.streamingAssetsPath, "LocalWork", "1_我的作品");
+			Assert.True(Player.Until(() => File.Exists(Path.Combine(folder, "description.json"))));
+			Assert.Equal(File.ReadAllBytes(pictures[0]), File.ReadAllBytes(Path.Combine(folder, "FengMian.png")));
+			Assert.Equal(File.ReadAllBytes(pictures[1]), File.ReadAllBytes(Path.Combine(folder, "0_Image.png")));
+			Assert.Equal(File.ReadAllBytes(pictures[2]), File.ReadAllBytes(Path.Combine(folder, "1_Image.png")));
+			Assert.Equal(new[] { "0_Image.png", "1_Image.png" }, LitJson.JsonMapper.ToObject<OneImageOrVideoUrl[]>(File.ReadAllText(Path.Combine(folder, "description.json"))).Select(u => u.url));
+			Assert.Null(GameObject.Find("CanvasSpaceOverlay/panelLocalChanPin"));
+		}
+	}
+
+	/// <summary> The user's own works as the backend lists them. </summary>
+	static JsonArray MyWorks(Player p)
+	{
+		using (HttpClient http = new HttpClient())
+		{
+			HttpRequestMessage rq = new HttpRequestMessage(HttpMethod.Get, "http://127.0.0.1:" + p.Backend.Port + "/api/product/index?personal=1&accessToken=" + UserInfo.Instance.accessToken);
+			rq.Headers.Host = "test.backend.example";
+			return JsonNode.Parse(http.Send(rq).Content.ReadAsStringAsync().Result)["data"]["list"].AsArray();
+		}
+	}
+
+	/// <summary> The bytes a stored URL points at on the file host. </summary>
+	static byte[] Hosted(Player p, JsonNode url)
+	{
+		return File.ReadAllBytes(Path.Combine(p.Backend.FilesDir, "files.example", url.GetValue<string>().TrimStart('/')));
+	}
+
+	[Fact]
+	public void SuperVipUploadsAWorkThenListsOpensAndDeletesItInTheLocalView()
+	{
+		using (Player p = new Player())
+		{
+			string[] pictures = Pictures(p);
+			LogIn(p, "vip1");
+			NewWork(pictures, "云端作品");
+			Assert.True(Player.Until(() => Tip() == "上传成功"), Tip());
+			JsonNode work = MyWorks(p).Single();
+			Assert.Equal("云端作品", work["name"].GetValue<string>());
+			Assert.Equal("婚礼作品图库", work["category"].GetValue<string>());
+			Assert.Equal(File.ReadAllBytes(pictures[0]), Hosted(p, work["image"]));
+			Assert.Equal(new[] { File.ReadAllBytes(pictures[1]), File.ReadAllBytes(pictures[2]) }, work["images"].AsArray().Select(u => Hosted(p, u)));
+
+			Player.Click("CanvasSpaceOverlay/panelKanTu2/btnBenDi");
+			Func<OneLocalMuLuItem> listed = () => UnityEngine.Object.FindObjectsOfType<OneLocalMuLuItem>().FirstOrDefault(i => i.textName.text == "云端作品");
+			Assert.True(Player.Until(() => listed() != null));
+			EngineLoop.Frame();
+			Press(listed());
+			Assert.True(Player.Until(() => CanvasSpaceOverlay.Instance.panelKanTu3.nowDescriptionOfAProduct?.name == "云端作品"));
+			Assert.Equal(2, CanvasSpaceOverlay.Instance.panelKanTu3.nowOneImageOrVideoUrls.Count);
+			Player.Click("CanvasSpaceOverlay/panelKanTu3/btnClose");
+			Press(listed().btnDelete);
+			Assert.Equal("确定要删除吗？", Question());
+			Player.Click("CanvasSpaceOverlay/panelSelectDown/btnYes");
+			Assert.True(Player.Until(() => Tip() == "删除成功" && listed() == null));
+			Assert.Empty(MyWorks(p));
+		}
+	}
+
+	/// <summary> A work saved locally before the user became a super VIP, who then logs in and is asked what to do with it. </summary>
+	static string[] LocalWorkThenVipLogIn(Player p)
+	{
+		string[] pictures = Pictures(p);
+		string work = Path.Combine(Application.streamingAssetsPath, "LocalWork", "1_旧作品");
+		Directory.CreateDirectory(work);
+		File.Copy(pictures[0], Path.Combine(work, "FengMian.png"));
+		File.Copy(pictures[1], Path.Combine(work, "0_Image.png"));
+		File.Copy(pictures[2], Path.Combine(work, "1_Image.png"));
+		File.WriteAllText(Path.Combine(work, "description.json"), "[{\"url\":\"0_Image.png\"},{\"url\":\"1_Image.png\"}]");
+		LogIn(p, "vip1");
+		Assert.StartsWith("恭喜您开通VIP成功!", Question());
+		return pictures;
+	}
+
+	[Fact]
+	public void AfterBecomingVipLocalWorksAreSyncedToTheCloudAndMovedToTheBackup()
+	{
+		using (Player p = new Player())
+		{
+			string[] pictures = LocalWorkThenVipLogIn(p);
+			Player.Click("CanvasSpaceOverlay/panelSelectDown/btnYes");
+			Assert.True(Player.Until(() => Tip() == "同步成功！"), Tip());
+			JsonNode work = MyWorks(p).Single();
+			Assert.Equal("旧作品", work["name"].GetValue<string>());
+			Assert.Equal(File.ReadAllBytes(pictures[0]), Hosted(p, work["image"]));
+			// The folder is listed in the file system's order, which Windows gives by name and Linux does not.
+			Assert.Equal(new[] { pictures[1], pictures[2] }.Select(File.ReadAllBytes).Select(Convert.ToBase64String).OrderBy(b => b), work["images"].AsArray().Select(u => Convert.ToBase64String(Hosted(p, u))).OrderBy(b => b));
+			Assert.Empty(Directory.GetDirectories(Path.Combine(Application.streamingAssetsPath, "LocalWork")));
+			Assert.Single(Directory.GetDirectories(Path.Combine(Application.streamingAssetsPath, "LocalWorkBackup")));
+		}
+	}
+
+	[Fact]
+	public void AfterBecomingVipLocalWorksAreExportedToAFolderWithReadableNames()
+	{
+		using (Player p = new Player())
+		{
+			string[] pictures = LocalWorkThenVipLogIn(p);
+			string target = Path.Combine(p.DataDir, "export");
+			Directory.CreateDirectory(target);
+			Pick(target);
+			try { Player.Click("CanvasSpaceOverlay/panelSelectDown/btnNo"); }
+			finally { Pick(); }
+			Assert.True(Player.Until(() => Tip() == "导出成功！"), Tip());
+			string exported = Path.Combine(Directory.GetDirectories(target).Single(), "旧作品");
+			Assert.Equal(File.ReadAllBytes(pictures[0]), File.ReadAllBytes(Path.Combine(exported, "封面.png")));
+			Assert.Equal(new[] { "图片_1.png", "图片_2.png", "封面.png" }, Directory.GetFiles(exported).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal));
+			Assert.Empty(Directory.GetDirectories(Path.Combine(Application.streamingAssetsPath, "LocalWork")));
 		}
 	}
 
