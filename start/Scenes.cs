@@ -27,8 +27,11 @@ namespace StartProgram
 		public static void Declare()
 		{
 			Type panel = Find("APanelUniversal"), panelOnEnable = Find("APanelUniversalOnEnable");
+			// The default venue's stage anchor, as its prefab holds it; the one-click slots.
+			SceneFiller.ElementCount = f => f.DeclaringType == typeof(SceneEmissionRecord) && f.Name == nameof(SceneEmissionRecord.wutai) ? 1
+				: f.DeclaringType == typeof(QuickSet) ? quickSetItems.Length : 0;
 			SceneFiller.StartsHidden = t => (panel.IsAssignableFrom(t) || panelOnEnable.IsAssignableFrom(t)) && !shownAtStart.Contains(t.Name);
-			// As the scenes are made: a button carries its label, a panel its background image.
+			// As the scenes are made: a button carries its label, a panel its background image, the download manager its folder.
 			SceneFiller.Filled = c =>
 			{
 				if (c is Button && !c.GetComponent<Text>()) c.gameObject.AddComponent<Text>();
@@ -37,12 +40,21 @@ namespace StartProgram
 				if (c is PanelKanTu2 catalogue) catalogue.OnReset();
 				// A catalogue tile's first text is its name label.
 				if (c is OneMuLuItem tile) tile.textName.transform.SetAsFirstSibling();
+				// The payment panel's plan, top-up and direct-purchase toggles are one group: one choice at a time.
+				if (c.GetType().Name == "PanelZhiFuBegin")
+				{
+					ToggleGroup group = c.gameObject.AddComponent<ToggleGroup>();
+					foreach (string f in new[] { "togYueHuiYuan", "togNianHuiYuan", "togChongZhi1", "togChongZhi2", "togZhiJieZhiFu" }) ((Toggle)c.GetType().GetField(f).GetValue(c)).group = group;
+				}
+				if (c.GetType().Name == "PanelSaoYiSao") c.gameObject.AddComponent(Find("ScanQRCode"));
+				if (c.GetType().Name == "DownFileManager") c.GetType().GetField("savePath").SetValue(c, Application.persistentDataPath);
 				// A file row offers the download until the code shows the update button or changes the label.
 				if (c is OneFileForListItem row)
 				{
 					row.btnUpFile.gameObject.SetActive(false);
 					row.btnOpenOrDownFile.text = "下载文件";
 				}
+				Design(c);
 			};
 			// The build ships these folders in StreamingAssets: the code lists and moves works into them without making them.
 			foreach (string folder in new[] { "LocalWork", "LocalWorkBackup" }) Directory.CreateDirectory(Path.Combine(Application.streamingAssetsPath, folder));
@@ -61,9 +73,62 @@ namespace StartProgram
 			{
 				Root("CanvasDesign", "Canvas", "CanvasScaler", "CanvasDesign");
 				Root("DesignSceneManager", "DesignSceneManager", "TopUI", "UIView", "UIRight", "UILeft", "ShowLine", "Lock",
-					"UIManager", "QuickSet", "DealWithTheQuickSet", "DeleteAllUI", "AllDats", "StaticData", "BrushManager",
+					"UIManager", "QuickSet", "DealWithTheQuickSet", "DeleteAllUI", "AllDats", "StaticData",
 					"FloatWindows", "MoveTopView");
+				Root("Design Camera", "Camera", "BrushManager");
 			});
+		}
+
+		static readonly string[] steps = { "舞台", "T台", "背景", "背景花", "路引", "路引花", "桌椅", "桌花", "交接区", "吊顶", "侧面灯光", "舞台灯光" };
+		static readonly ObjectData.MeshType[] stepTypes = { ObjectData.MeshType.Stage, ObjectData.MeshType.TStage, ObjectData.MeshType.Back_FinishedLow,
+			ObjectData.MeshType.Flower_Bg, ObjectData.MeshType.Road, ObjectData.MeshType.Flower_Road, ObjectData.MeshType.Table, ObjectData.MeshType.Flower_Table,
+			ObjectData.MeshType.Transtion, ObjectData.MeshType.Ider_Air, ObjectData.MeshType.Light, ObjectData.MeshType.Light };
+		static readonly string[] quickSetItems = { "item_bg", "item_wutai", "item_ttai", "item_Road", "item_table", "item_zhuohua", "item_diaoding_bk",
+			"item_cemiandengguang", "item_wutaidengguang", "item_bgFlower", "item_RoadFlower", "item_jiaoJieQu" };
+
+		/// <summary> What the design screens' scene sets in the inspector: template toggles, the one-click steps and slots, a category button. </summary>
+		static void Design(Component c)
+		{
+			if (c is PanelChooseDesign choose)
+				for (int i = 0; i < 3; i++) Child(choose.togGroupSelectType, i.ToString()).AddComponent<Toggle>();
+			if (c is PanelDesignLeft left)
+			{
+				OneGetDataButton category = left.btnWuTaiTTai.gameObject.AddComponent<OneGetDataButton>();
+				category.key = "舞台";
+				category.smallKey = "主舞台";
+			}
+			if (c is UIItem item)
+			{
+				item.go_btn_collect.AddComponent<IfDoCollection>();
+				item.target = null;
+			}
+			if (c is QuickSet quickSet)
+				for (int i = 0; i < quickSetItems.Length; i++) quickSet.items[i].name = quickSetItems[i];
+			if (c is PanelZhiNengSheJi z)
+			{
+				Transform options = Child(z, "options").transform;
+				z.btnColor.transform.SetParent(options, false);
+				z.btnSelectNum.transform.SetParent(options, false);
+				z.listBtnSheJiBuZhou = new[] { z.btnWuTai, z.btnTTai, z.btnZhuBeiJing, z.btnZhuBeiJingHua, z.btnLuYin, z.btnLuYinHua, z.btnZhuoYi, z.btnZhuoHua,
+					z.btnJiaoJieQu, z.btnDiaoDing, z.btnCeMianDengGuang, z.btnWuTaiDengGuang };
+				for (int i = 0; i < steps.Length; i++)
+				{
+					GameObject step = z.listBtnSheJiBuZhou[i].gameObject;
+					Child(z.listBtnSheJiBuZhou[i], "onSelectShow");
+					step.AddComponent<TMPro.TextMeshProUGUI>().text = steps[i];
+					step.AddComponent<OneGetDatsButton>().key = steps[i];
+					UISelectType select = step.AddComponent<UISelectType>();
+					select.meshType = stepTypes[i];
+					select.iswutaidengguang = i == steps.Length - 1;
+				}
+			}
+		}
+
+		static GameObject Child(Component parent, string name)
+		{
+			GameObject go = new GameObject(name);
+			go.transform.SetParent(parent.transform, false);
+			return go;
 		}
 
 		static void Start()
@@ -73,6 +138,7 @@ namespace StartProgram
 			Root("ButtomParticle", "ButtomParticle").transform.SetParent(keep.transform, false);
 			Root("IngameDebugConsole", "Canvas", "DebugManager").transform.SetParent(keep.transform, false);
 			Root("CanvasStart", "Canvas", "CanvasScaler", "CanvasStart");
+			Root("DetectionSpaceHint", "DetectionSpaceHint");
 		}
 
 		/// <summary> A root object with the components of those names that are in the build. </summary>

@@ -76,7 +76,7 @@ namespace UnityEngine
 		{
 			if (suspended > 0 || go.activeInHierarchy == wasActive) return;
 			if (!wasActive) Activate(go);
-			else Deactivate(go);
+			else Deactivate(go, true);
 		}
 		static void Activate(GameObject go)
 		{
@@ -84,9 +84,9 @@ namespace UnityEngine
 			foreach (Component c in go.Live().ToArray()) if (go.activeInHierarchy) Wake(c);
 			foreach (Transform child in go.transform.children.ToArray()) Activate(child.gameObject);
 		}
-		static void Deactivate(GameObject go)
+		static void Deactivate(GameObject go, bool root = false)
 		{
-			if (!go.activeSelf) return;
+			if (!go.activeSelf && !root) return;
 			foreach (Component c in go.Live().ToArray())
 			{
 				if (c is Behaviour b && b.enabled && awoken.Contains(c)) Call(c, "OnDisable");
@@ -115,7 +115,7 @@ namespace UnityEngine
 					foreach (Component c in g.Live().ToArray()) DestroyComponent(c, false);
 					g.destroyed = true;
 				}
-				if (go.transform.parentRef != null) go.transform.parentRef.children.Remove(go.transform);
+				if (go.transform.parentRef != null) { go.transform.parentRef.children.Remove(go.transform); go.transform.parentRef.gone.Add(go.name); }
 				else go.sceneOf.data?.roots.Remove(go);
 			}
 			else if (obj is Transform) DestroyNow(((Component)obj).gameObject);
@@ -145,6 +145,7 @@ namespace UnityEngine
 			catch (Exception e) { Debug.LogException(e); Finish(co); return; }
 			co.waitingOn = y;
 			co.child = null;
+			co.frame = Time.frameCount;
 			if (y is WaitForSeconds w) co.resumeAt = Time.time + w.seconds;
 			else if (y is Coroutine c) co.child = c;
 			else if (y is IEnumerator e && !(y is CustomYieldInstruction ci && !ci.keepWaiting))
@@ -167,6 +168,8 @@ namespace UnityEngine
 			if (y is WaitForEndOfFrame) return endOfFrame;
 			if (endOfFrame) return false;
 			if (co.child != null) return co.child.done;
+			// What it waits on is looked at from the next frame on: a routine runs once per frame.
+			if (co.frame == Time.frameCount) return false;
 			if (y is WaitForSeconds) return Time.time >= co.resumeAt;
 			if (y is AsyncOperation op) return op.isDone;
 			return true;
@@ -201,6 +204,7 @@ namespace UnityEngine
 				pendingDestroy.Remove(d);
 				DestroyNow(d.obj);
 			}
+			Application.EndOfFrame();
 		}
 		static void RunInvokes(MonoBehaviour mb)
 		{
@@ -236,7 +240,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in GameObject.AllObjects().Where(g => g.transform.parentRef == null).ToArray()) DestroyNow(go);
 			awoken.Clear(); started.Clear(); behaviours.Clear(); timed.Clear(); pendingDestroy.Clear(); Errors.Clear();
-			QuitRequested = false;
+			QuitRequested = Application.quitAsked = false;
 			suspended = 0;
 			Time.ResetClock();
 			SceneManagement.SceneManager.ResetAll();

@@ -116,11 +116,12 @@ namespace UnityEngine.SceneManagement
 			if (type == typeof(Transform) || type == typeof(RectTransform)) return Child(name, parent);
 			if (typeof(Component).IsAssignableFrom(type))
 			{
-				if (type.IsAbstract) return null;
-				if (shared.TryGetValue(type, out Component existing)) return existing;
+				if ((type = Concrete(type)) == null) return null;
+				// An element of an array or list is an object of its own; a field gets the scene's one instance.
+				if (f != null && shared.TryGetValue(type, out Component existing)) return existing;
 				Transform t = Child(name, parent);
 				Component made = t.gameObject.AddComponent(type);
-				if (IsShared(type)) shared[type] = made;
+				if (f != null && IsShared(type)) shared[type] = made;
 				if (StartsHidden(type)) t.gameObject.SetActive(false);
 				Fill(made);
 				return made;
@@ -133,7 +134,13 @@ namespace UnityEngine.SceneManagement
 				return art;
 			}
 			if (type.IsClass && !type.IsAbstract && type.IsSerializable && !typeof(Delegate).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
-				return Activator.CreateInstance(type);
+			{
+				// Its own plain fields are deserialized too (one of its own type is left, where Unity stops at its depth limit).
+				object o = Activator.CreateInstance(type);
+				foreach (FieldInfo g in SerializedFields(type))
+					if (g.GetValue(o) == null && g.FieldType != type && !typeof(Object).IsAssignableFrom(g.FieldType)) g.SetValue(o, Make(g.FieldType, g.Name, parent, g));
+				return o;
+			}
 			return null;
 		}
 
