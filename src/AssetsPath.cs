@@ -1,4 +1,4 @@
-// 资源包本地路径：资源相对路径对应的本地缓存文件
+// 资源包本地路径：资源相对路径对应的本地缓存文件（所在目录随之建好）
 using UnityEngine;
 
 namespace ToUpLoad.AssetBundle
@@ -7,7 +7,9 @@ namespace ToUpLoad.AssetBundle
 	{
 		public string Path(string path)
 		{
-			return System.IO.Path.Combine(Application.persistentDataPath, path);
+			string p = System.IO.Path.Combine(Application.persistentDataPath, path);
+			System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(p));
+			return p;
 		}
 	}
 }

@@ -619,7 +619,7 @@ public class OpenScene : ShowHideObject
 
 
     /// <summary>
-    /// 清空打开过的方案：删除创建的物体和场景里的大物体，关闭
+    /// 清空打开过的方案：删除创建的物体和场景里的大物体
     /// </summary>
     public void CleatUpAllScene()
     {
@@ -635,7 +635,6 @@ public class OpenScene : ShowHideObject
                 Destroy(child.gameObject);
             }
         }
-        Hide();
     }
 
     public void SetLightShadow()
@@ -745,7 +744,7 @@ public class OpenScene : ShowHideObject
     /// <returns></returns>
     public string GetCreateSceneWhenOpenPath(string fileName,string path1)
     {
-        string path = GetServerPath(fileName, true);
+        string path = GetServerPath(fileName.Replace("https://assets.example/", null).Replace(".dat", null), true);
         if (File.Exists(path1))
         {
             // The cached file is used only when its local hash matches the hash of the same key in
@@ -2738,9 +2737,7 @@ public class OpenScene : ShowHideObject
                         }
                         break;
                     case ObjectData.MeshType.Light:               
-                        // Light beams are read from obj2, the parent handed in by the caller, not
-                        // from the new object. With no parent, obj2 is null and this throws.
-                        GetMaterial(obj2, ref mats, "LightBeam");
+                        GetMaterial(tagret, ref mats, "LightBeam");
                         if (sceneDesignData.list_OD[index].dict_ColorValue.Count > 0)
                         {
                             for (int i = 0; i < mats.Count; i++)

@@ -84,19 +84,29 @@ namespace StartProgram
 					album.btnDelete.gameObject.SetActive(false);
 					album.input.interactable = false;
 				}
+				// The 3D show panel starts hidden, its roaming speed reading 1X; OpenScene looks through the main camera.
+				if (c is PanelLiCheng l)
+				{
+					l.textManYouSuDu.text = "1X";
+					l.gameObject.SetActive(false);
+				}
+				if (c is OpenScene o) o.mCamera = Camera.main;
 			};
-			// The build ships these folders in StreamingAssets: the code lists and moves works into them without making them.
-			foreach (string folder in new[] { "LocalWork", "LocalWorkBackup" }) Directory.CreateDirectory(Path.Combine(Application.streamingAssetsPath, folder));
+			// The build ships these folders in StreamingAssets: the code lists and moves works into them, and caches opened designs,
+			// without making them.
+			foreach (string folder in new[] { "LocalWork", "LocalWorkBackup", "AssetBundles/Dat" }) Directory.CreateDirectory(Path.Combine(Application.streamingAssetsPath, folder));
 			SceneManager.Declare("StartMobileHorizontal", Start);
 			SceneManager.Declare("StartMobileVertical", Start);
 			SceneManager.Declare("MainMobile", () =>
 			{
-				Root("CanvasSpaceOverlay", "Canvas", "CanvasScaler", "CanvasSpaceOverlay");
+				// The 3D show panel carries OpenScene: opening a design shows the panel, closing the panel undoes the design.
+				Root("panelLiCheng", "PanelLiCheng", "OpenScene").transform.SetParent(Root("CanvasSpaceOverlay", "Canvas", "CanvasScaler", "CanvasSpaceOverlay").transform, false);
 				Root("CanvasSpaceCamera", "Canvas", "CanvasSpaceCamera");
-				Root("OpenScene", "OpenScene");
 				Root("ParticleHua", "ParticleHua");
 				Root("SceneSwitch", "SceneSwitch");
 				Root("Main Camera", "Camera").tag = "MainCamera";
+				// The venue of an opened design goes under MainScene.
+				Root("MainScene");
 			});
 			SceneManager.Declare("Design", () =>
 			{

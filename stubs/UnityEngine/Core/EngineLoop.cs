@@ -61,9 +61,11 @@ namespace UnityEngine
 
 		internal static void ComponentAdded(Component c)
 		{
-			if (c is Behaviour b) behaviours.Add(b);
+			Register(c);
 			if (suspended == 0 && c.gameObject.activeInHierarchy) Wake(c);
 		}
+		/// <summary> A component of the player from now on (an instantiated copy wakes once its whole tree is made). </summary>
+		internal static void Register(Component c) { if (c is Behaviour b) behaviours.Add(b); }
 
 		internal static void Wake(Component c)
 		{

@@ -133,7 +133,7 @@ namespace UnityEngine
 			if (name.Contains("/"))
 			{
 				string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
-				foreach (GameObject root in SceneManager.AllScenes().SelectMany(s => s.data.roots))
+				foreach (GameObject root in SceneManager.AllScenes().SelectMany(s => s.data.roots).ToArray())
 					if (root.name == parts[0] && root.activeInHierarchy)
 					{
 						Transform t = root.transform.Find(parts[1]);
@@ -175,6 +175,7 @@ namespace UnityEngine
 				Component cc = ComponentCopy.Copy(c);
 				cc.gameObjectRef = copy;
 				copy.components.Add(cc);
+				EngineLoop.Register(cc);
 				map[c] = cc;
 			}
 			Transform t = copy.transform;
