@@ -682,6 +682,9 @@ public class PanelLiCheng : APanelUniversal
           {
               ASingletonObject<CanvasSpaceCamera>.Instance.panelLoad3DShow2.sliLoad.value = ff;
           }));
+        nowSceneAssetBundle = AssetBundle.LoadFromFile(ASingletonObject<DownFileManager>.Instance.savePath + '/' + ASingletonObject<CheckSrollRect>.Instance.Scene_Chai_Res + '/' + Path.GetFileNameWithoutExtension(url));
+        nowScenePath = nowSceneAssetBundle.GetAllScenePaths()[0];
+        SceneManager.LoadSceneAsync(nowScenePath, LoadSceneMode.Additive).completed += (o) => slAction();
 
         while (!isOK)
         {

@@ -6,6 +6,7 @@ using System.Text;
 using RenderHeads.Media.AVProVideo;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 public class ShowTests
@@ -20,8 +21,8 @@ public class ShowTests
 	const string venue = "{\"\": {\"GameObject\": {\"tag\": \"OpenSceneObj\"}, \"OneSceneData\": {\"mapzz\": [], \"manYous\": {\"manYouStart\": [], \"manYouEnd\": [], \"manYous\": [{\"focus\": \"B\", \"qiShiDian\": \"A\", \"zhongDian\": \"B\"}]},"
 		+ " \"hunLiTiYan\": {\"anims\": [{\"animType\": \"颜色\", \"objs\": [\"Lamp\"], \"startTime\": 0, \"endTime\": 2, \"endValve\": \"FF0000\"}], \"myButtonClickedss\": [], \"end\": []}}, \"OneSceneDataPlay\": {}},"
 		+ " \"A\": {\"Transform\": {\"localPosition\": {\"x\": 0, \"y\": 1, \"z\": -5}}}, \"B\": {\"Transform\": {\"localPosition\": {\"x\": 0, \"y\": 1, \"z\": 5}}}, \"Lamp\": {\"Light\": {}}}";
-	const string item = "{\"\": {\"GameObject\": {\"tag\": \"OpenSceneObj\"}}}";
-	const string spotPrefab = "{\"\": {\"GameObject\": {\"tag\": \"OpenSceneObj\"}, \"Light\": {}}, \"Beam\": {\"MeshRenderer\": {\"materials\": [\"LightBeam\"]}}}";
+	const string item = "{\"\": {\"GameObject\": {\"tag\": \"OpenSceneObj\"}, \"ObjectData\": {}, \"MeshRenderer\": {}}}";
+	const string spotPrefab = "{\"\": {\"GameObject\": {\"tag\": \"OpenSceneObj\"}, \"ObjectData\": {}, \"Light\": {}}, \"Beam\": {\"MeshRenderer\": {\"materials\": [\"LightBeam\"]}}}";
 
 	static void Serve(Player p, string hostAndPath, byte[] content)
 	{
@@ -40,6 +41,19 @@ public class ShowTests
 		return bundle.ToArray();
 	}
 
+	/// <summary> A super VIP (plan two) logs in and clicks the show's tile in the 3D library. </summary>
+	static void OpenShow(Player p, string mobile, string show)
+	{
+		AccountTests.Register(p, mobile, "示例婚庆公司", "secret1");
+		p.Backend.SetVip(p.Backend.UserId(mobile), vipTwo: "vip11");
+		Player.Click("CanvasStart/panelLogin/btnLogin");
+		Assert.True(Player.Until(() => SceneManager.GetActiveScene().name == "MainMobile" && CanvasSpaceOverlay.Instance.panelMain.panelMainTitle.textGongSiXinXi.text != ""));
+		Player.Click("CanvasSpaceOverlay/panelMain/panelCenter/btnHunLiZhanShi");
+		OneMuLuItem tile = null;
+		Assert.True(Player.Until(() => (tile = Object.FindObjectsOfType<OneMuLuItem>().FirstOrDefault(i => i.textName.text == show)) != null));
+		tile.GetComponent<Button>().onClick.Invoke();
+	}
+
 	[Fact]
 	public void A3DShowOpensFromItsDesignRoamsPlaysItsLightShowAndCloses()
 	{
@@ -53,14 +67,7 @@ public class ShowTests
 			Serve(p, a + "Furnitures/Table/round/prefab_round.dat", Bundle("Assets/AssetBundles/Table/round/prefab_round.prefab", item));
 			Serve(p, a + "Furnitures/Light/spot/prefab_spot.dat", Bundle("Assets/AssetBundles/Light/spot/prefab_spot.prefab", spotPrefab, "LightBeam.mat", ""));
 			Serve(p, "storage.example/Adesign/song.mp3", new byte[] { 1, 2, 3 });
-			AccountTests.Register(p, "13800000031", "示例婚庆公司", "secret1");
-			p.Backend.SetVip(p.Backend.UserId("13800000031"));
-			Player.Click("CanvasStart/panelLogin/btnLogin");
-			Assert.True(Player.Until(() => SceneManager.GetActiveScene().name == "MainMobile" && CanvasSpaceOverlay.Instance.panelMain.panelMainTitle.textGongSiXinXi.text != ""));
-			Player.Click("CanvasSpaceOverlay/panelMain/panelCenter/btnHunLiZhanShi");
-			OneMuLuItem tile = null;
-			Assert.True(Player.Until(() => (tile = Object.FindObjectsOfType<OneMuLuItem>().FirstOrDefault(i => i.textName.text == "森林之约")) != null));
-			tile.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			OpenShow(p, "13800000031", "森林之约");
 			OpenScene open = CanvasSpaceOverlay.Instance.openScene;
 			Transform cam = open.mCamera.transform;
 			Assert.True(Player.Until(() => open.mCamera.GetComponents<Move>().Length > 0));
@@ -74,6 +81,16 @@ public class ShowTests
 			Assert.Equal(new Color(0, 0, 1, 1), spot.transform.Find("Beam").GetComponent<MeshRenderer>().material.color);
 			Assert.Equal(new Vector3(0, 2, -8), cam.position);
 			Assert.Equal("https://storage.example//Adesign/song.mp3", CanvasSpaceOverlay.Instance.panelLiCheng.GetComponents<MediaPlayer>().Single().m_VideoPath);
+
+			// Construction files: a super VIP spends one of the month's five downloads on the link and its code.
+			Player.Click("CanvasSpaceOverlay/panelLiCheng/btnShiGong");
+			Assert.True(Player.Until(() => GameObject.Find("CanvasSpaceOverlay/panelSelectDown") != null));
+			Assert.Equal("您本月已经下载0次了!\n您本月还可以下载5次", Player.At("CanvasSpaceOverlay/panelSelectDown/textTiShi").GetComponent<Text>().text);
+			Player.Click("CanvasSpaceOverlay/panelSelectDown/btnYes");
+			PanelZhiFuOK files = CanvasSpaceOverlay.Instance.panelZhiFuOK;
+			Assert.True(Player.Until(() => files.downUrl.text == "https://files.example/construction/1.zip"));
+			Assert.Equal("c3d4", files.downTiQuMa.text);
+			Player.Click("CanvasSpaceOverlay/panelZhiFuOK/btnClose");
 
 			// Roaming takes the camera from A towards B, twice as fast at 2X; the speed goes round 2X, 3X, 1X; a click on the panel ends it.
 			Player.Click("CanvasSpaceOverlay/panelLiCheng/btnManYou");
@@ -113,6 +130,47 @@ public class ShowTests
 			Assert.False(CanvasSpaceOverlay.Instance.panelLiCheng.gameObject.activeSelf);
 			Assert.Equal(new Vector3(0, 0, -10), cam.position);
 			Assert.Equal(Vector3.one, CanvasSpaceOverlay.Instance.panelMain.transform.localScale);
+		}
+	}
+
+	// A show scene: a camera that roams along a spline from (0, 0, 0) to (10, 0, 0) at 2 units a second.
+	const string showScene = "{\"Show\": {\"ManYouVersion2\": {\"cam\": \"Cam\", \"oneManYouVersion2s\": [{\"bezierSpline\": \"Path\", \"animationCurve\": {\"keys\": [{\"time\": 0, \"value\": 2}, {\"time\": 1, \"value\": 2}]}}]}},"
+		+ " \"Cam\": {\"Camera\": {}}, \"Cam/Fade\": {\"MeshRenderer\": {}}, \"Path\": {\"BezierSolution.BezierSpline\": {}}, \"Path/P0\": {\"BezierSolution.BezierPoint\": {}},"
+		+ " \"Path/P1\": {\"BezierSolution.BezierPoint\": {}, \"Transform\": {\"localPosition\": {\"x\": 10, \"y\": 0, \"z\": 0}}}}";
+
+	[Fact]
+	public void A3DShowSceneLoadsFromItsBundleRoamsAlongItsSplineAndUnloadsOnClose()
+	{
+		using (Player p = new Player())
+		{
+			Serve(p, "storage.example/catalogue/3d/2.scene", Bundle("Assets/Shows/star.unity", showScene));
+			OpenShow(p, "13800000032", "星河璀璨");
+			PanelLiCheng panel = CanvasSpaceOverlay.Instance.panelLiCheng;
+			// Once the scene is in, the show's music plays.
+			Assert.True(Player.Until(() => panel.GetComponents<MediaPlayer>().Length > 0));
+			Assert.Equal("https://storage.example/catalogue/3d/2.mp3", panel.GetComponents<MediaPlayer>()[0].m_VideoPath);
+			Scene scene = SceneManager.GetSceneByPath("Assets/Shows/star.unity");
+			Assert.True(scene.isLoaded);
+			Transform cam = scene.GetRootGameObjects().Single(g => g.name == "Cam").transform;
+
+			// Roaming takes the scene's camera along the spline and back to where it stood.
+			Player.Click("CanvasSpaceOverlay/panelLiCheng/btnManYou");
+			Assert.True(Player.Until(() => cam.position.x > 0f));
+			float x = cam.position.x;
+			EngineLoop.RunFrames(50);
+			Assert.InRange(cam.position.x - x, 1.9f, 2.1f);
+			Assert.Equal((0f, 0f), (cam.position.y, cam.position.z));
+			Assert.True(Player.Until(() => GameObject.Find("CanvasSpaceOverlay/panelLiCheng/btnManYou") != null));
+			Assert.Equal(Vector3.zero, cam.position);
+
+			// The pictures put the scene away until the viewer closes; closing the show unloads the scene.
+			Player.Click("CanvasSpaceOverlay/panelLiCheng/btnTu");
+			Assert.False(scene.GetRootGameObjects().Single(g => g.name == "Show").activeSelf);
+			Player.Click("CanvasSpaceOverlay/panelKanTu3/btnClose2");
+			Assert.True(scene.GetRootGameObjects().Single(g => g.name == "Show").activeSelf);
+			Player.Click("CanvasSpaceOverlay/panelLiCheng/btnClose");
+			Assert.False(scene.isLoaded);
+			Assert.Empty(panel.GetComponents<MediaPlayer>());
 		}
 	}
 }

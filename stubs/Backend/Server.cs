@@ -561,10 +561,10 @@ namespace Backend
 			{
 				o[FileKeys[Int(m.Type) - 1]].AsArray().Add(O("id", m.Id, "name", m.Name, "url", m.Url, "md5", "", "folder", "", "url_load", m.Url, "isNewUp", false));
 			}
-			// Download links and the construction-file link stay blank until bought or unlocked.
+			// Download links stay blank until bought; the construction-file link is a super VIP's, unlocked by one of the month's downloads.
 			int limit = Int(data["limits"]?["shigong_month"]), used = u == null ? 0 : Used(u, "shigong", false);
 			bool unlocked = u != null && downloads.Any(d => d.UserId == u.Id && d.ProductId == id && d.Kind == "shigong");
-			o["loadData"] = O("yun_url", unlocked ? Str(o["yun_url"]) : "", "loadStatus", unlocked ? 1 : 0, "useNum", used, "max_num", limit, "last_num", Math.Max(0, limit - used));
+			o["loadData"] = O("yun_url", u != null && Eff(u) == "vip1" ? Str(o["yun_url"]) : "", "loadStatus", unlocked ? 1 : 0, "useNum", used, "max_num", limit, "last_num", Math.Max(0, limit - used));
 			o.Remove("yun_url");
 			if (u == null || !Owned(u, id))
 			{

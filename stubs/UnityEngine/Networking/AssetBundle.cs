@@ -1,8 +1,8 @@
 // Stand-in for UnityEngine.AssetBundle (engine stand-in): a bundle is a zip whose entries are the named assets; only the members src/ calls.
-// A prefab entry is empty (a blank placeholder) or JSON, as the prefab file holds it: { "path/in/prefab": { "Type": { "member": value } } }
-// ("" is the prefab's root; "GameObject" sets the object's own members; references name an object of the prefab by path, or an asset of
-// the bundle by name). Prefab objects carry on demand the components and children the scripts ask them for, as scene objects do.
-// A material entry holds its shader's name (empty: Standard).
+// A prefab entry is empty, a blank placeholder whose objects carry on demand the components and children the scripts ask them for (as
+// scene objects do), or JSON holding what the prefab file holds: { "path/in/prefab": { "Type": { "member": value } } } ("" is the root;
+// "GameObject" sets the object's own members; references name an object of the prefab by path, or an asset of the bundle by name).
+// A material entry holds its shader's name (empty: Standard). A scene entry (.unity) is written as a prefab is, its top-level objects being the scene's roots.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -20,7 +20,19 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, byte[]> entries;
 		readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
-		internal AssetBundle(Dictionary<string, byte[]> entries) { this.entries = entries; }
+		/// <summary> A bundle's scenes can be loaded by their paths once it is loaded. </summary>
+		internal AssetBundle(Dictionary<string, byte[]> entries)
+		{
+			this.entries = entries;
+			foreach (string scene in GetAllScenePaths()) SceneManagement.SceneManager.Declare(scene, () => BuildScene(scene));
+		}
+		public static AssetBundle LoadFromFile(string path) { return LoadFromMemory(File.ReadAllBytes(path)); }
+		public string[] GetAllScenePaths() { return entries.Keys.Where(k => k.EndsWith(".unity")).ToArray(); }
+		/// <summary> A scene entry is written as a prefab entry is; the objects under its root are the scene's roots. </summary>
+		void BuildScene(string entry)
+		{
+			foreach (Transform root in Prefab(Path.GetFileNameWithoutExtension(entry), entries[entry]).transform.children.ToArray()) root.SetParent(null, false);
+		}
 
 		public static AssetBundle LoadFromMemory(byte[] binary)
 		{
@@ -98,6 +110,7 @@ namespace UnityEngine
 				JsonObject doc = json.Length == 0 ? new JsonObject() : JsonNode.Parse(json).AsObject();
 				foreach (var at in doc) foreach (var c in at.Value.AsObject()) Target(root, at.Key, c.Key);
 				foreach (var at in doc) foreach (var c in at.Value.AsObject()) Set(Target(root, at.Key, c.Key), c.Value.AsObject(), root);
+				foreach (GameObject go in root.SelfAndDescendants()) go.sceneMade = json.Length == 0;
 				return root;
 			}
 			finally { EngineLoop.Resume(new GameObject[0]); }
@@ -105,7 +118,19 @@ namespace UnityEngine
 		static object Target(GameObject root, string path, string type)
 		{
 			GameObject go = path == "" ? root : root.transform.Find(path).gameObject;
-			return type == "GameObject" ? go : go.GetComponent(Type.GetType(type + ", Assembly-CSharp") ?? typeof(Object).Assembly.GetTypes().First(t => t.Name == type));
+			Type t = Type.GetType(type + ", Assembly-CSharp") ?? typeof(Object).Assembly.GetTypes().FirstOrDefault(x => x.Name == type);
+			if (type == "GameObject") return go;
+			Component c = go.Live().FirstOrDefault(t.IsInstanceOfType);
+			return c ?? Empty(go.AddComponent(t));
+		}
+		/// <summary> As Unity reads a component from its file: a plain field the file leaves out reads empty, a reference null. </summary>
+		static object Empty(object o)
+		{
+			foreach (FieldInfo f in SceneManagement.SceneFiller.SerializedFields(o.GetType()))
+				if (f.GetValue(o) == null && !typeof(Object).IsAssignableFrom(f.FieldType) && f.FieldType != o.GetType())
+					f.SetValue(o, f.FieldType == typeof(string) ? "" : f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0)
+						: f.FieldType.GetConstructor(Type.EmptyTypes) != null ? Empty(Activator.CreateInstance(f.FieldType)) : null);
+			return o;
 		}
 		void Set(object target, JsonObject members, GameObject root)
 		{
@@ -135,7 +160,7 @@ namespace UnityEngine
 			{
 				object v = t.IsValueType || t.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(t) : RuntimeHelpers.GetUninitializedObject(t);
 				Set(v, o, root);
-				return v;
+				return Empty(v);
 			}
 			return t.IsEnum && j.GetValueKind() == JsonValueKind.String ? Enum.Parse(t, (string)j) : j.Deserialize(t);
 		}
