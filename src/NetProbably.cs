@@ -381,6 +381,8 @@ public partial class NetProbably : ASingletonObject<NetProbably>
                         type_name = JsonMapper.ToObject(www.text)["data"][i]["type_name"].ToString(),
                         create_time = JsonMapper.ToObject(www.text)["data"][i]["create_time"].ToString(),
                         category = JsonMapper.ToObject(www.text)["data"][i]["category"].ToString(),
+                        image = JsonMapper.ToObject(www.text)["data"][i]["image"].ToString(),
+                        gan_sha = JsonMapper.ToObject(www.text)["data"][i]["gan_sha"].ToString(),
                     };
 
                     list_data.Add(data);

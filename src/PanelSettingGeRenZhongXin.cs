@@ -232,7 +232,7 @@ public class PanelSettingGeRenZhongXin : APanelUniversal
         textVip.text = ASingletonObject<UserInfo>.Instance.vipType.ToString();
         // A plain user with vip equal to 1 is still shown an expiry date and the board membership;
         // only a plain user without it sees the button to open a membership.
-        if (ASingletonObject<UserInfo>.Instance.vipType == VipType.普通用户)
+        if (ASingletonObject<UserInfo>.Instance.vipType == VipType.普通会员)
         {
             if (obj.data.vip == 1)
             {
@@ -244,12 +244,12 @@ public class PanelSettingGeRenZhongXin : APanelUniversal
             textDaoQiRiQi.text = "到期时间：" + obj.data.expire_time;
         }
         // The open-membership button is shown only to a plain user whose vip flag is not 1.
-        openVip.gameObject.SetActive(ASingletonObject<UserInfo>.Instance.vipType == VipType.普通用户 && obj.data.vip != 1);
+        openVip.gameObject.SetActive(ASingletonObject<UserInfo>.Instance.vipType == VipType.普通会员 && obj.data.vip != 1);
         panelGeRenZhongXin.textQianDao.text = obj.data.is_sign == 1 ? "今日已签到" : "今日未签到";
         panelGeRenZhongXin.btnQianDao.gameObject.SetActive(obj.data.is_sign != 1);
 
         //下载权限
-        if (ASingletonObject<UserInfo>.Instance.vipType == VipType.普通VIP || (ASingletonObject<UserInfo>.Instance.vipType == VipType.普通用户 && obj.data.vip == 1))
+        if (ASingletonObject<UserInfo>.Instance.vipType == VipType.普通VIP || (ASingletonObject<UserInfo>.Instance.vipType == VipType.普通会员 && obj.data.vip == 1))
         {
             // The board membership names whichever board title the main panel is showing at that
             // moment.

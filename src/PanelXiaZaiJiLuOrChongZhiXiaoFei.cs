@@ -33,7 +33,7 @@ public class PanelXiaZaiJiLuOrChongZhiXiaoFei : APanelUniversal
         StringBuilder sb = new StringBuilder();
         foreach (OnXiaZaiJiLuData one in list ?? new List<OnXiaZaiJiLuData>())
         {
-            sb.AppendLine(one.create_time + "  " + one.name);
+            sb.AppendLine(Tools.ToTime((int)one.createtime) + "  " + one.name);
         }
         textContent.text = sb.ToString();
     }
@@ -51,5 +51,12 @@ public class PanelXiaZaiJiLuOrChongZhiXiaoFei : APanelUniversal
     public void MoveOut()
     {
         LeanTween.moveX(GetComponent<RectTransform>(), 721.0f, 0.5f).setOnComplete(base.Hide);
+    }
+
+    /// <summary> 关闭时个人中心移回 </summary>
+    public override void Hide()
+    {
+        ASingletonObject<CanvasSpaceOverlay>.Instance.panelSettingGeRenZhongXin.panelGeRenZhongXin.MoveIn();
+        MoveOut();
     }
 }

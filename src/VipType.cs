@@ -7,7 +7,6 @@ public enum VipType
     普通会员,
     超级VIP,
     普通VIP,
-    普通用户,
     未开通,
     体验VIP
 }

@@ -21,7 +21,7 @@ namespace StartProgram
 		};
 
 		/// <summary> The panels a scene shows from the start; every other panel waits until the code shows it. </summary>
-		static readonly string[] shownAtStart = { "PanelLogin", "PanelMainMenu", "PanelDesign", "PanelDesignTop", "PanelDesignLeft", "PanelDesignRight" };
+		static readonly string[] shownAtStart = { "PanelLogin", "PanelMainMenu", "PanelDesign", "PanelDesignTop", "PanelDesignLeft", "PanelDesignRight", "PanelGeRenZhongXin" };
 
 		public static void Declare()
 		{
@@ -32,6 +32,8 @@ namespace StartProgram
 			{
 				if (c is Button && !c.GetComponent<Text>()) c.gameObject.AddComponent<Text>();
 				if ((panel.IsInstanceOfType(c) || panelOnEnable.IsInstanceOfType(c)) && !c.GetComponent<Graphic>()) c.gameObject.AddComponent<Image>();
+				// The watermark fonts the scene lists (the fonts themselves are blank placeholders here).
+				if (c is ShuiYinStyleManager w) w.fonts.AddRange(new[] { "黑体", "宋体" }.Select(n => new OneFont { name = n, font = new Font { name = n } }));
 			};
 			SceneManager.Declare("StartMobileHorizontal", Start);
 			SceneManager.Declare("StartMobileVertical", Start);

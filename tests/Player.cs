@@ -20,9 +20,15 @@ public sealed class Player : IDisposable
 		Environment.SetEnvironmentVariable("UNITY_STANDIN_DATA", DataDir);
 		Backend = global::Backend.Server.Start(0, null, Path.Combine(DataDir, "files"));
 		Environment.SetEnvironmentVariable("UNITY_STANDIN_BACKEND", "http://127.0.0.1:" + Backend.Port);
+		Scenes.Declare();
+		Restart();
+	}
+
+	/// <summary> A new run of the player: everything in memory is gone, the data folder and the backend stay. </summary>
+	public void Restart()
+	{
 		EngineLoop.Reset();
 		PlayerPrefs.Reload();
-		Scenes.Declare();
 		SceneManager.LoadScene(Scenes.First);
 		EngineLoop.RunFrames(2);
 	}

@@ -243,6 +243,11 @@ namespace Backend
 					{
 						Parse(Encoding.UTF8.GetString(body), p.D);
 					}
+					if (path == "/api/poster")
+					{
+						Poster(p["url"], rs);
+						return;
+					}
 					string reply = Api(path, p);
 					rs.StatusCode = reply == null ? 404 : 200;
 					Send(rs, reply ?? "{\"code\":404,\"msg\":\"no such endpoint\"}", "application/json; charset=utf-8");
@@ -345,6 +350,24 @@ namespace Backend
 			{
 				rs.OutputStream.Write(b, 0, b.Length);
 			}
+		}
+
+		/// <summary>The invitation poster: the picture stored at url (on the stand-in's file hosts), as PNG.</summary>
+		void Poster(string url, HttpListenerResponse rs)
+		{
+			Uri u = Uri.TryCreate(url, UriKind.Absolute, out Uri x) ? x : null;
+			string file = u == null ? null : Path.Combine(FilesDir, u.Host, string.Join("/", u.LocalPath.Split('/').Where(s => s != "" && s != ".." && s != ".")));
+			if (file == null || !File.Exists(file))
+			{
+				rs.StatusCode = 404;
+				return;
+			}
+			StbImageSharp.ImageResult img = StbImageSharp.ImageResult.FromMemory(File.ReadAllBytes(file), StbImageSharp.ColorComponents.RedGreenBlueAlpha);
+			MemoryStream png = new MemoryStream();
+			new StbImageWriteSharp.ImageWriter().WritePng(img.Data, img.Width, img.Height, StbImageWriteSharp.ColorComponents.RedGreenBlueAlpha, png);
+			rs.ContentType = "image/png";
+			rs.ContentLength64 = png.Length;
+			png.WriteTo(rs.OutputStream);
 		}
 
 		// ---- JSON helpers ----

@@ -73,7 +73,7 @@ namespace UnityEngine
 		{
 			if (suspended > 0 || go.activeInHierarchy == wasActive) return;
 			if (!wasActive) Activate(go);
-			else Deactivate(go);
+			else Deactivate(go, true);
 		}
 		static void Activate(GameObject go)
 		{
@@ -81,9 +81,10 @@ namespace UnityEngine
 			foreach (Component c in go.Live().ToArray()) if (go.activeInHierarchy) Wake(c);
 			foreach (Transform child in go.transform.children.ToArray()) Activate(child.gameObject);
 		}
-		static void Deactivate(GameObject go)
+		/// <summary> The object going inactive (root: the one whose own flag was just cleared) and its active children. </summary>
+		static void Deactivate(GameObject go, bool root = false)
 		{
-			if (!go.activeSelf) return;
+			if (!go.activeSelf && !root) return;
 			foreach (Component c in go.Live().ToArray())
 			{
 				if (c is Behaviour b && b.enabled && awoken.Contains(c)) Call(c, "OnDisable");
@@ -236,6 +237,7 @@ namespace UnityEngine
 			QuitRequested = false;
 			suspended = 0;
 			Time.ResetClock();
+			Screen.Reset();
 			SceneManagement.SceneManager.ResetAll();
 		}
 	}

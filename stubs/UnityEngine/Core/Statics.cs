@@ -151,19 +151,23 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		/// <summary> The window the stand-in pretends to have: 1280x960 unless the start program sets another. </summary>
-		public static int width { get; set; } = 1280;
-		public static int height { get; set; } = 960;
+		/// <summary> The window the stand-in pretends to have: 1280x960 on a 1920x1080 desktop unless the start program sets another. </summary>
+		public static int width { get; set; }
+		public static int height { get; set; }
 		public static bool fullScreen { get; set; }
-		public static FullScreenMode fullScreenMode { get; set; } = FullScreenMode.Windowed;
-		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
+		public static FullScreenMode fullScreenMode { get; set; }
+		public static ScreenOrientation orientation { get; set; }
+		static Screen() { Reset(); }
+		/// <summary> The window a new run of the player opens with. </summary>
+		internal static void Reset() { width = 1280; height = 960; fullScreen = false; fullScreenMode = FullScreenMode.Windowed; orientation = ScreenOrientation.LandscapeLeft; }
 		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 		public static float dpi { get { return 96f; } }
 		public static bool autorotateToPortrait { get; set; }
 		public static bool autorotateToPortraitUpsideDown { get; set; }
 		public static bool autorotateToLandscapeLeft { get; set; }
 		public static bool autorotateToLandscapeRight { get; set; }
-		public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
+		/// <summary> As Unity: the desktop's resolution in a window, the screen's in full screen. </summary>
+		public static Resolution currentResolution { get { return fullScreen ? new Resolution { width = width, height = height, refreshRate = 60 } : new Resolution { width = 1920, height = 1080, refreshRate = 60 }; } }
 		public static Resolution[] resolutions { get { return new[] { currentResolution }; } }
 		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
 		public static void SetResolution(int w, int h, FullScreenMode mode) { SetResolution(w, h, mode != FullScreenMode.Windowed); fullScreenMode = mode; }
