@@ -14,7 +14,8 @@ public sealed class Player : IDisposable
 	public readonly Backend.Server Backend;
 	public readonly string DataDir;
 
-	public Player()
+	/// <summary> before: what is in place when the program starts (files the hosts serve, the device's state). </summary>
+	public Player(Action<Player> before = null)
 	{
 		DataDir = Path.Combine(Path.GetTempPath(), "standin-test-" + Guid.NewGuid().ToString("N"));
 		Environment.SetEnvironmentVariable("UNITY_STANDIN_DATA", DataDir);
@@ -28,6 +29,7 @@ public sealed class Player : IDisposable
 	public void Restart()
 	{
 		EngineLoop.Reset();
+		before?.Invoke(this);
 		PlayerPrefs.Reload();
 		SceneManager.LoadScene(Scenes.First);
 		EngineLoop.RunFrames(2);

@@ -21,6 +21,9 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		internal static int suspended;
 
+		// Unity's Mono carries the legacy code pages (GB2312 for zip entry names); .NET has them once registered.
+		static EngineLoop() { System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance); }
+
 		/// <summary> Set by Application.Quit. </summary>
 		public static bool QuitRequested { get; internal set; }
 		/// <summary> Every error and exception logged since the last Reset. </summary>
@@ -81,7 +84,6 @@ namespace UnityEngine
 			foreach (Component c in go.Live().ToArray()) if (go.activeInHierarchy) Wake(c);
 			foreach (Transform child in go.transform.children.ToArray()) Activate(child.gameObject);
 		}
-		/// <summary> The object going inactive (root: the one whose own flag was just cleared) and its active children. </summary>
 		static void Deactivate(GameObject go, bool root = false)
 		{
 			if (!go.activeSelf && !root) return;
@@ -113,7 +115,7 @@ namespace UnityEngine
 					foreach (Component c in g.Live().ToArray()) DestroyComponent(c, false);
 					g.destroyed = true;
 				}
-				if (go.transform.parentRef != null) go.transform.parentRef.children.Remove(go.transform);
+				if (go.transform.parentRef != null) { go.transform.parentRef.children.Remove(go.transform); go.transform.parentRef.gone.Add(go.name); }
 				else go.sceneOf.data?.roots.Remove(go);
 			}
 			else if (obj is Transform) DestroyNow(((Component)obj).gameObject);
@@ -143,6 +145,7 @@ namespace UnityEngine
 			catch (Exception e) { Debug.LogException(e); Finish(co); return; }
 			co.waitingOn = y;
 			co.child = null;
+			co.frame = Time.frameCount;
 			if (y is WaitForSeconds w) co.resumeAt = Time.time + w.seconds;
 			else if (y is Coroutine c) co.child = c;
 			else if (y is IEnumerator e && !(y is CustomYieldInstruction ci && !ci.keepWaiting))
@@ -165,6 +168,8 @@ namespace UnityEngine
 			if (y is WaitForEndOfFrame) return endOfFrame;
 			if (endOfFrame) return false;
 			if (co.child != null) return co.child.done;
+			// What it waits on is looked at from the next frame on: a routine runs once per frame.
+			if (co.frame == Time.frameCount) return false;
 			if (y is WaitForSeconds) return Time.time >= co.resumeAt;
 			if (y is AsyncOperation op) return op.isDone;
 			return true;
@@ -199,6 +204,7 @@ namespace UnityEngine
 				pendingDestroy.Remove(d);
 				DestroyNow(d.obj);
 			}
+			Application.EndOfFrame();
 		}
 		static void RunInvokes(MonoBehaviour mb)
 		{
@@ -234,7 +240,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in GameObject.AllObjects().Where(g => g.transform.parentRef == null).ToArray()) DestroyNow(go);
 			awoken.Clear(); started.Clear(); behaviours.Clear(); timed.Clear(); pendingDestroy.Clear(); Errors.Clear();
-			QuitRequested = false;
+			QuitRequested = Application.quitAsked = false;
 			suspended = 0;
 			Time.ResetClock();
 			Screen.Reset();
