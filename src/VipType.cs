@@ -7,6 +7,5 @@ public enum VipType
     普通会员,
     超级VIP,
     普通VIP,
-    普通用户,
     体验VIP
 }

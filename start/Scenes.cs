@@ -84,6 +84,8 @@ namespace StartProgram
 					album.btnDelete.gameObject.SetActive(false);
 					album.input.interactable = false;
 				}
+				// The watermark fonts the scene lists (the fonts themselves are blank placeholders here).
+				if (c is ShuiYinStyleManager w) w.fonts.AddRange(new[] { "黑体", "宋体" }.Select(n => new OneFont { name = n, font = new Font { name = n } }));
 			};
 			// The build ships these folders in StreamingAssets: the code lists and moves works into them without making them.
 			foreach (string folder in new[] { "LocalWork", "LocalWorkBackup" }) Directory.CreateDirectory(Path.Combine(Application.streamingAssetsPath, folder));
