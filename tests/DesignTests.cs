@@ -1,0 +1,182 @@
+// Jobs J35–J39: the design experience (a trial for every user): enter and leave, templates, catalogue, one-click layout, editing tools.
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using IngameDebugConsole;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class DesignTests
+{
+	/// <summary> A model bundle on the file host: a zip holding one prefab named after the model. </summary>
+	static void Bundle(Player p, string name)
+	{
+		string file = Path.Combine(p.Backend.FilesDir, "cdn.example", "models", name + ".dat");
+		Directory.CreateDirectory(Path.GetDirectoryName(file));
+		using (ZipArchive zip = ZipFile.Open(file, ZipArchiveMode.Create)) zip.CreateEntry(name + ".prefab");
+	}
+
+	/// <summary> Logs in and enters the design experience (nothing in src shows its panel: the test shows it, as the scene did). </summary>
+	static void EnterDesign(Player p)
+	{
+		AccountTests.Register(p, "13800000001", "示例婚庆公司", "secret1");
+		Player.Click("CanvasStart/panelLogin/btnLogin");
+		Assert.True(Player.Until(() => GameObject.Find("CanvasSpaceOverlay/panelMain/panelCenter/hunLiSheJiName")?.GetComponent<Text>().text == "婚礼设计图库"));
+		Player.Click("CanvasSpaceOverlay/panelMain/panelMainMenu/btnDesign");
+		Assert.True(Player.At("CanvasSpaceOverlay/panelPCExperience").activeSelf);
+		ASingletonObject<CanvasSpaceOverlay>.Instance.panelExperienceDesign.Show();
+		EngineLoop.Frame();
+		Player.Click("CanvasSpaceOverlay/panelExperienceDesign/btnExperience");
+		Assert.True(Player.Until(() => SceneManager.GetSceneByName("Design").isLoaded && GameObject.Find("MainScene")));
+	}
+
+	/// <summary> Picks the first wedding template in the chooser (shown by the test, as nothing in src shows it). </summary>
+	static void ChooseTemplate()
+	{
+		ASingletonObject<CanvasSpaceOverlay>.Instance.panelChooseDesign.Show();
+		Assert.True(Player.Until(() => Player.At("CanvasSpaceOverlay/panelChooseDesign/text3").GetComponent<TMPro.TextMeshProUGUI>().text == "简约婚礼"));
+		EngineLoop.Frame();
+		Player.At("CanvasSpaceOverlay/panelChooseDesign/togGroupSelectType/0").GetComponent<Toggle>().isOn = true;
+		Player.Click("CanvasSpaceOverlay/panelChooseDesign/btnOK");
+	}
+
+	static Transform StageTile(string label)
+	{
+		return UIView.Self.viewNowOn.GetComponent<ScrollRect>().content.Cast<Transform>().First(t => t.GetComponent<UIItem>().label.text == label);
+	}
+
+	[Fact]
+	public void DesignIsEnteredAsATrialAndLeftBackToTheMainScreen()
+	{
+		using (Player p = new Player())
+		{
+			Bundle(p, "default");
+			EnterDesign(p);
+			Assert.False(Player.At("CanvasSpaceOverlay").transform.Find("panelMain").gameObject.activeSelf);
+			Player.Click("CanvasDesign/panelDesign/panelDesignTop/btnXiaoXiTongZhi");
+			Assert.True(Player.At("CanvasSpaceOverlay/panelDesignVIPFunctionPrompt").activeSelf);
+			Player.Click("CanvasDesign/panelDesign/panelDesignLeft/btnFanHuiZhanShi");
+			Player.Click("CanvasSpaceOverlay/panelDesignExperienceOver/btnFanHuiZhanShi");
+			Assert.True(Player.Until(() => !SceneManager.GetSceneByName("Design").isLoaded));
+			Assert.True(Player.At("CanvasSpaceOverlay/panelMain/panelCenter").activeInHierarchy);
+			Assert.Null(GameObject.Find("MainScene"));
+			Assert.Null(GameObject.Find("CanvasDesign"));
+		}
+	}
+
+	[Fact]
+	public void ChoosingATemplateSetsItsSkyAndFloorAndPointsToOneClickLayout()
+	{
+		using (Player p = new Player())
+		{
+			Bundle(p, "default");
+			File.WriteAllBytes(Path.Combine(Application.persistentDataPath, "sky1.png"), new Texture2D(4, 2).EncodeToPNG());
+			File.WriteAllBytes(Path.Combine(Application.persistentDataPath, "floor1.png"), new Texture2D(2, 2).EncodeToPNG());
+			EnterDesign(p);
+			ChooseTemplate();
+			Assert.Equal(1, ASingletonObject<CanvasSpaceOverlay>.Instance.panelChooseDesign.selectedIndex);
+			Assert.True(Player.Until(() => RenderSettings.skybox && RenderSettings.skybox.mainTexture && RenderSettings.skybox.mainTexture.width == 4));
+			Material floor = GameObject.Find("MainScene/Plane").GetComponent<MeshRenderer>().material;
+			Assert.True(Player.Until(() => floor.mainTexture && floor.mainTexture.width == 2));
+			Assert.True(ColorUtility.TryParseHtmlString("#D2B48C", out Color tan));
+			Assert.Equal(tan, floor.color);
+			Assert.Equal("点击一键布置开始体验吧", Player.At("CanvasSpaceOverlay/panelDesignGuide/textTiShi").GetComponent<Text>().text);
+		}
+	}
+
+	[Fact]
+	public void ACatalogueCategoryIsListedAndTheTileTheGuideFreesIsPlacedUnderTheMouse()
+	{
+		using (Player p = new Player())
+		{
+			Bundle(p, "default");
+			Bundle(p, "wutai_senxi");
+			EnterDesign(p);
+			ChooseTemplate();
+			Player.Click("CanvasDesign/panelDesign/panelDesignLeft/btnWuTaiTTai");
+			Transform list = Player.At("CanvasDesign/panelDesign/panelDesignLeft/instParent").GetComponent<ScrollRect>().content;
+			Assert.True(Player.Until(() => list.childCount == 2 && list.GetChild(1).GetComponent<OneDesignMuLuItem>().text.text == "中式舞台"));
+			Player.Click("CanvasDesign/panelDesign/panelDesignLeft/instParent/Viewport/Content/0");
+			Assert.True(Player.At("CanvasSpaceOverlay/panelDesignVIPFunctionPrompt").activeSelf);
+			Player.Click("CanvasSpaceOverlay/panelDesignVIPFunctionPrompt/btnClose");
+
+			// The one-click stage step lists the stage catalogue and frees the template's stage from the members' badge.
+			Player.Click("CanvasDesign/panelDesign/panelDesignTop/btnYiJianBuZhi");
+			Assert.True(Player.Until(() => UIView.Self.viewNowOn.GetComponent<ScrollRect>().content.childCount == 2 && StageTile("森系舞台").Find("imgVip") == null));
+			Player.Click("CanvasDesign/panelZhiNengSheJi/btnClose");
+			StageTile("中式舞台").GetComponent<Button>().onClick.Invoke();
+			Assert.True(Player.At("CanvasSpaceOverlay/panelDesignVIPFunctionPrompt").activeSelf);
+			Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2);
+			StageTile("森系舞台").GetComponent<Button>().onClick.Invoke();
+			Assert.True(Player.Until(() => GameObject.Find("wutai_senxi")));
+			EngineLoop.Frame();
+			// Nothing is hit, so the brush holds it 10 units along the ray from the design camera (at the origin) through the mouse.
+			Vector3 at = GameObject.Find("wutai_senxi").transform.position;
+			Assert.True(new Vector3(0f, 0f, 10.3f) == at, at.x + " " + at.y + " " + at.z);
+			Assert.Null(GameObject.Find("wutai_zhongshi"));
+		}
+	}
+
+	[Fact]
+	public void OneClickStageStepSwapsTheStageThenTheRenderIsShownAndItsSchemeSaved()
+	{
+		using (Player p = new Player())
+		{
+			Bundle(p, "default");
+			Bundle(p, "wutai_senxi");
+			string scheme = Path.Combine(p.Backend.FilesDir, "files.example", "design", "senxi.scene");
+			Directory.CreateDirectory(Path.GetDirectoryName(scheme));
+			File.WriteAllText(scheme, "scheme");
+			EnterDesign(p);
+			ChooseTemplate();
+			Player.Click("CanvasDesign/panelDesign/panelDesignTop/btnYiJianBuZhi");
+			Text guide = Player.At("CanvasSpaceOverlay/panelDesignGuide/textTiShi").GetComponent<Text>();
+			Assert.True(Player.Until(() => guide.text == "点击布置舞台"));
+			StageTile("森系舞台").GetComponent<Button>().onClick.Invoke();
+			Assert.True(Player.Until(() => guide.text == "点击选择T台"));
+			Assert.Equal("wutai0", DealWithTheQuickSet.Self.listwutai.Single().transform.parent.name);
+			Assert.Equal("森系舞台", QuickSet.Self.items[1].label.text);
+
+			Player.Click("CanvasDesign/panelZhiNengSheJi/btnShengCheng");
+			Assert.True(Player.Until(() => !SceneManager.GetSceneByName("Design").isLoaded));
+			Assert.True(ASingletonObject<CanvasSpaceOverlay>.Instance.panelLiCheng.isDesignScene);
+			string folder = Path.Combine(p.DataDir, "saved");
+			Directory.CreateDirectory(folder);
+			Environment.SetEnvironmentVariable("UNITY_STANDIN_PICK", folder);
+			try { Player.Click("CanvasSpaceOverlay/panelLiCheng/btnBaoCunFangAn"); }
+			finally { Environment.SetEnvironmentVariable("UNITY_STANDIN_PICK", null); }
+			string saved = Path.Combine(folder, "senxi", "天机十二宫", "senxi.scene");
+			Assert.True(Player.Until(() => File.Exists(saved) && new FileInfo(saved).Length == 6));
+		}
+	}
+
+	[Fact]
+	public void TheDebugConsoleAndTheSceneToolsSetFogAndLightColour()
+	{
+		using (Player p = new Player())
+		{
+			Bundle(p, "default");
+			EnterDesign(p);
+			DebugLogConsole.ExecuteCommand("rs14 42");
+			Assert.Equal(42f, RenderSettings.fogStartDistance);
+
+			// Tools a placed model's prefab carries: a fog setting kept while it stands, a light cycling random colours.
+			GameObject model = new GameObject("model");
+			model.AddComponent<FogStartDistanceSet>().fogStartDistance = 15f;
+			Light light = new GameObject("light").AddComponent<Light>();
+			light.transform.SetParent(model.transform);
+			model.AddComponent<LightRandomColor>().objData = model.AddComponent<ObjectData>();
+			EngineLoop.Frame();
+			Assert.Equal(15f, RenderSettings.fogStartDistance);
+			Assert.True(Player.Until(() => light.color != Color.white), string.Join("\n", EngineLoop.Errors));
+			Color first = light.color;
+			Assert.True(Player.Until(() => light.color != first));
+			UnityEngine.Object.Destroy(model);
+			EngineLoop.Frame();
+			Assert.Equal(42f, RenderSettings.fogStartDistance);
+		}
+	}
+}
