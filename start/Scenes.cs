@@ -1,6 +1,7 @@
 // The host's part that scene files play in Unity: which root objects each scene holds. Types are named as strings so
 // that a scene declares what is in the build; the stand-in fills each component's serialized fields when it loads.
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -21,7 +22,7 @@ namespace StartProgram
 		};
 
 		/// <summary> The panels a scene shows from the start; every other panel waits until the code shows it. </summary>
-		static readonly string[] shownAtStart = { "PanelLogin", "PanelMainMenu", "PanelDesign", "PanelDesignTop", "PanelDesignLeft", "PanelDesignRight" };
+		static readonly string[] shownAtStart = { "PanelLogin", "PanelMainMenu", "PanelGeRenZhongXin", "PanelDesign", "PanelDesignTop", "PanelDesignLeft", "PanelDesignRight" };
 
 		public static void Declare()
 		{
@@ -30,14 +31,29 @@ namespace StartProgram
 			SceneFiller.ElementCount = f => f.DeclaringType == typeof(SceneEmissionRecord) && f.Name == nameof(SceneEmissionRecord.wutai) ? 1
 				: f.DeclaringType == typeof(QuickSet) ? quickSetItems.Length : 0;
 			SceneFiller.StartsHidden = t => (panel.IsAssignableFrom(t) || panelOnEnable.IsAssignableFrom(t)) && !shownAtStart.Contains(t.Name);
-			// As the scenes are made: a button carries its label, a panel its background image.
+			// As the scenes are made: a button carries its label, a panel its background image, the download manager its folder.
 			SceneFiller.Filled = c =>
 			{
 				if (c is Button && !c.GetComponent<Text>()) c.gameObject.AddComponent<Text>();
 				if ((panel.IsInstanceOfType(c) || panelOnEnable.IsInstanceOfType(c)) && !c.GetComponent<Graphic>()) c.gameObject.AddComponent<Image>();
+				// The payment panel's plan, top-up and direct-purchase toggles are one group: one choice at a time.
+				if (c.GetType().Name == "PanelZhiFuBegin")
+				{
+					ToggleGroup group = c.gameObject.AddComponent<ToggleGroup>();
+					foreach (string f in new[] { "togYueHuiYuan", "togNianHuiYuan", "togChongZhi1", "togChongZhi2", "togZhiJieZhiFu" }) ((Toggle)c.GetType().GetField(f).GetValue(c)).group = group;
+				}
 				if (c.GetType().Name == "PanelSaoYiSao") c.gameObject.AddComponent(Find("ScanQRCode"));
+				if (c.GetType().Name == "DownFileManager") c.GetType().GetField("savePath").SetValue(c, Application.persistentDataPath);
+				// A file row offers the download until the code shows the update button or changes the label.
+				if (c is OneFileForListItem row)
+				{
+					row.btnUpFile.gameObject.SetActive(false);
+					row.btnOpenOrDownFile.text = "下载文件";
+				}
 				Design(c);
 			};
+			// The build ships these folders in StreamingAssets: the code lists and moves works into them without making them.
+			foreach (string folder in new[] { "LocalWork", "LocalWorkBackup" }) Directory.CreateDirectory(Path.Combine(Application.streamingAssetsPath, folder));
 			SceneManager.Declare("StartMobileHorizontal", Start);
 			SceneManager.Declare("StartMobileVertical", Start);
 			SceneManager.Declare("MainMobile", () =>

@@ -21,6 +21,9 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		internal static int suspended;
 
+		// Unity's Mono carries the legacy code pages (GB2312 for zip entry names); .NET has them once registered.
+		static EngineLoop() { System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance); }
+
 		/// <summary> Set by Application.Quit. </summary>
 		public static bool QuitRequested { get; internal set; }
 		/// <summary> Every error and exception logged since the last Reset. </summary>
@@ -201,6 +204,7 @@ namespace UnityEngine
 				pendingDestroy.Remove(d);
 				DestroyNow(d.obj);
 			}
+			Application.EndOfFrame();
 		}
 		static void RunInvokes(MonoBehaviour mb)
 		{
@@ -236,7 +240,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in GameObject.AllObjects().Where(g => g.transform.parentRef == null).ToArray()) DestroyNow(go);
 			awoken.Clear(); started.Clear(); behaviours.Clear(); timed.Clear(); pendingDestroy.Clear(); Errors.Clear();
-			QuitRequested = false;
+			QuitRequested = Application.quitAsked = false;
 			suspended = 0;
 			Time.ResetClock();
 			SceneManagement.SceneManager.ResetAll();

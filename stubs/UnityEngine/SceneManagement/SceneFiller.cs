@@ -116,7 +116,7 @@ namespace UnityEngine.SceneManagement
 			if (type == typeof(Transform) || type == typeof(RectTransform)) return Child(name, parent);
 			if (typeof(Component).IsAssignableFrom(type))
 			{
-				if (type.IsAbstract) return null;
+				if ((type = Concrete(type)) == null) return null;
 				// An element of an array or list is an object of its own; a field gets the scene's one instance.
 				if (f != null && shared.TryGetValue(type, out Component existing)) return existing;
 				Transform t = Child(name, parent);
