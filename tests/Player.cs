@@ -22,6 +22,7 @@ public sealed class Player : IDisposable
 		Backend = global::Backend.Server.Start(0, null, Path.Combine(DataDir, "files"));
 		Environment.SetEnvironmentVariable("UNITY_STANDIN_BACKEND", "http://127.0.0.1:" + Backend.Port);
 		Scenes.Declare();
+		before?.Invoke(this);
 		Restart();
 	}
 
@@ -29,7 +30,6 @@ public sealed class Player : IDisposable
 	public void Restart()
 	{
 		EngineLoop.Reset();
-		before?.Invoke(this);
 		PlayerPrefs.Reload();
 		SceneManager.LoadScene(Scenes.First);
 		EngineLoop.RunFrames(2);
