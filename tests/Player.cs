@@ -21,6 +21,8 @@ public sealed class Player : IDisposable
 		Environment.SetEnvironmentVariable("UNITY_STANDIN_DATA", DataDir);
 		Backend = global::Backend.Server.Start(0, null, Path.Combine(DataDir, "files"));
 		Environment.SetEnvironmentVariable("UNITY_STANDIN_BACKEND", "http://127.0.0.1:" + Backend.Port);
+		EngineLoop.Reset();
+		before?.Invoke(this);
 		Scenes.Declare();
 		Restart();
 	}
@@ -29,7 +31,6 @@ public sealed class Player : IDisposable
 	public void Restart()
 	{
 		EngineLoop.Reset();
-		before?.Invoke(this);
 		PlayerPrefs.Reload();
 		SceneManager.LoadScene(Scenes.First);
 		EngineLoop.RunFrames(2);

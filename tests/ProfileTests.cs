@@ -26,11 +26,18 @@ public class ProfileTests
 		Player.Type("CanvasStart/panelLogin/inputZhangHao", Mobile);
 		Player.Type("CanvasStart/panelLogin/inputPwd", "secret1");
 		Player.Click("CanvasStart/panelLogin/btnLogin");
-		Assert.True(Player.Until(() => CanvasSpaceOverlay.Instance && CanvasSpaceOverlay.Instance.panelMain.panelMainMenu.panelTongZhi.tongZhis.Count > 0));
+		// Start-up ends by offering the update; not now.
+		Assert.True(Player.Until(() => CanvasSpaceOverlay.Instance && CanvasSpaceOverlay.Instance.panelMain.panelMainMenu.panelTongZhi.tongZhis.Count > 0 && TiShi().StartsWith("点击确定开始安装")));
+		Player.Click("DontDestroyOnLoadObject/CanvasShow/panelTiShi/btnClose");
 	}
 
-	static string Shown(DisplayUGUI d) { return d._mediaPlayer == null ? null : d._mediaPlayer.m_VideoPath; }
-	static string TiShi() { return CanvasShow.Instance.panelTiShi.GetComponentInChildren<Text>().text; }
+	/// <summary> The address an image shows (DownFileManager opens it under its save path). </summary>
+	static string Shown(DisplayUGUI d)
+	{
+		string path = d._mediaPlayer == null ? null : d._mediaPlayer.m_VideoPath, under = DownFileManager.Instance.savePath;
+		return path != null && path.StartsWith(under) ? path.Substring(under.Length) : path;
+	}
+	static string TiShi() { return CanvasShow.Instance.panelTiShi.tishi.text; }
 
 	/// <summary> The text of the notice on screen (the last one opened), or null. </summary>
 	static string NoticeText()
