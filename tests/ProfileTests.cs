@@ -31,12 +31,16 @@ public class ProfileTests
 		Player.Click("DontDestroyOnLoadObject/CanvasShow/panelTiShi/btnClose");
 	}
 
-	/// <summary> The address an image shows (DownFileManager opens it under its save path). </summary>
-	static string Shown(DisplayUGUI d)
+	/// <summary> A picture the file hosts serve at url, width pixels wide (the tests tell pictures apart by width). </summary>
+	static void Picture(Player p, string url, int width)
 	{
-		string path = d._mediaPlayer == null ? null : d._mediaPlayer.m_VideoPath, under = DownFileManager.Instance.savePath;
-		return path != null && path.StartsWith(under) ? path.Substring(under.Length) : path;
+		string file = Path.Combine(p.Backend.FilesDir, new Uri(url).Host, new Uri(url).LocalPath.TrimStart('/'));
+		Directory.CreateDirectory(Path.GetDirectoryName(file));
+		File.WriteAllBytes(file, new Texture2D(width, 2).EncodeToPNG());
 	}
+
+	/// <summary> The width of the picture an image shows (0: none). </summary>
+	static int Shown(DisplayUGUI d) { return d._defaultTexture == null ? 0 : d._defaultTexture.width; }
 	static string TiShi() { return CanvasShow.Instance.panelTiShi.tishi.text; }
 
 	/// <summary> The text of the notice on screen (the last one opened), or null. </summary>
@@ -49,7 +53,7 @@ public class ProfileTests
 	[Fact]
 	public void CheckInAddsPointsAndMarksTodayAndASecondCheckInIsRefused()
 	{
-		using (LoggedIn())
+		using (Player p = LoggedIn())
 		{
 			PanelQianDao panel = CanvasSpaceOverlay.Instance.panelQianDao;
 			GameObject marker = CanvasSpaceOverlay.Instance.panelMain.panelMainTitle.isQianDao;
@@ -70,8 +74,9 @@ public class ProfileTests
 			Assert.True(Player.Until(() => panel.textAMsg.text == "今天已经签到过了"));
 			Assert.Equal("+0", panel.textAdd.text);
 			Assert.Equal("累积积分：5分", panel.textLeiJiJiFen.text);
+			Picture(p, "https://storage.example/intro/score-rule.png", 3);
 			Player.Click("CanvasSpaceOverlay/panelQianDao/btnHuoQu");
-			Assert.True(Player.Until(() => Shown(CanvasSpaceOverlay.Instance.panelDuiHuanGuiZe.img) == "https://storage.example/intro/score-rule.png"));
+			Assert.True(Player.Until(() => Shown(CanvasSpaceOverlay.Instance.panelDuiHuanGuiZe.img) == 3));
 		}
 	}
 
@@ -80,11 +85,12 @@ public class ProfileTests
 	{
 		using (Player p = LoggedIn())
 		{
+			Picture(p, "https://storage.example/notice/1.jpg", 5);
 			PanelTongZhi tongZhi = CanvasSpaceOverlay.Instance.panelMain.panelMainMenu.panelTongZhi;
 			Assert.Equal("2", tongZhi.imgTongZhi.GetComponentInChildren<Text>().text);
 			Player.Click(Menu + "panelTongZhi");
 			Assert.Equal("婚礼作品图库新增两套作品，欢迎查看。", NoticeText());
-			Assert.Equal("https://storage.example/notice/1.jpg", Shown(Player.At(Notice + "RawImage").GetComponent<DisplayUGUI>()));
+			Assert.True(Player.Until(() => Shown(Player.At(Notice + "RawImage").GetComponent<DisplayUGUI>()) == 5));
 			Player.Click(Notice + "Group/btnNext");
 			Assert.True(Player.Until(() => NoticeText() == "每日签到可领取积分。"));
 			Assert.Equal("1", tongZhi.imgTongZhi.GetComponentInChildren<Text>().text);
@@ -136,8 +142,10 @@ public class ProfileTests
 	[Fact]
 	public void WelcomeCustomerServiceCompanyServiceAndSharedWorksShowTheBackendsContacts()
 	{
-		using (LoggedIn())
+		using (Player p = LoggedIn())
 		{
+			Picture(p, "https://storage.example/channel/qrcode.png", 7);
+			Picture(p, "https://storage.example/company/kefu.png", 8);
 			PanelWelcome welcome = CanvasSpaceOverlay.Instance.panelWelcome;
 			Assert.True(Player.Until(() => welcome.textPhone.text == "微信号：13000000000"));
 			Player.Click("CanvasSpaceOverlay/panelWelcome/btnClose");
@@ -149,13 +157,13 @@ public class ProfileTests
 				Player.Click("DontDestroyOnLoadObject/CanvasShow/panelLianXiKeFu/btnClose");
 			}
 			Player.Click(Menu + "btnLianXiKeFu");
-			Assert.True(Player.Until(() => keFu.gameObject.activeSelf && Shown(keFu.img) == "https://storage.example/channel/qrcode.png"));
+			Assert.True(Player.Until(() => keFu.gameObject.activeSelf && Shown(keFu.img) == 7));
 			Assert.Equal(("13000000000", "您的专属客服："), (keFu.textPhone.text, keFu.textTitle.text));
 			Player.Click(Menu + "btnFuWu");
 			PanelFuWu fuWu = CanvasSpaceOverlay.Instance.panelFuWu;
 			Assert.True(Player.Until(() => fuWu.textName.text == "示例婚礼策划公司"));
 			Assert.Equal(("13000000000", "http://www.designstudio.example"), (fuWu.textPhone.text, fuWu.textUrl.text));
-			Assert.Equal("https://storage.example/company/kefu.png", Shown(fuWu.erWeiMa2));
+			Assert.True(Player.Until(() => Shown(fuWu.erWeiMa2) == 8));
 			Player.Click(Menu + "btnGongXiang");
 			Assert.True(Player.Until(() => CanvasSpaceOverlay.Instance.panelGongXiangZuoPin.textPhone.text == "13000000000"));
 			Player.Click("CanvasSpaceOverlay/panelGongXiangZuoPin/btnBoDaDianHua");
@@ -197,8 +205,9 @@ public class ProfileTests
 			Player.Type(Setting + "textUserName", "新名字");
 			Assert.True(Player.Until(() => UserInfo.Instance.userData.username == "新名字"));
 			Player.Click(Setting + "imgTouXiang");
-			Assert.True(Player.Until(() => Shown(s.imgTouXiang) != null && Shown(s.imgTouXiang).StartsWith("/" + Mobile + "_")));
-			Assert.Equal(File.ReadAllBytes(picture), File.ReadAllBytes(Path.Combine(p.Backend.FilesDir, "files.example", Shown(s.imgTouXiang).TrimStart('/'))));
+			Assert.True(Player.Until(() => Shown(s.imgTouXiang) == 4));
+			Uri avatar = new Uri(UserInfo.Instance.userData.avatar);
+			Assert.Equal(File.ReadAllBytes(picture), File.ReadAllBytes(Path.Combine(p.Backend.FilesDir, avatar.Host, avatar.LocalPath.TrimStart('/'))));
 			Player.Click(Setting + "panelGeRenZhongXin/btnXiaoFeiJiLu");
 			Assert.Equal("消费记录", s.panelXiaZaiJiLuOrChongZhiXiaoFei.textTitle.text);
 			Player.Click(Setting + "btnAllScore");

@@ -752,7 +752,8 @@ namespace Backend
 			api["/api/user/edit"] = p =>
 			{
 				User u = Req(p);
-				if (p["avatar"] != "") u.Avatar = p["avatar"];
+				// The client sends the uploaded key's path; the avatar is served from the upload host.
+				if (p["avatar"] != "") u.Avatar = p["avatar"].StartsWith("/") ? "https://files.example" + p["avatar"] : p["avatar"];
 				if (p["username"] != "") u.Username = p["username"];
 				if (p["user_company"] != "") u.Company = p["user_company"];
 				if (p["user_company_mobile"] != "") u.CompanyMobile = p["user_company_mobile"];
