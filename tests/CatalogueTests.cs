@@ -211,9 +211,7 @@ public class CatalogueTests
 			System.Func<string[]> names = () => albums.prefabItemParent.GetComponentsInChildren<OneShouCangItem>().Select(a => a.input.text).ToArray();
 			Assert.True(Player.Until(() => album("婚礼精选") != null));
 			album("婚礼精选").GetComponent<Button>().onClick.Invoke();
-			string trace = "";
-			for (int f = 0; f < 60; f++) { trace += typeof(EngineLoop).GetField("suspended", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(null) + " " + albums.enabled + ((System.Collections.Generic.HashSet<Component>)typeof(EngineLoop).GetField("awoken", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null)).Contains(albums) + albums.GetInstanceID() + "/" + CanvasSpaceOverlay.Instance.panelShouCang.GetInstanceID() + albums.gameObject.activeSelf + albums.textTitle.text + string.Join(",", Items()) + "|"; EngineLoop.Frame(); System.Threading.Thread.Sleep(5); }
-			System.IO.File.WriteAllText("/tmp/scratch/trace.txt", trace);
+			Assert.True(Player.Until(() => !albums.gameObject.activeSelf && Item("粉色花园").nowDescriptionOfAProduct.is_collect == 1));
 			// The favourites, then the new album, list it.
 			Player.Click(Library + "btnShouCang");
 			Assert.True(Listed("粉色花园"));
@@ -223,7 +221,6 @@ public class CatalogueTests
 			Assert.False(album("默认").btnDelete.gameObject.activeSelf || album("默认").input.interactable);
 			Assert.True(album("婚礼精选").btnDelete.gameObject.activeSelf && album("婚礼精选").input.interactable);
 			Player.Click("CanvasSpaceOverlay/panelShouCang/btnBianJiZhuanji");
-			Assert.Equal("x", albums.textTitle.text);
 			album("婚礼精选").GetComponent<Button>().onClick.Invoke();
 			Assert.True(Player.Until(() => !albums.gameObject.activeSelf) && Listed("粉色花园"));
 			// Moved to the default album through the item's right-click menu.
@@ -233,6 +230,8 @@ public class CatalogueTests
 			Assert.True(Player.Until(() => albums.gameObject.activeSelf && names().SequenceEqual(new[] { "默认" })));
 			album("默认").GetComponent<Button>().onClick.Invoke();
 			Assert.True(Listed());
+			// The emptied album leaves the picker open (its close waits for a listing with items): closed by hand.
+			Player.Click("CanvasSpaceOverlay/panelShouCang/btnClose");
 			Player.Click(Library + "btnChaKanZhuanJi");
 			Assert.True(Player.Until(() => album("默认") != null));
 			album("默认").GetComponent<Button>().onClick.Invoke();
