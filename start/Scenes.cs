@@ -37,6 +37,10 @@ namespace StartProgram
 			{
 				if (c is Button && !c.GetComponent<Text>()) c.gameObject.AddComponent<Text>();
 				if ((panel.IsInstanceOfType(c) || panelOnEnable.IsInstanceOfType(c)) && !c.GetComponent<Graphic>()) c.gameObject.AddComponent<Image>();
+				// The catalogue's toggle buttons carry the labels its reset gives them (本地, 最新, 收藏, 筛选).
+				if (c is PanelKanTu2 catalogue) catalogue.OnReset();
+				// A catalogue tile's first text is its name label.
+				if (c is OneMuLuItem tile) tile.textName.transform.SetAsFirstSibling();
 				// The payment panel's plan, top-up and direct-purchase toggles are one group: one choice at a time.
 				if (c.GetType().Name == "PanelZhiFuBegin")
 				{
@@ -80,6 +84,8 @@ namespace StartProgram
 					album.btnDelete.gameObject.SetActive(false);
 					album.input.interactable = false;
 				}
+				// The watermark fonts the scene lists (the fonts themselves are blank placeholders here).
+				if (c is ShuiYinStyleManager w) w.fonts.AddRange(new[] { "黑体", "宋体" }.Select(n => new OneFont { name = n, font = new Font { name = n } }));
 			};
 			// The build ships these folders in StreamingAssets: the code lists and moves works into them without making them.
 			foreach (string folder in new[] { "LocalWork", "LocalWorkBackup" }) Directory.CreateDirectory(Path.Combine(Application.streamingAssetsPath, folder));

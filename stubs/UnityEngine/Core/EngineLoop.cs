@@ -243,6 +243,7 @@ namespace UnityEngine
 			QuitRequested = Application.quitAsked = false;
 			suspended = 0;
 			Time.ResetClock();
+			Screen.Reset();
 			SceneManagement.SceneManager.ResetAll();
 		}
 	}
