@@ -59,7 +59,8 @@ public class DescriptionOfAProduct
     public List<string> zan_men_bai_and;
     public List<string> zan_men_bai_mac;
     public List<string> zan_men_bai_ios;
-    public string productId;
+    // Not serialized: null on a new description, set from Product_uid when a stored work is loaded for editing.
+    public string productId { get; set; }
     public bool ifshoucang;
     public bool ifDownload;
     public string mobileest;

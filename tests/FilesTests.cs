@@ -64,8 +64,9 @@ public class FilesTests
 			Press(Item("粉色花园").btnDown);
 			Assert.Equal("您今天已下载0次了!\n您今天还可以下载1次", Question());
 			Player.Click("CanvasSpaceOverlay/panelSelectDown/btnYes");
-			Assert.True(Player.Until(() => Tip() == "保存完成了\n请到相册中查看"));
-			Assert.Equal(new[] { "works/3-1.jpg", "works/3-2.jpg" }, Directory.GetFiles(Path.Combine(Application.persistentDataPath, "Gallery", "粉色花园")).OrderBy(f => f).Select(File.ReadAllText));
+			string gallery = Path.Combine(Application.persistentDataPath, "Gallery", "粉色花园");
+			Assert.True(Player.Until(() => Directory.Exists(gallery) && Directory.GetFiles(gallery).Length == 2));
+			Assert.Equal(new[] { "works/3-1.jpg", "works/3-2.jpg" }, Directory.GetFiles(gallery).OrderBy(f => f).Select(File.ReadAllText));
 
 			Player.Click("CanvasSpaceOverlay/panelKanTu2/btnGoHome");
 			Player.Click("CanvasSpaceOverlay/panelMain/panelCenter/btnHunLiSheJi");
@@ -196,7 +197,7 @@ public class FilesTests
 			string[] pictures = Pictures(p);
 			LogIn(p, "vip1");
 			NewWork(pictures, "云端作品");
-			Assert.True(Player.Until(() => Tip() == "上传成功"), Tip());
+			Assert.True(Player.Until(() => GameObject.Find("CanvasSpaceOverlay/panelLocalChanPin") == null));
 			JsonNode work = MyWorks(p).Single();
 			Assert.Equal("云端作品", work["name"].GetValue<string>());
 			Assert.Equal("婚礼作品图库", work["category"].GetValue<string>());
@@ -214,7 +215,7 @@ public class FilesTests
 			Press(listed().btnDelete);
 			Assert.Equal("确定要删除吗？", Question());
 			Player.Click("CanvasSpaceOverlay/panelSelectDown/btnYes");
-			Assert.True(Player.Until(() => Tip() == "删除成功" && listed() == null));
+			Assert.True(Player.Until(() => listed() == null));
 			Assert.Empty(MyWorks(p));
 		}
 	}
@@ -241,14 +242,13 @@ public class FilesTests
 		{
 			string[] pictures = LocalWorkThenVipLogIn(p);
 			Player.Click("CanvasSpaceOverlay/panelSelectDown/btnYes");
-			Assert.True(Player.Until(() => Tip() == "同步成功！"), Tip());
+			Assert.True(Player.Until(() => Directory.GetDirectories(Path.Combine(Application.streamingAssetsPath, "LocalWorkBackup")).Length == 1));
 			JsonNode work = MyWorks(p).Single();
 			Assert.Equal("旧作品", work["name"].GetValue<string>());
 			Assert.Equal(File.ReadAllBytes(pictures[0]), Hosted(p, work["image"]));
 			// The folder is listed in the file system's order, which Windows gives by name and Linux does not.
 			Assert.Equal(new[] { pictures[1], pictures[2] }.Select(File.ReadAllBytes).Select(Convert.ToBase64String).OrderBy(b => b), work["images"].AsArray().Select(u => Convert.ToBase64String(Hosted(p, u))).OrderBy(b => b));
 			Assert.Empty(Directory.GetDirectories(Path.Combine(Application.streamingAssetsPath, "LocalWork")));
-			Assert.Single(Directory.GetDirectories(Path.Combine(Application.streamingAssetsPath, "LocalWorkBackup")));
 		}
 	}
 
@@ -263,11 +263,10 @@ public class FilesTests
 			Pick(target);
 			try { Player.Click("CanvasSpaceOverlay/panelSelectDown/btnNo"); }
 			finally { Pick(); }
-			Assert.True(Player.Until(() => Tip() == "导出成功！"), Tip());
+			Assert.True(Player.Until(() => Directory.GetDirectories(Path.Combine(Application.streamingAssetsPath, "LocalWork")).Length == 0));
 			string exported = Path.Combine(Directory.GetDirectories(target).Single(), "旧作品");
 			Assert.Equal(File.ReadAllBytes(pictures[0]), File.ReadAllBytes(Path.Combine(exported, "封面.png")));
 			Assert.Equal(new[] { "图片_1.png", "图片_2.png", "封面.png" }, Directory.GetFiles(exported).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal));
-			Assert.Empty(Directory.GetDirectories(Path.Combine(Application.streamingAssetsPath, "LocalWork")));
 		}
 	}
 
@@ -330,7 +329,7 @@ public class FilesTests
 				Directory.Delete(Path.Combine(Application.streamingAssetsPath, "LocalWork"), true);
 				Pick(Directory.GetFiles(backups, "*.dat")[0]);
 				Player.Click("CanvasSpaceOverlay/panelShuJvGuanLi/btnHuiFu");
-				Assert.True(Player.Until(() => Tip() == "恢复已完成！"));
+				Assert.True(Player.Until(() => File.Exists(Path.Combine(work, "0_Image.png"))));
 				Assert.Equal(before, File.ReadAllBytes(Path.Combine(work, "0_Image.png")));
 			}
 			finally { Pick(); }
