@@ -110,7 +110,7 @@ namespace StartProgram
 				for (int i = 0; i < steps.Length; i++)
 				{
 					GameObject step = z.listBtnSheJiBuZhou[i].gameObject;
-					Child(z.listBtnSheJiBuZhou[i], "onSelectShow");
+					Child(step.transform, "onSelectShow");
 					step.AddComponent<TMPro.TextMeshProUGUI>().text = steps[i];
 					step.AddComponent<OneGetDatsButton>().key = steps[i];
 					UISelectType select = step.AddComponent<UISelectType>();
