@@ -29,7 +29,7 @@ public partial class OneMuLuItem
         for (int i = 0; i < urls.Count; i++)
         {
             string url = AddressData.Instance.GetUrl(urls[i]);
-            string path = UnityEngine.Application.persistentDataPath + '/' + Path.GetFileName(url);
+            string path = DownFileManager.Instance.savePath + '/' + Path.GetFileName(url);
             yield return StartCoroutine(DownFileManager.Instance.DownAFile(url, path));
             paths.Add(path);
             if (!isShare)

@@ -4,6 +4,7 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -27,15 +28,19 @@ namespace StartProgram
 		public static void Declare()
 		{
 			Type panel = Find("APanelUniversal"), panelOnEnable = Find("APanelUniversalOnEnable");
-			// The default venue's stage anchor, as its prefab holds it; the one-click slots.
+			// The default venue's stage anchor, as its prefab holds it; the one-click slots; the pager's nine page buttons.
 			SceneFiller.ElementCount = f => f.DeclaringType == typeof(SceneEmissionRecord) && f.Name == nameof(SceneEmissionRecord.wutai) ? 1
-				: f.DeclaringType == typeof(QuickSet) ? quickSetItems.Length : 0;
+				: f.DeclaringType == typeof(QuickSet) ? quickSetItems.Length : f.DeclaringType == typeof(PanelPageManager) && f.Name.StartsWith("Nine") ? 9 : 0;
 			SceneFiller.StartsHidden = t => (panel.IsAssignableFrom(t) || panelOnEnable.IsAssignableFrom(t)) && !shownAtStart.Contains(t.Name);
 			// As the scenes are made: a button carries its label, a panel its background image, the download manager its folder.
 			SceneFiller.Filled = c =>
 			{
 				if (c is Button && !c.GetComponent<Text>()) c.gameObject.AddComponent<Text>();
 				if ((panel.IsInstanceOfType(c) || panelOnEnable.IsInstanceOfType(c)) && !c.GetComponent<Graphic>()) c.gameObject.AddComponent<Image>();
+				// The catalogue's toggle buttons carry the labels its reset gives them (本地, 最新, 收藏, 筛选).
+				if (c is PanelKanTu2 catalogue) catalogue.OnReset();
+				// A catalogue tile's first text is its name label.
+				if (c is OneMuLuItem tile) tile.textName.transform.SetAsFirstSibling();
 				// The payment panel's plan, top-up and direct-purchase toggles are one group: one choice at a time.
 				if (c.GetType().Name == "PanelZhiFuBegin")
 				{
@@ -51,6 +56,36 @@ namespace StartProgram
 					row.btnOpenOrDownFile.text = "下载文件";
 				}
 				Design(c);
+				// The library: its buttons read as OnReset leaves them, its swipe turns the pager's pages.
+				if (c is PanelKanTu2 k)
+				{
+					k.OnReset();
+					SlideLeftAndRightToTurnPages s = c.gameObject.AddComponent<SlideLeftAndRightToTurnPages>();
+					s.LeftBtn = k.pageManager.LeftBtn;
+					s.RightBtn = k.pageManager.RightBtn;
+				}
+				// The player's controls and its media events, wired in the scene.
+				if (c is PanelBoFangQi b)
+				{
+					b.btnPlay.onClick.AddListener(b.OnClickBtnPlay);
+					b.btnQuanPing.onClick.AddListener(b.OnClickBtnQuanPing);
+					b.media.Events.AddListener(b.OnEventsMedia);
+					b.sliderJinDu.AddTriggersListener(EventTriggerType.PointerUp, b.SetVideoJinDu);
+				}
+				// Favourite albums: the edit button's label, the view-all button heads the album list; an album's delete
+				// button and name field wait for edit mode.
+				if (c is PanelShouCang sc)
+				{
+					sc.btnBianJiZhuanji.GetComponent<Text>().text = "编辑专辑";
+					sc.btnKanQuanBuShouCang.transform.SetParent(sc.prefabItemParent, false);
+				}
+				if (c is OneShouCangItem album)
+				{
+					album.btnDelete.gameObject.SetActive(false);
+					album.input.interactable = false;
+				}
+				// The watermark fonts the scene lists (the fonts themselves are blank placeholders here).
+				if (c is ShuiYinStyleManager w) w.fonts.AddRange(new[] { "黑体", "宋体" }.Select(n => new OneFont { name = n, font = new Font { name = n } }));
 			};
 			// The build ships these folders in StreamingAssets: the code lists and moves works into them without making them.
 			foreach (string folder in new[] { "LocalWork", "LocalWorkBackup" }) Directory.CreateDirectory(Path.Combine(Application.streamingAssetsPath, folder));
