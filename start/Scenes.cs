@@ -37,8 +37,8 @@ namespace StartProgram
 			{
 				if (c is Button && !c.GetComponent<Text>()) c.gameObject.AddComponent<Text>();
 				if ((panel.IsInstanceOfType(c) || panelOnEnable.IsInstanceOfType(c)) && !c.GetComponent<Graphic>()) c.gameObject.AddComponent<Image>();
-				// The catalogue's toggle buttons carry the labels its reset gives them (本地, 最新, 收藏, 筛选).
-				if (c is PanelKanTu2 catalogue) catalogue.OnReset();
+				// The catalogue's local-works toggle starts on the label its reset gives it.
+				if (c is PanelKanTu2 catalogue) catalogue.btnBenDi.GetComponentInChildren<Text>().text = "本地";
 				// A catalogue tile's first text is its name label.
 				if (c is OneMuLuItem tile) tile.textName.transform.SetAsFirstSibling();
 				// The payment panel's plan, top-up and direct-purchase toggles are one group: one choice at a time.
@@ -84,6 +84,8 @@ namespace StartProgram
 					album.btnDelete.gameObject.SetActive(false);
 					album.input.interactable = false;
 				}
+				// The watermark fonts the scene lists (the fonts themselves are blank placeholders here).
+				if (c is ShuiYinStyleManager w) w.fonts.AddRange(new[] { "黑体", "宋体" }.Select(n => new OneFont { name = n, font = new Font { name = n } }));
 				// The 3D show panel starts hidden, its roaming speed reading 1X; OpenScene looks through the main camera.
 				if (c is PanelLiCheng l)
 				{
@@ -153,7 +155,7 @@ namespace StartProgram
 				for (int i = 0; i < steps.Length; i++)
 				{
 					GameObject step = z.listBtnSheJiBuZhou[i].gameObject;
-					Child(z.listBtnSheJiBuZhou[i], "onSelectShow");
+					Child(step.transform, "onSelectShow");
 					step.AddComponent<TMPro.TextMeshProUGUI>().text = steps[i];
 					step.AddComponent<OneGetDatsButton>().key = steps[i];
 					UISelectType select = step.AddComponent<UISelectType>();

@@ -23,8 +23,16 @@ public sealed class Player : IDisposable
 		Environment.SetEnvironmentVariable("UNITY_STANDIN_BACKEND", "http://127.0.0.1:" + Backend.Port);
 		EngineLoop.Reset();
 		before?.Invoke(this);
-		PlayerPrefs.Reload();
 		Scenes.Declare();
+		before?.Invoke(this);
+		Restart();
+	}
+
+	/// <summary> A new run of the player: everything in memory is gone, the data folder and the backend stay. </summary>
+	public void Restart()
+	{
+		EngineLoop.Reset();
+		PlayerPrefs.Reload();
 		SceneManager.LoadScene(Scenes.First);
 		EngineLoop.RunFrames(2);
 	}
