@@ -101,14 +101,15 @@ namespace StartProgram
 			SceneManager.Declare("StartMobileVertical", Start);
 			SceneManager.Declare("MainMobile", () =>
 			{
-				// The 3D show panel carries OpenScene: opening a design shows the panel, closing the panel undoes the design.
-				Root("panelLiCheng", "PanelLiCheng", "OpenScene").transform.SetParent(Root("CanvasSpaceOverlay", "Canvas", "CanvasScaler", "CanvasSpaceOverlay").transform, false);
+				// The 3D show panel carries OpenScene and the MainScene an opened design's venue goes under: opening a design shows
+				// the panel, closing the panel undoes the design.
+				GameObject show = Root("panelLiCheng", "PanelLiCheng", "OpenScene");
+				show.transform.SetParent(Root("CanvasSpaceOverlay", "Canvas", "CanvasScaler", "CanvasSpaceOverlay").transform, false);
+				Root("MainScene").transform.SetParent(show.transform, false);
 				Root("CanvasSpaceCamera", "Canvas", "CanvasSpaceCamera");
 				Root("ParticleHua", "ParticleHua");
 				Root("SceneSwitch", "SceneSwitch");
 				Root("Main Camera", "Camera").tag = "MainCamera";
-				// The venue of an opened design goes under MainScene.
-				Root("MainScene");
 			});
 			SceneManager.Declare("Design", () =>
 			{

@@ -240,7 +240,9 @@ namespace UnityEngine
 		/// <summary> Destroys every object and clears all state: a fresh player (for tests). </summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in GameObject.AllObjects().Where(g => g.transform.parentRef == null).ToArray()) DestroyNow(go);
+			// Twice: an object made while the others go (a tween runner asked for in an OnDisable) goes too.
+			for (int pass = 0; pass < 2; pass++)
+				foreach (GameObject go in GameObject.AllObjects().Where(g => g.transform.parentRef == null).ToArray()) DestroyNow(go);
 			awoken.Clear(); started.Clear(); behaviours.Clear(); timed.Clear(); pendingDestroy.Clear(); Errors.Clear();
 			QuitRequested = Application.quitAsked = false;
 			suspended = 0;
