@@ -17,10 +17,12 @@ public class ShowTests
 		+ "<GameObject><Item Name=\"Light/spot\" Type=\"{1}\" Position=\"(0, 5, 0)\" Scale=\"(1, 1, 1)\" Rotation=\"(0, 0, 0, 1)\"><Color Name0=\"_Color\" Value0=\"RGBA(0, 0, 1, 1)\"/></Item></GameObject>"
 		+ "</Scene201808>", (int)ObjectData.MeshType.CreateObj, (int)ObjectData.MeshType.Light);
 
-	// The bundles' prefabs: the venue holds a lamp, a roaming path from A to B and a light show turning the lamp red in 2 s.
+	// The bundles' prefabs: the venue holds a lamp, a light strip of random colours, a roaming path from A to B and a light show turning
+	// the lamp red in 2 s.
 	const string venue = "{\"\": {\"GameObject\": {\"tag\": \"OpenSceneObj\"}, \"OneSceneData\": {\"mapzz\": [], \"manYous\": {\"manYouStart\": [], \"manYouEnd\": [], \"manYous\": [{\"focus\": \"B\", \"qiShiDian\": \"A\", \"zhongDian\": \"B\"}]},"
 		+ " \"hunLiTiYan\": {\"anims\": [{\"animType\": \"颜色\", \"objs\": [\"Lamp\"], \"startTime\": 0, \"endTime\": 2, \"endValve\": \"FF0000\"}], \"myButtonClickedss\": [], \"end\": []}}, \"OneSceneDataPlay\": {}},"
-		+ " \"A\": {\"Transform\": {\"localPosition\": {\"x\": 0, \"y\": 1, \"z\": -5}}}, \"B\": {\"Transform\": {\"localPosition\": {\"x\": 0, \"y\": 1, \"z\": 5}}}, \"Lamp\": {\"Light\": {}}}";
+		+ " \"A\": {\"Transform\": {\"localPosition\": {\"x\": 0, \"y\": 1, \"z\": -5}}}, \"B\": {\"Transform\": {\"localPosition\": {\"x\": 0, \"y\": 1, \"z\": 5}}}, \"Lamp\": {\"Light\": {}},"
+		+ " \"Strip\": {\"Light\": {}, \"ObjectData\": {}, \"LightRandomColor\": {\"objData\": \"Strip\"}}}";
 	const string item = "{\"\": {\"GameObject\": {\"tag\": \"OpenSceneObj\"}, \"ObjectData\": {}, \"MeshRenderer\": {}}}";
 	const string spotPrefab = "{\"\": {\"GameObject\": {\"tag\": \"OpenSceneObj\"}, \"ObjectData\": {}, \"Light\": {}}, \"Beam\": {\"MeshRenderer\": {\"materials\": [\"LightBeam\"]}}}";
 
@@ -111,7 +113,7 @@ public class ShowTests
 			Player.Click("CanvasSpaceOverlay/panelLiCheng");
 			Assert.True(Player.Until(() => cam.position == new Vector3(0, 2, -8)));
 
-			// The light show turns the venue's lamp red over its two seconds.
+			// The light show turns the venue's lamp red over its two seconds; the strip changes colour on its own.
 			Light lamp = Object.FindObjectOfType<OneSceneData>().hunLiTiYan.anims[0].objs[0].GetComponent<Light>();
 			Assert.Equal("prefab_hall(Clone)", lamp.transform.parent.name);
 			Player.Click("CanvasSpaceOverlay/panelLiCheng/btnHunLiTiYan");
@@ -119,6 +121,10 @@ public class ShowTests
 			EngineLoop.RunFrames(50);
 			Assert.InRange(lamp.color.g, 0.3f, 0.7f);
 			Assert.True(Player.Until(() => lamp.color == new Color(1, 0, 0, 1)));
+			Light strip = lamp.transform.parent.Find("Strip").GetComponent<Light>();
+			Color before = strip.color;
+			EngineLoop.RunFrames(30);
+			Assert.NotEqual(before, strip.color);
 
 			// Stopping the light show gives the close button back; closing takes the design away and gives the main screen back.
 			Player.Click("CanvasSpaceOverlay/panelLiCheng/btnManYou");

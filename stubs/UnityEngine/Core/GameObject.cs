@@ -93,14 +93,11 @@ namespace UnityEngine
 			list.AddRange(go.Live().OfType<T>());
 			foreach (Transform child in go.transform.children) Collect(child.gameObject, includeInactive, list);
 		}
+		/// <summary> As GetComponentInChildren: what the parents hold, else (a scene object) the one the object itself carries on demand. </summary>
 		public T GetComponentInParent<T>()
 		{
-			for (Transform t = transform; t != null; t = t.parent)
-			{
-				T c = t.gameObject.GetComponent<T>();
-				if (c != null) return c;
-			}
-			return default(T);
+			T found = GetComponentsInParent<T>(true).FirstOrDefault();
+			return found == null && sceneMade ? GetComponent<T>() : found;
 		}
 		public T[] GetComponentsInParent<T>(bool includeInactive = false)
 		{
