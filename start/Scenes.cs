@@ -31,6 +31,8 @@ namespace StartProgram
 			// The default venue's stage anchor, as its prefab holds it; the one-click slots; the pager's nine page buttons.
 			SceneFiller.ElementCount = f => f.DeclaringType == typeof(SceneEmissionRecord) && f.Name == nameof(SceneEmissionRecord.wutai) ? 1
 				: f.DeclaringType == typeof(QuickSet) ? quickSetItems.Length : f.DeclaringType == typeof(PanelPageManager) && f.Name.StartsWith("Nine") ? 9 : 0;
+			// The library panel takes its drag components only when the code adds them (its mini-window).
+			SceneFiller.Holds = (go, t) => !(t == typeof(UIDragObjectUGUI) && go.GetComponents<PanelKanTu2>().Length > 0);
 			SceneFiller.StartsHidden = t => (panel.IsAssignableFrom(t) || panelOnEnable.IsAssignableFrom(t)) && !shownAtStart.Contains(t.Name);
 			// As the scenes are made: a button carries its label, a panel its background image, the download manager its folder.
 			SceneFiller.Filled = c =>

@@ -136,6 +136,7 @@ public class ShowTests
 			Assert.False(CanvasSpaceOverlay.Instance.panelLiCheng.gameObject.activeSelf);
 			Assert.Equal(new Vector3(0, 0, -10), cam.position);
 			Assert.Equal(Vector3.one, CanvasSpaceOverlay.Instance.panelMain.transform.localScale);
+			Assert.Equal(Vector3.one, CanvasSpaceOverlay.Instance.panelKanTu2.transform.localScale);
 		}
 	}
 

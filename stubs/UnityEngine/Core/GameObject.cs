@@ -69,7 +69,7 @@ namespace UnityEngine
 		public Component GetComponent(Type type)
 		{
 			Component c = Live().FirstOrDefault(type.IsInstanceOfType);
-			return c == null && sceneMade && SceneFiller.SuppliedOnDemand(type) ? SceneFiller.Supply(this, type) : c;
+			return c == null && sceneMade && SceneFiller.SuppliedOnDemand(this, type) ? SceneFiller.Supply(this, type) : c;
 		}
 		public Component GetComponent(string type) { return Live().FirstOrDefault(c => c.GetType().Name == type); }
 		public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }

@@ -33,8 +33,10 @@ namespace UnityEngine.SceneManagement
 			foreach (Component c in scene.GetRootGameObjects().SelectMany(r => r.GetComponentsInChildren<Component>(true)).ToArray()) Fill(c);
 		}
 
+		/// <summary> Whether a scene object holds a component of this type for the scripts that ask (default: any; the scene says which it lacks). </summary>
+		public static Func<GameObject, Type, bool> Holds = (go, t) => true;
 		/// <summary> An engine or asset component a scene object would have had when a script asks for it. </summary>
-		internal static bool SuppliedOnDemand(Type t) { return typeof(Component).IsAssignableFrom(t) && Concrete(t) != null && !typeof(Transform).IsAssignableFrom(t); }
+		internal static bool SuppliedOnDemand(GameObject go, Type t) { return typeof(Component).IsAssignableFrom(t) && Concrete(t) != null && !typeof(Transform).IsAssignableFrom(t) && Holds(go, t); }
 		static Type Concrete(Type t) { return t.IsAbstract ? t.Assembly.GetTypes().Where(x => !x.IsAbstract && t.IsAssignableFrom(x)).OrderBy(x => x.Name).FirstOrDefault() : t; }
 
 		/// <summary> Adds to a scene object the component a script asks it for, filled as the scene would have it. </summary>
