@@ -38,6 +38,8 @@ namespace StartProgram
 					ToggleGroup group = c.gameObject.AddComponent<ToggleGroup>();
 					foreach (string f in new[] { "togYueHuiYuan", "togNianHuiYuan", "togChongZhi1", "togChongZhi2", "togZhiJieZhiFu" }) ((Toggle)c.GetType().GetField(f).GetValue(c)).group = group;
 				}
+				// The coupons panel's claim button waits hidden until the panel finds a coupon not yet held.
+				if (c.GetType().Name == "PanelYouHuiQuanGuanLi") ((Button)c.GetType().GetField("btnLingQuan").GetValue(c)).gameObject.SetActive(false);
 				if (c.GetType().Name == "PanelSaoYiSao") c.gameObject.AddComponent(Find("ScanQRCode"));
 			};
 			SceneManager.Declare("StartMobileHorizontal", Start);
