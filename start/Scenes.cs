@@ -1,8 +1,10 @@
 // The host's part that scene files play in Unity: which root objects each scene holds. Types are named as strings so
 // that a scene declares what is in the build; the stand-in fills each component's serialized fields when it loads.
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -21,17 +23,24 @@ namespace StartProgram
 		};
 
 		/// <summary> The panels a scene shows from the start; every other panel waits until the code shows it. </summary>
-		static readonly string[] shownAtStart = { "PanelLogin", "PanelMainMenu", "PanelDesign", "PanelDesignTop", "PanelDesignLeft", "PanelDesignRight" };
+		static readonly string[] shownAtStart = { "PanelLogin", "PanelMainMenu", "PanelGeRenZhongXin", "PanelDesign", "PanelDesignTop", "PanelDesignLeft", "PanelDesignRight" };
 
 		public static void Declare()
 		{
 			Type panel = Find("APanelUniversal"), panelOnEnable = Find("APanelUniversalOnEnable");
+			// The default venue's stage anchor, as its prefab holds it; the one-click slots; the pager's nine page buttons.
+			SceneFiller.ElementCount = f => f.DeclaringType == typeof(SceneEmissionRecord) && f.Name == nameof(SceneEmissionRecord.wutai) ? 1
+				: f.DeclaringType == typeof(QuickSet) ? quickSetItems.Length : f.DeclaringType == typeof(PanelPageManager) && f.Name.StartsWith("Nine") ? 9 : 0;
 			SceneFiller.StartsHidden = t => (panel.IsAssignableFrom(t) || panelOnEnable.IsAssignableFrom(t)) && !shownAtStart.Contains(t.Name);
-			// As the scenes are made: a button carries its label, a panel its background image.
+			// As the scenes are made: a button carries its label, a panel its background image, the download manager its folder.
 			SceneFiller.Filled = c =>
 			{
 				if (c is Button && !c.GetComponent<Text>()) c.gameObject.AddComponent<Text>();
 				if ((panel.IsInstanceOfType(c) || panelOnEnable.IsInstanceOfType(c)) && !c.GetComponent<Graphic>()) c.gameObject.AddComponent<Image>();
+				// The catalogue's local-works toggle starts on the label its reset gives it.
+				if (c is PanelKanTu2 catalogue) catalogue.btnBenDi.GetComponentInChildren<Text>().text = "本地";
+				// A catalogue tile's first text is its name label.
+				if (c is OneMuLuItem tile) tile.textName.transform.SetAsFirstSibling();
 				// The payment panel's plan, top-up and direct-purchase toggles are one group: one choice at a time.
 				if (c.GetType().Name == "PanelZhiFuBegin")
 				{
@@ -41,25 +50,128 @@ namespace StartProgram
 				// The coupons panel's claim button waits hidden until the panel finds a coupon not yet held.
 				if (c.GetType().Name == "PanelYouHuiQuanGuanLi") ((Button)c.GetType().GetField("btnLingQuan").GetValue(c)).gameObject.SetActive(false);
 				if (c.GetType().Name == "PanelSaoYiSao") c.gameObject.AddComponent(Find("ScanQRCode"));
+				if (c.GetType().Name == "DownFileManager") c.GetType().GetField("savePath").SetValue(c, Application.persistentDataPath);
+				// A file row offers the download until the code shows the update button or changes the label.
+				if (c is OneFileForListItem row)
+				{
+					row.btnUpFile.gameObject.SetActive(false);
+					row.btnOpenOrDownFile.text = "下载文件";
+				}
+				Design(c);
+				// The library: its buttons read as OnReset leaves them, its swipe turns the pager's pages.
+				if (c is PanelKanTu2 k)
+				{
+					k.OnReset();
+					SlideLeftAndRightToTurnPages s = c.gameObject.AddComponent<SlideLeftAndRightToTurnPages>();
+					s.LeftBtn = k.pageManager.LeftBtn;
+					s.RightBtn = k.pageManager.RightBtn;
+				}
+				// The player's controls and its media events, wired in the scene.
+				if (c is PanelBoFangQi b)
+				{
+					b.btnPlay.onClick.AddListener(b.OnClickBtnPlay);
+					b.btnQuanPing.onClick.AddListener(b.OnClickBtnQuanPing);
+					b.media.Events.AddListener(b.OnEventsMedia);
+					b.sliderJinDu.AddTriggersListener(EventTriggerType.PointerUp, b.SetVideoJinDu);
+				}
+				// Favourite albums: the edit button's label, the view-all button heads the album list; an album's delete
+				// button and name field wait for edit mode.
+				if (c is PanelShouCang sc)
+				{
+					sc.btnBianJiZhuanji.GetComponent<Text>().text = "编辑专辑";
+					sc.btnKanQuanBuShouCang.transform.SetParent(sc.prefabItemParent, false);
+				}
+				if (c is OneShouCangItem album)
+				{
+					album.btnDelete.gameObject.SetActive(false);
+					album.input.interactable = false;
+				}
+				// The watermark fonts the scene lists (the fonts themselves are blank placeholders here).
+				if (c is ShuiYinStyleManager w) w.fonts.AddRange(new[] { "黑体", "宋体" }.Select(n => new OneFont { name = n, font = new Font { name = n } }));
+				// The 3D show panel starts hidden, its roaming speed reading 1X; OpenScene looks through the main camera.
+				if (c is PanelLiCheng l)
+				{
+					l.textManYouSuDu.text = "1X";
+					l.gameObject.SetActive(false);
+				}
+				if (c is OpenScene o) o.mCamera = Camera.main;
 			};
+			// The build ships these folders in StreamingAssets: the code lists and moves works into them, and caches opened designs,
+			// without making them.
+			foreach (string folder in new[] { "LocalWork", "LocalWorkBackup", "AssetBundles/Dat" }) Directory.CreateDirectory(Path.Combine(Application.streamingAssetsPath, folder));
 			SceneManager.Declare("StartMobileHorizontal", Start);
 			SceneManager.Declare("StartMobileVertical", Start);
 			SceneManager.Declare("MainMobile", () =>
 			{
-				Root("CanvasSpaceOverlay", "Canvas", "CanvasScaler", "CanvasSpaceOverlay");
+				// The 3D show panel carries OpenScene: opening a design shows the panel, closing the panel undoes the design.
+				Root("panelLiCheng", "PanelLiCheng", "OpenScene").transform.SetParent(Root("CanvasSpaceOverlay", "Canvas", "CanvasScaler", "CanvasSpaceOverlay").transform, false);
 				Root("CanvasSpaceCamera", "Canvas", "CanvasSpaceCamera");
-				Root("OpenScene", "OpenScene");
 				Root("ParticleHua", "ParticleHua");
 				Root("SceneSwitch", "SceneSwitch");
 				Root("Main Camera", "Camera").tag = "MainCamera";
+				// The venue of an opened design goes under MainScene.
+				Root("MainScene");
 			});
 			SceneManager.Declare("Design", () =>
 			{
 				Root("CanvasDesign", "Canvas", "CanvasScaler", "CanvasDesign");
 				Root("DesignSceneManager", "DesignSceneManager", "TopUI", "UIView", "UIRight", "UILeft", "ShowLine", "Lock",
-					"UIManager", "QuickSet", "DealWithTheQuickSet", "DeleteAllUI", "AllDats", "StaticData", "BrushManager",
+					"UIManager", "QuickSet", "DealWithTheQuickSet", "DeleteAllUI", "AllDats", "StaticData",
 					"FloatWindows", "MoveTopView");
+				Root("Design Camera", "Camera", "BrushManager");
 			});
+		}
+
+		static readonly string[] steps = { "舞台", "T台", "背景", "背景花", "路引", "路引花", "桌椅", "桌花", "交接区", "吊顶", "侧面灯光", "舞台灯光" };
+		static readonly ObjectData.MeshType[] stepTypes = { ObjectData.MeshType.Stage, ObjectData.MeshType.TStage, ObjectData.MeshType.Back_FinishedLow,
+			ObjectData.MeshType.Flower_Bg, ObjectData.MeshType.Road, ObjectData.MeshType.Flower_Road, ObjectData.MeshType.Table, ObjectData.MeshType.Flower_Table,
+			ObjectData.MeshType.Transtion, ObjectData.MeshType.Ider_Air, ObjectData.MeshType.Light, ObjectData.MeshType.Light };
+		static readonly string[] quickSetItems = { "item_bg", "item_wutai", "item_ttai", "item_Road", "item_table", "item_zhuohua", "item_diaoding_bk",
+			"item_cemiandengguang", "item_wutaidengguang", "item_bgFlower", "item_RoadFlower", "item_jiaoJieQu" };
+
+		/// <summary> What the design screens' scene sets in the inspector: template toggles, the one-click steps and slots, a category button. </summary>
+		static void Design(Component c)
+		{
+			if (c is PanelChooseDesign choose)
+				for (int i = 0; i < 3; i++) Child(choose.togGroupSelectType, i.ToString()).AddComponent<Toggle>();
+			if (c is PanelDesignLeft left)
+			{
+				OneGetDataButton category = left.btnWuTaiTTai.gameObject.AddComponent<OneGetDataButton>();
+				category.key = "舞台";
+				category.smallKey = "主舞台";
+			}
+			if (c is UIItem item)
+			{
+				item.go_btn_collect.AddComponent<IfDoCollection>();
+				item.target = null;
+			}
+			if (c is QuickSet quickSet)
+				for (int i = 0; i < quickSetItems.Length; i++) quickSet.items[i].name = quickSetItems[i];
+			if (c is PanelZhiNengSheJi z)
+			{
+				Transform options = Child(z, "options").transform;
+				z.btnColor.transform.SetParent(options, false);
+				z.btnSelectNum.transform.SetParent(options, false);
+				z.listBtnSheJiBuZhou = new[] { z.btnWuTai, z.btnTTai, z.btnZhuBeiJing, z.btnZhuBeiJingHua, z.btnLuYin, z.btnLuYinHua, z.btnZhuoYi, z.btnZhuoHua,
+					z.btnJiaoJieQu, z.btnDiaoDing, z.btnCeMianDengGuang, z.btnWuTaiDengGuang };
+				for (int i = 0; i < steps.Length; i++)
+				{
+					GameObject step = z.listBtnSheJiBuZhou[i].gameObject;
+					Child(step.transform, "onSelectShow");
+					step.AddComponent<TMPro.TextMeshProUGUI>().text = steps[i];
+					step.AddComponent<OneGetDatsButton>().key = steps[i];
+					UISelectType select = step.AddComponent<UISelectType>();
+					select.meshType = stepTypes[i];
+					select.iswutaidengguang = i == steps.Length - 1;
+				}
+			}
+		}
+
+		static GameObject Child(Component parent, string name)
+		{
+			GameObject go = new GameObject(name);
+			go.transform.SetParent(parent.transform, false);
+			return go;
 		}
 
 		static void Start()

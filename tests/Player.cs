@@ -23,8 +23,16 @@ public sealed class Player : IDisposable
 		Environment.SetEnvironmentVariable("UNITY_STANDIN_BACKEND", "http://127.0.0.1:" + Backend.Port);
 		EngineLoop.Reset();
 		before?.Invoke(this);
-		PlayerPrefs.Reload();
 		Scenes.Declare();
+		before?.Invoke(this);
+		Restart();
+	}
+
+	/// <summary> A new run of the player: everything in memory is gone, the data folder and the backend stay. </summary>
+	public void Restart()
+	{
+		EngineLoop.Reset();
+		PlayerPrefs.Reload();
 		SceneManager.LoadScene(Scenes.First);
 		EngineLoop.RunFrames(2);
 	}
@@ -34,6 +42,13 @@ public sealed class Player : IDisposable
 	public static void Click(string path) { Program.Do("click " + path); EngineLoop.Frame(); }
 	public static void Type(string path, string text) { Program.Do("type " + path + " " + text); EngineLoop.Frame(); }
 	public static bool Until(Func<bool> condition) { return EngineLoop.RunUntil(condition); }
+	/// <summary> Registers a new user and logs in: the main screen is up. </summary>
+	public static void LogInNewUser(Player p, string mobile = "13800000001")
+	{
+		AccountTests.Register(p, mobile, "示例婚庆公司", "secret1");
+		Click("CanvasStart/panelLogin/btnLogin");
+		Assert.True(Until(() => SceneManager.GetActiveScene().name == "MainMobile"));
+	}
 
 	public void Dispose()
 	{

@@ -245,6 +245,11 @@ namespace Backend
 					{
 						Parse(Encoding.UTF8.GetString(body), p.D);
 					}
+					if (path == "/api/poster")
+					{
+						Poster(p["url"], rs);
+						return;
+					}
 					string reply = Api(path, p);
 					rs.StatusCode = reply == null ? 404 : 200;
 					Send(rs, reply ?? "{\"code\":404,\"msg\":\"no such endpoint\"}", "application/json; charset=utf-8");
@@ -347,6 +352,24 @@ namespace Backend
 			{
 				rs.OutputStream.Write(b, 0, b.Length);
 			}
+		}
+
+		/// <summary>The invitation poster: the picture stored at url (on the stand-in's file hosts), as PNG.</summary>
+		void Poster(string url, HttpListenerResponse rs)
+		{
+			Uri u = Uri.TryCreate(url, UriKind.Absolute, out Uri x) ? x : null;
+			string file = u == null ? null : Path.Combine(FilesDir, u.Host, string.Join("/", u.LocalPath.Split('/').Where(s => s != "" && s != ".." && s != ".")));
+			if (file == null || !File.Exists(file))
+			{
+				rs.StatusCode = 404;
+				return;
+			}
+			StbImageSharp.ImageResult img = StbImageSharp.ImageResult.FromMemory(File.ReadAllBytes(file), StbImageSharp.ColorComponents.RedGreenBlueAlpha);
+			MemoryStream png = new MemoryStream();
+			new StbImageWriteSharp.ImageWriter().WritePng(img.Data, img.Width, img.Height, StbImageWriteSharp.ColorComponents.RedGreenBlueAlpha, png);
+			rs.ContentType = "image/png";
+			rs.ContentLength64 = png.Length;
+			png.WriteTo(rs.OutputStream);
 		}
 
 		// ---- JSON helpers ----
@@ -513,14 +536,14 @@ namespace Backend
 		{
 			IEnumerable<string> urls = materials.Where(m => m.UserId == u.Id).Select(m => m.Url)
 				.Concat(products.Where(x => Owner(x) == u.Id).SelectMany(x => new[] { Str(x["image"]) }.Concat(new[] { "images", "video", "file_url", "mp3_url" }.SelectMany(k => x[k].AsArray().Select(Str)))));
-			long sum = 0;
-			foreach (string url in urls)
-			{
-				string key = string.Join("/", (url.Contains("://") ? url.Substring(url.IndexOf("://") + 3) : "/" + url).Split('/').Skip(1).Where(s => s != "" && s != ".."));
-				string file = key == "" ? null : Directory.GetDirectories(FilesDir).Select(h => Path.Combine(h, key)).FirstOrDefault(File.Exists);
-				sum += file == null ? 0 : new FileInfo(file).Length;
-			}
-			return sum;
+			return urls.Select(Stored).Where(f => f != null).Sum(f => new FileInfo(f).Length);
+		}
+
+		/// <summary>The stored file a URL on one of the file hosts points at, or null.</summary>
+		string Stored(string url)
+		{
+			string key = string.Join("/", (url.Contains("://") ? url.Substring(url.IndexOf("://") + 3) : "/" + url).Split('/').Skip(1).Where(s => s != "" && s != ".."));
+			return key == "" ? null : Directory.GetDirectories(FilesDir).Select(h => Path.Combine(h, key)).FirstOrDefault(File.Exists);
 		}
 
 		bool SignedToday(User u) => u.Signs.Any(d => d == DateTime.Today);
@@ -636,12 +659,8 @@ namespace Backend
 			{
 				throw new Fail(0, "今天已下载此作品");
 			}
-			JsonObject q = O("useNum", Used(u, "vip1", true), "vip1_max_load_num", u.DayLimit, "useMonthNum", Used(u, "vip1", false), "load_max_num_month", u.MonthLimit);
-			if (OverQuota(u, "vip1"))
-			{
-				throw new Fail(0, "您的下载次数已达上限", q);
-			}
-			return O("code", 1, "msg", "ok", "data", q);
+			// The check shows what is left; the record refuses once the quota is used up.
+			return O("code", 1, "msg", "ok", "data", O("useNum", Used(u, "vip1", true), "vip1_max_load_num", u.DayLimit, "useMonthNum", Used(u, "vip1", false), "load_max_num_month", u.MonthLimit));
 		}
 
 		JsonObject SaveProduct(P p, bool edit)
@@ -733,7 +752,8 @@ namespace Backend
 			api["/api/user/edit"] = p =>
 			{
 				User u = Req(p);
-				if (p["avatar"] != "") u.Avatar = p["avatar"];
+				// The client sends the uploaded key's path; the avatar is served from the upload host.
+				if (p["avatar"] != "") u.Avatar = p["avatar"].StartsWith("/") ? "https://files.example" + p["avatar"] : p["avatar"];
 				if (p["username"] != "") u.Username = p["username"];
 				if (p["user_company"] != "") u.Company = p["user_company"];
 				if (p["user_company_mobile"] != "") u.CompanyMobile = p["user_company_mobile"];
@@ -810,7 +830,13 @@ namespace Backend
 				return Ok(list);
 			};
 			api["/api/getkeywords"] = p => Ok(Arr("keywords").Select(Str));
-			api["/api/sync/filelist"] = p => Ok((data["sync_files"]?[p["type"]] as JsonArray ?? new JsonArray()).Select(x => (JsonNode)SyncFile(x)));
+			api["/api/sync/filelist"] = p => Ok((data["sync_files"]?[p["type"]] as JsonArray ?? new JsonArray()).Select(x =>
+			{
+				JsonObject o = SyncFile(x);
+				string file = Stored(Str(o["url"]));
+				o["md5"] = file == null ? "" : Convert.ToHexString(MD5.HashData(File.ReadAllBytes(file))).ToLowerInvariant();
+				return (JsonNode)o;
+			}));
 			api["/api/product/code"] = p => data["codes"]?[p["code"]] is JsonNode n ? Ok(Str(n)) : throw new Fail(0, "不存在");
 
 			// Catalogue
@@ -858,7 +884,7 @@ namespace Backend
 				"level_one_text", "level_two_text", "user_collect_name", "mac_dat_url", "imploded_mac_dat", "url5" }, new[] { "id", "is_collect", "user_collect_id" });
 			api["/api/copys"] = p => Ok(Arr("models").Where(x => Int(x["level_one"]) == p.I("one") && (p.I("two") <= 0 || Int(x["level_two"]) == p.I("two"))
 				&& (p["name"] == "" || Str(x["name"]).Contains(p["name"]))).Select(model));
-			api["/api/materials/name"] = p => Ok(Arr("models").Where(x => Str(x["name"]) != "" && (Str(x["name"]) == p["name"] || Str(x["name"]) == p["type"])).Select(model));
+			api["/api/materials/name"] = p => Ok(Arr("models").Where(x => (p["name"] != "" && Str(x["name"]) == p["name"]) || (p["type"] != "" && Str(x["type"]) == p["type"])).Select(model));
 
 			// Favourites (type "1".."4" = the four libraries)
 			api["/api/user/collect"] = p =>
@@ -989,6 +1015,7 @@ namespace Backend
 			api["/api/vip1/download_record"] = p =>
 			{
 				Vip1Check(p);
+				if (OverQuota(Req(p), "vip1")) throw new Fail(0, "您的下载次数已达上限");
 				downloads.Add(new Download { Id = nextId++, UserId = Req(p).Id, ProductId = p.I("id"), Kind = "vip1", Time = DateTime.Now });
 				return Ok(null, "记录成功");
 			};
