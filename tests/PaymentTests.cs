@@ -33,12 +33,12 @@ public class PaymentTests
 		EngineLoop.Frame();
 	}
 
-	/// <summary> Opens a library, switches its newest-only filter if asked, and opens the first item once it is the one named. </summary>
-	static void OpenFirstItem(string library, bool all, string name, System.Func<bool> shows)
+	/// <summary> Opens a library, switches its all/newest filter if asked, and opens the first item once it is the one named. </summary>
+	static void OpenFirstItem(string library, bool newest, string name, System.Func<bool> shows)
 	{
 		string list = "CanvasSpaceOverlay/panelKanTu2/AScrollToInsPrefabItem";
 		Click("CanvasSpaceOverlay/panelMain/panelCenter/" + library, () => FirstOf(list, "textName") != null);
-		if (all) Player.Click("CanvasSpaceOverlay/panelKanTu2/btnJingXuan");
+		if (newest) Player.Click("CanvasSpaceOverlay/panelKanTu2/btnJingXuan");
 		Assert.True(Player.Until(() => FirstOf(list, "textName") == name));
 		Click(list + "/prefabItem(Clone)", shows);
 	}
@@ -59,7 +59,7 @@ public class PaymentTests
 		using (Player p = new Player())
 		{
 			LogIn(p, "13800000001");
-			OpenFirstItem("btnHunLiZhanShi", true, "星河璀璨", () => Shown("CanvasSpaceOverlay/panelTiShiOpenVIP"));
+			OpenFirstItem("btnHunLiZhanShi", false, "星河璀璨", () => Shown("CanvasSpaceOverlay/panelTiShiOpenVIP"));
 			Click("CanvasSpaceOverlay/panelTiShiOpenVIP/btnLook", () => TextOf("CanvasSpaceOverlay/panelVIP/textContent") == "开通VIP\n查看全部作品");
 			Player.Click("CanvasSpaceOverlay/panelVIP/btnOpenVip");
 			Assert.True(Shown("DontDestroyOnLoadObject/CanvasShow/panelLianXiKeFu"));
@@ -132,7 +132,7 @@ public class PaymentTests
 		using (Player p = new Player())
 		{
 			LogIn(p, "13800000004");
-			OpenFirstItem("btnHunLiSheJi", false, "蓝调舞台设计", () => CanvasSpaceOverlay.Instance.panelKanTu3.nowDescriptionOfAProduct.name == "蓝调舞台设计");
+			OpenFirstItem("btnHunLiSheJi", true, "蓝调舞台设计", () => CanvasSpaceOverlay.Instance.panelKanTu3.nowDescriptionOfAProduct.name == "蓝调舞台设计");
 			Click("CanvasSpaceOverlay/panelKanTu3/btnDownShiGong", () => TextOf(Begin + "textYingFu") == "应付 ￥ 49");
 			Assert.Equal("《蓝调舞台设计》", TextOf(Begin + "textName"));
 			Assert.True(Player.At(Begin + "togZhiJieZhiFu").GetComponent<Toggle>().isOn);
