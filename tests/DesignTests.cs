@@ -29,8 +29,10 @@ public class DesignTests
 		Assert.True(Player.At("CanvasSpaceOverlay/panelPCExperience").activeSelf);
 		ASingletonObject<CanvasSpaceOverlay>.Instance.panelExperienceDesign.Show();
 		EngineLoop.Frame();
+		GameObject mainVenue = GameObject.Find("MainScene");
 		Player.Click("CanvasSpaceOverlay/panelExperienceDesign/btnExperience");
-		Assert.True(Player.Until(() => SceneManager.GetSceneByName("Design").isLoaded && GameObject.Find("MainScene")));
+		// The design's default venue takes the place of the main scene's.
+		Assert.True(Player.Until(() => SceneManager.GetSceneByName("Design").isLoaded && GameObject.Find("MainScene") && GameObject.Find("MainScene") != mainVenue));
 	}
 
 	/// <summary> Picks the first wedding template in the chooser (shown by the test, as nothing in src shows it). </summary>
@@ -79,10 +81,10 @@ public class DesignTests
 			ChooseTemplate();
 			Assert.Equal(1, ASingletonObject<CanvasSpaceOverlay>.Instance.panelChooseDesign.selectedIndex);
 			Assert.True(Player.Until(() => RenderSettings.skybox && RenderSettings.skybox.mainTexture && RenderSettings.skybox.mainTexture.width == 4));
-			Material floor = GameObject.Find("MainScene/Plane").GetComponent<MeshRenderer>().material;
-			Assert.True(Player.Until(() => floor.mainTexture && floor.mainTexture.width == 2));
+			MeshRenderer floor = GameObject.Find("MainScene/Plane").GetComponent<MeshRenderer>();
+			Assert.True(Player.Until(() => floor.material.mainTexture && floor.material.mainTexture.width == 2));
 			Assert.True(ColorUtility.TryParseHtmlString("#D2B48C", out Color tan));
-			Assert.Equal(tan, floor.color);
+			Assert.Equal(tan, floor.material.color);
 			Assert.Equal("点击一键布置开始体验吧", Player.At("CanvasSpaceOverlay/panelDesignGuide/textTiShi").GetComponent<Text>().text);
 		}
 	}
