@@ -37,8 +37,6 @@ namespace StartProgram
 			{
 				if (c is Button && !c.GetComponent<Text>()) c.gameObject.AddComponent<Text>();
 				if ((panel.IsInstanceOfType(c) || panelOnEnable.IsInstanceOfType(c)) && !c.GetComponent<Graphic>()) c.gameObject.AddComponent<Image>();
-				// The catalogue's local-works toggle starts on the label its reset gives it.
-				if (c is PanelKanTu2 catalogue) catalogue.btnBenDi.GetComponentInChildren<Text>().text = "本地";
 				// A catalogue tile's first text is its name label.
 				if (c is OneMuLuItem tile) tile.textName.transform.SetAsFirstSibling();
 				// The payment panel's plan, top-up and direct-purchase toggles are one group: one choice at a time.
