@@ -17,6 +17,13 @@ public class CatalogueTests
 		return Player.At(Library + "AScrollToInsPrefabItem").GetComponentsInChildren<OneMuLuItem>().Select(i => i.textName.text).ToArray();
 	}
 
+	/// <summary> A click on an object a path cannot single out, then the next frame, as Player.Click. </summary>
+	static void Press(Component c)
+	{
+		c.GetComponent<Button>().onClick.Invoke();
+		EngineLoop.Frame();
+	}
+
 	static bool Listed(params string[] names) { return Player.Until(() => Items().SequenceEqual(names)); }
 
 	static OneMuLuItem Item(string name)
@@ -110,7 +117,7 @@ public class CatalogueTests
 			Player.At(title + "inputSouSuo").GetComponent<EventTrigger>().OnSelect(null);
 			Transform chips = Player.At("CanvasSpaceOverlay/panelDaJiaDouZaiSou/content").transform;
 			Assert.True(Player.Until(() => chips.childCount == 5));
-			chips.Cast<Transform>().First(c => c.GetComponentInChildren<Text>().text == "中式").GetComponent<Button>().onClick.Invoke();
+			Press(chips.Cast<Transform>().First(c => c.GetComponentInChildren<Text>().text == "中式"));
 			Assert.True(Listed("中式喜宴"));
 		}
 	}
@@ -123,7 +130,7 @@ public class CatalogueTests
 			OpenLibrary(p, "btnHunLiZuoPin");
 			Assert.True(Listed(FirstPage));
 			Player.Click(Library + "btnShaiXuan");
-			Player.At("CanvasSpaceOverlay/panelShaiXuan/groupYanSe").transform.Cast<Transform>().First(t => t.GetComponentInChildren<Text>().text == "粉色").GetComponent<Button>().onClick.Invoke();
+			Press(Player.At("CanvasSpaceOverlay/panelShaiXuan/groupYanSe").transform.Cast<Transform>().First(t => t.GetComponentInChildren<Text>().text == "粉色"));
 			Player.Click("CanvasSpaceOverlay/panelShaiXuan/btnOk");
 			Assert.True(Listed("粉色花园", "作品14号", "作品10号"));
 			Assert.Equal("全部", Player.At(Library + "btnShaiXuan").GetComponent<Text>().text);
@@ -141,7 +148,7 @@ public class CatalogueTests
 			Stored(p, "catalogue/works/3-2.jpg", new Texture2D(2, 1).EncodeToPNG());
 			OpenLibrary(p, "btnHunLiZuoPin");
 			Assert.True(Listed(FirstPage));
-			Item("粉色花园").GetComponent<Button>().onClick.Invoke();
+			Press(Item("粉色花园"));
 			PanelkanTu3 viewer = CanvasSpaceOverlay.Instance.panelKanTu3;
 			Assert.True(Player.Until(() => viewer.scrollButtom.content.Cast<Transform>().Select(t => t.GetComponent<DisplayUGUI>()._defaultTexture.width).SequenceEqual(new[] { 1, 2 })));
 			Assert.Equal("示例婚庆公司", viewer.shuiYin.text);
@@ -149,7 +156,7 @@ public class CatalogueTests
 			Assert.Equal(2, viewer.bigImage._defaultTexture.width);
 			Player.Click("CanvasSpaceOverlay/panelKanTu3/btnLeft");
 			Assert.Equal(1, viewer.bigImage._defaultTexture.width);
-			viewer.scrollButtom.content.GetChild(1).GetComponent<Button>().onClick.Invoke();
+			Press(viewer.scrollButtom.content.GetChild(1));
 			Assert.Equal(2, viewer.bigImage._defaultTexture.width);
 			Player.Click("CanvasSpaceOverlay/panelKanTu3/btnQuanPing");
 			Assert.Equal("示例婚庆公司", Player.At("CanvasSpaceOverlay/panelKanTuQuanPing/shuiYin").GetComponent<Text>().text);
@@ -169,7 +176,7 @@ public class CatalogueTests
 			Stored(p, "catalogue/video/5.mp4", new byte[] { 1, 2, 3 });
 			OpenLibrary(p, "btnHunLiShiPin");
 			Assert.True(Listed("城堡童话", "草坪誓言"));
-			Item("草坪誓言").GetComponent<Button>().onClick.Invoke();
+			Press(Item("草坪誓言"));
 			PanelBoFangQi player = CanvasSpaceOverlay.Instance.panelBoFangQi;
 			Assert.True(Player.Until(() => player.textEndTime.text == "00:10"));
 			string bo = "CanvasSpaceOverlay/panelKanTu3/panelVideo3/boFangQiJia/panelBoFangQi/";
@@ -187,7 +194,7 @@ public class CatalogueTests
 			string cached = Application.persistentDataPath + "/5";
 			Assert.True(Player.Until(() => File.Exists(cached)));
 			Player.Click("CanvasSpaceOverlay/panelKanTu3/btnClose");
-			Item("草坪誓言").GetComponent<Button>().onClick.Invoke();
+			Press(Item("草坪誓言"));
 			Assert.True(Player.Until(() => player.media.m_VideoPath == cached));
 		}
 	}
@@ -207,10 +214,12 @@ public class CatalogueTests
 			Player.Click("CanvasSpaceOverlay/panelShouCang/btnAddZhuanji");
 			Player.Type("CanvasSpaceOverlay/canvasMatch1/panelInput(Clone)/input", "婚礼精选");
 			Player.Click("CanvasSpaceOverlay/canvasMatch1/panelInput(Clone)/btnOk");
-			System.Func<string, OneShouCangItem> album = name => albums.prefabItemParent.GetComponentsInChildren<OneShouCangItem>().FirstOrDefault(a => a.input.text == name);
-			System.Func<string[]> names = () => albums.prefabItemParent.GetComponentsInChildren<OneShouCangItem>().Select(a => a.input.text).ToArray();
+			// The albums listed (the view-all button that heads the list is none).
+			System.Func<OneShouCangItem[]> listed = () => albums.prefabItemParent.GetComponentsInChildren<OneShouCangItem>().Where(a => a.name.EndsWith("(Clone)")).ToArray();
+			System.Func<string, OneShouCangItem> album = name => listed().FirstOrDefault(a => a.input.text == name);
+			System.Func<string[]> names = () => listed().Select(a => a.input.text).ToArray();
 			Assert.True(Player.Until(() => album("婚礼精选") != null));
-			album("婚礼精选").GetComponent<Button>().onClick.Invoke();
+			Press(album("婚礼精选"));
 			Assert.True(Player.Until(() => !albums.gameObject.activeSelf && Item("粉色花园").nowDescriptionOfAProduct.is_collect == 1));
 			// The favourites, then the new album, list it.
 			Player.Click(Library + "btnShouCang");
@@ -221,24 +230,35 @@ public class CatalogueTests
 			Assert.False(album("默认").btnDelete.gameObject.activeSelf || album("默认").input.interactable);
 			Assert.True(album("婚礼精选").btnDelete.gameObject.activeSelf && album("婚礼精选").input.interactable);
 			Player.Click("CanvasSpaceOverlay/panelShouCang/btnBianJiZhuanji");
-			album("婚礼精选").GetComponent<Button>().onClick.Invoke();
+			Press(album("婚礼精选"));
 			Assert.True(Player.Until(() => !albums.gameObject.activeSelf) && Listed("粉色花园"));
 			// Moved to the default album through the item's right-click menu.
 			Item("粉色花园").OnPointerClick(new PointerEventData(null) { button = PointerEventData.InputButton.Right });
 			AMenu menu = Object.FindObjectOfType<AMenu>();
-			menu.GetComponentsInChildren<OneContextMenuItem>().First(m => m.GetComponentInChildren<Text>().text == "将此作品移动到其他专辑").GetComponent<Button>().onClick.Invoke();
+			Press(menu.GetComponentsInChildren<OneContextMenuItem>().First(m => m.GetComponentInChildren<Text>().text == "将此作品移动到其他专辑"));
 			Assert.True(Player.Until(() => albums.gameObject.activeSelf && names().SequenceEqual(new[] { "默认" })));
-			album("默认").GetComponent<Button>().onClick.Invoke();
+			Press(album("默认"));
 			Assert.True(Listed());
 			// The emptied album leaves the picker open (its close waits for a listing with items): closed by hand.
 			Player.Click("CanvasSpaceOverlay/panelShouCang/btnClose");
 			Player.Click(Library + "btnChaKanZhuanJi");
 			Assert.True(Player.Until(() => album("默认") != null));
-			album("默认").GetComponent<Button>().onClick.Invoke();
+			Press(album("默认"));
 			Assert.True(Player.Until(() => !albums.gameObject.activeSelf) && Listed("粉色花园"));
 			// The star on a favourite removes it.
-			Item("粉色花园").btnShouCang.onClick.Invoke();
+			Press(Item("粉色花园").btnShouCang);
 			Assert.True(Listed());
+			// In edit mode the new album is renamed, then deleted.
+			Player.Click(Library + "btnChaKanZhuanJi");
+			Assert.True(Player.Until(() => names().SequenceEqual(new[] { "默认", "婚礼精选" })));
+			Player.Click("CanvasSpaceOverlay/panelShouCang/btnBianJiZhuanji");
+			InputField name = album("婚礼精选").input;
+			name.text = "精选二";
+			name.onEndEdit.Invoke(name.text);
+			Assert.True(Player.Until(() => Player.At("DontDestroyOnLoadObject/CanvasShow/panelTiShi/tishi").GetComponent<Text>().text == "修改成功！"));
+			Press(album("精选二").btnDelete);
+			Player.Click("CanvasSpaceOverlay/panelSelectDown/btnYes");
+			Assert.True(Player.Until(() => names().SequenceEqual(new[] { "默认" })));
 		}
 	}
 }

@@ -19,11 +19,11 @@ namespace RenderHeads.Media.AVProVideo
 
 		/// <summary> The player it shows, the object's own MediaPlayer (added when it has none) unless one was assigned. </summary>
 		MediaPlayer Player { get { return _mediaPlayer != null ? _mediaPlayer : (_mediaPlayer = GetComponent<MediaPlayer>() ?? gameObject.AddComponent<MediaPlayer>()); } }
-		/// <summary> A video opens in the player; a picture (the covers and image sets the project shows here) is fetched into the default texture. </summary>
+		/// <summary> Opens in the player; a picture (the covers and image sets the project shows here) is also fetched into the default texture. </summary>
 		public void OpenVideoFromFile(MediaPlayer.FileLocation location, string path, bool autoPlay)
 		{
-			if (Regex.IsMatch(path ?? "", @"\.(mp4|mov|m4v|avi|wmv|mkv|webm)$", RegexOptions.IgnoreCase)) Player.OpenVideoFromFile(location, path, autoPlay);
-			else picture = new WWW(path);
+			Player.OpenVideoFromFile(location, path, autoPlay);
+			if (!Regex.IsMatch(path ?? "", @"\.(mp4|mov|m4v|avi|wmv|mkv|webm)$", RegexOptions.IgnoreCase)) picture = new WWW(path);
 		}
 		void Update()
 		{
