@@ -37,8 +37,8 @@ namespace StartProgram
 			{
 				if (c is Button && !c.GetComponent<Text>()) c.gameObject.AddComponent<Text>();
 				if ((panel.IsInstanceOfType(c) || panelOnEnable.IsInstanceOfType(c)) && !c.GetComponent<Graphic>()) c.gameObject.AddComponent<Image>();
-				// The catalogue's toggle buttons carry the labels its reset gives them (本地, 最新, 收藏, 筛选).
-				if (c is PanelKanTu2 catalogue) catalogue.OnReset();
+				// The catalogue's local-works toggle starts on the label its reset gives it.
+				if (c is PanelKanTu2 catalogue) catalogue.btnBenDi.GetComponentInChildren<Text>().text = "本地";
 				// A catalogue tile's first text is its name label.
 				if (c is OneMuLuItem tile) tile.textName.transform.SetAsFirstSibling();
 				// The payment panel's plan, top-up and direct-purchase toggles are one group: one choice at a time.
@@ -86,19 +86,29 @@ namespace StartProgram
 				}
 				// The watermark fonts the scene lists (the fonts themselves are blank placeholders here).
 				if (c is ShuiYinStyleManager w) w.fonts.AddRange(new[] { "黑体", "宋体" }.Select(n => new OneFont { name = n, font = new Font { name = n } }));
+				// The 3D show panel starts hidden, its roaming speed reading 1X; OpenScene looks through the main camera.
+				if (c is PanelLiCheng l)
+				{
+					l.textManYouSuDu.text = "1X";
+					l.gameObject.SetActive(false);
+				}
+				if (c is OpenScene o) o.mCamera = Camera.main;
 			};
-			// The build ships these folders in StreamingAssets: the code lists and moves works into them without making them.
-			foreach (string folder in new[] { "LocalWork", "LocalWorkBackup" }) Directory.CreateDirectory(Path.Combine(Application.streamingAssetsPath, folder));
+			// The build ships these folders in StreamingAssets: the code lists and moves works into them, and caches opened designs,
+			// without making them.
+			foreach (string folder in new[] { "LocalWork", "LocalWorkBackup", "AssetBundles/Dat" }) Directory.CreateDirectory(Path.Combine(Application.streamingAssetsPath, folder));
 			SceneManager.Declare("StartMobileHorizontal", Start);
 			SceneManager.Declare("StartMobileVertical", Start);
 			SceneManager.Declare("MainMobile", () =>
 			{
-				Root("CanvasSpaceOverlay", "Canvas", "CanvasScaler", "CanvasSpaceOverlay");
+				// The 3D show panel carries OpenScene: opening a design shows the panel, closing the panel undoes the design.
+				Root("panelLiCheng", "PanelLiCheng", "OpenScene").transform.SetParent(Root("CanvasSpaceOverlay", "Canvas", "CanvasScaler", "CanvasSpaceOverlay").transform, false);
 				Root("CanvasSpaceCamera", "Canvas", "CanvasSpaceCamera");
-				Root("OpenScene", "OpenScene");
 				Root("ParticleHua", "ParticleHua");
 				Root("SceneSwitch", "SceneSwitch");
 				Root("Main Camera", "Camera").tag = "MainCamera";
+				// The venue of an opened design goes under MainScene.
+				Root("MainScene");
 			});
 			SceneManager.Declare("Design", () =>
 			{
@@ -145,7 +155,7 @@ namespace StartProgram
 				for (int i = 0; i < steps.Length; i++)
 				{
 					GameObject step = z.listBtnSheJiBuZhou[i].gameObject;
-					Child(z.listBtnSheJiBuZhou[i], "onSelectShow");
+					Child(step.transform, "onSelectShow");
 					step.AddComponent<TMPro.TextMeshProUGUI>().text = steps[i];
 					step.AddComponent<OneGetDatsButton>().key = steps[i];
 					UISelectType select = step.AddComponent<UISelectType>();

@@ -23,7 +23,10 @@ public sealed class Player : IDisposable
 		Environment.SetEnvironmentVariable("UNITY_STANDIN_DATA", DataDir);
 		Backend = global::Backend.Server.Start(0, null, Path.Combine(DataDir, "files"));
 		Environment.SetEnvironmentVariable("UNITY_STANDIN_BACKEND", "http://127.0.0.1:" + Backend.Port);
+		EngineLoop.Reset();
+		before?.Invoke(this);
 		Scenes.Declare();
+		before?.Invoke(this);
 		Restart();
 	}
 
@@ -31,7 +34,6 @@ public sealed class Player : IDisposable
 	public void Restart()
 	{
 		EngineLoop.Reset();
-		before?.Invoke(this);
 		PlayerPrefs.Reload();
 		SceneManager.LoadScene(Scenes.First);
 		EngineLoop.RunFrames(2);
