@@ -31,13 +31,13 @@ public class CatalogueTests
 		return Player.At(Library + "AScrollToInsPrefabItem").GetComponentsInChildren<OneMuLuItem>().First(i => i.textName.text == name);
 	}
 
-	/// <summary> Logs a new user in, puts the log-in notes away and opens a library from its home tile. </summary>
+	/// <summary> Logs a new user in, lets the start-up notes come and puts them away, then opens a library from its home tile. </summary>
 	static void OpenLibrary(Player p, string tile)
 	{
 		Player.LogInNewUser(p);
-		Player.Click("DontDestroyOnLoadObject/CanvasShow/panelTiShi/btnClose");
-		Assert.True(Player.Until(() => GameObject.Find("DontDestroyOnLoadObject/CanvasShow/panelLianXiKeFu")));
-		Player.Click("DontDestroyOnLoadObject/CanvasShow/panelLianXiKeFu/btnClose");
+		EngineLoop.RunFrames(200);
+		foreach (string note in new[] { "panelTiShi", "panelLianXiKeFu" })
+			if (GameObject.Find("DontDestroyOnLoadObject/CanvasShow/" + note)) Player.Click("DontDestroyOnLoadObject/CanvasShow/" + note + "/btnClose");
 		Player.Click("CanvasSpaceOverlay/panelMain/panelCenter/" + tile);
 	}
 

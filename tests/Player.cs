@@ -13,12 +13,10 @@ public sealed class Player : IDisposable
 {
 	public readonly Backend.Server Backend;
 	public readonly string DataDir;
-	readonly Action<Player> before;
 
 	/// <summary> before: what is in place when the program starts (files the hosts serve, the device's state). </summary>
 	public Player(Action<Player> before = null)
 	{
-		this.before = before;
 		DataDir = Path.Combine(Path.GetTempPath(), "standin-test-" + Guid.NewGuid().ToString("N"));
 		Environment.SetEnvironmentVariable("UNITY_STANDIN_DATA", DataDir);
 		Backend = global::Backend.Server.Start(0, null, Path.Combine(DataDir, "files"));
