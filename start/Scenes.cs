@@ -64,6 +64,14 @@ namespace StartProgram
 					s.LeftBtn = k.pageManager.LeftBtn;
 					s.RightBtn = k.pageManager.RightBtn;
 				}
+				// The viewer's side buttons show through the images of their "more functions" twins, which take the same clicks.
+				if (c is PanelkanTu3 v)
+				{
+					v.btnDownShiGong.targetGraphic = v.btnDownShiGongGengDuoGongNeng.targetGraphic;
+					v.btnDing.targetGraphic = v.btnDingGengDuoGongNeng.targetGraphic;
+					v.btnShouCang.targetGraphic = v.btnShouCangGengDuoGongNeng.targetGraphic;
+					v.btnXiangGuan.targetGraphic = v.btnXiangGuanGengDuoGongNeng.targetGraphic;
+				}
 				// The player's controls and its media events, wired in the scene.
 				if (c is PanelBoFangQi b)
 				{

@@ -51,7 +51,7 @@ public class CatalogueTests
 
 	static readonly string[] FirstPage = { "中式喜宴", "粉色花园", "作品15号", "作品14号", "作品13号", "作品12号", "作品11号", "作品10号" };
 
-	[Fact(Skip = "fails in some full runs (the pager logs an index error); to be mended")]
+	[Fact]
 	public void TheWorksLibraryTurnsBetweenItsTwoPagesByArrowsJumpPageButtonAndSwipe()
 	{
 		using (Player p = new Player())
@@ -165,6 +165,14 @@ public class CatalogueTests
 			Player.Click("CanvasSpaceOverlay/panelKanTuQuanPing/btnClose");
 			Assert.False(CanvasSpaceOverlay.Instance.panelKanTuQuanPing.gameObject.activeSelf);
 			Assert.Equal(viewer.bigImage.transform.parent, viewer.btnRight.transform.parent);
+			// The viewer's star: into the default album, and out again.
+			Press(viewer.btnShouCang);
+			PanelShouCang albums = CanvasSpaceOverlay.Instance.panelShouCang;
+			Assert.True(Player.Until(() => albums.prefabItemParent.GetComponentsInChildren<OneShouCangItem>().Any(a => a.input.text == "默认")));
+			Press(albums.prefabItemParent.GetComponentsInChildren<OneShouCangItem>().First(a => a.input.text == "默认"));
+			Assert.True(Player.Until(() => viewer.btnShouCang.GetComponent<Text>().text == "已收藏" && Item("粉色花园").nowDescriptionOfAProduct.is_collect == 1));
+			Press(viewer.btnShouCang);
+			Assert.True(Player.Until(() => viewer.btnShouCang.GetComponent<Text>().text == "收藏" && Item("粉色花园").nowDescriptionOfAProduct.is_collect == 0));
 		}
 	}
 
@@ -199,7 +207,7 @@ public class CatalogueTests
 		}
 	}
 
-	[Fact(Skip = "fails in full runs: the viewer's favourite button can fire twice; to be mended")]
+	[Fact]
 	public void AFavouriteGoesIntoANewAlbumIsListedMovedAndRemoved()
 	{
 		using (Player p = new Player())
