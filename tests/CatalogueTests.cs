@@ -83,12 +83,12 @@ public class CatalogueTests
 		using (Player p = new Player())
 		{
 			AccountTests.Register(p, "13800000002", "示例婚庆公司", "secret1");
+			// Thirty log-ins from elsewhere use up the free ones.
 			using (HttpClient http = new HttpClient())
 				for (int i = 0; i < 30; i++)
 				{
-					HttpRequestMessage login = new HttpRequestMessage(HttpMethod.Post, "http://127.0.0.1:" + p.Backend.Port + "/api/user/login");
+					HttpRequestMessage login = new HttpRequestMessage(HttpMethod.Post, "http://127.0.0.1:" + p.Backend.Port + "/api/user/login?mobile=13800000002&password=secret1");
 					login.Headers.Host = "test.backend.example";
-					login.Content = new FormUrlEncodedContent(new[] { new System.Collections.Generic.KeyValuePair<string, string>("mobile", "13800000002"), new System.Collections.Generic.KeyValuePair<string, string>("password", "secret1") });
 					http.Send(login);
 				}
 			Player.Click("CanvasStart/panelLogin/btnLogin");
