@@ -17,6 +17,13 @@ public class CatalogueTests
 		return Player.At(Library + "AScrollToInsPrefabItem").GetComponentsInChildren<OneMuLuItem>().Select(i => i.textName.text).ToArray();
 	}
 
+	/// <summary> A click on an object a path cannot single out, then the next frame, as Player.Click. </summary>
+	static void Press(Component c)
+	{
+		c.GetComponent<Button>().onClick.Invoke();
+		EngineLoop.Frame();
+	}
+
 	static bool Listed(params string[] names) { return Player.Until(() => Items().SequenceEqual(names)); }
 
 	static OneMuLuItem Item(string name)
@@ -24,13 +31,13 @@ public class CatalogueTests
 		return Player.At(Library + "AScrollToInsPrefabItem").GetComponentsInChildren<OneMuLuItem>().First(i => i.textName.text == name);
 	}
 
-	/// <summary> Logs a new user in, puts the log-in notes away and opens a library from its home tile. </summary>
+	/// <summary> Logs a new user in, lets the start-up notes come and puts them away, then opens a library from its home tile. </summary>
 	static void OpenLibrary(Player p, string tile)
 	{
 		Player.LogInNewUser(p);
-		Player.Click("DontDestroyOnLoadObject/CanvasShow/panelTiShi/btnClose");
-		Assert.True(Player.Until(() => GameObject.Find("DontDestroyOnLoadObject/CanvasShow/panelLianXiKeFu")));
-		Player.Click("DontDestroyOnLoadObject/CanvasShow/panelLianXiKeFu/btnClose");
+		EngineLoop.RunFrames(200);
+		foreach (string note in new[] { "panelTiShi", "panelLianXiKeFu" })
+			if (GameObject.Find("DontDestroyOnLoadObject/CanvasShow/" + note)) Player.Click("DontDestroyOnLoadObject/CanvasShow/" + note + "/btnClose");
 		Player.Click("CanvasSpaceOverlay/panelMain/panelCenter/" + tile);
 	}
 
@@ -44,7 +51,7 @@ public class CatalogueTests
 
 	static readonly string[] FirstPage = { "中式喜宴", "粉色花园", "作品15号", "作品14号", "作品13号", "作品12号", "作品11号", "作品10号" };
 
-	[Fact(Skip = "fails in some full runs (the pager logs an index error); to be mended")]
+	[Fact]
 	public void TheWorksLibraryTurnsBetweenItsTwoPagesByArrowsJumpPageButtonAndSwipe()
 	{
 		using (Player p = new Player())
@@ -76,12 +83,12 @@ public class CatalogueTests
 		using (Player p = new Player())
 		{
 			AccountTests.Register(p, "13800000002", "示例婚庆公司", "secret1");
+			// Thirty log-ins from elsewhere use up the free ones.
 			using (HttpClient http = new HttpClient())
 				for (int i = 0; i < 30; i++)
 				{
-					HttpRequestMessage login = new HttpRequestMessage(HttpMethod.Post, "http://127.0.0.1:" + p.Backend.Port + "/api/user/login");
+					HttpRequestMessage login = new HttpRequestMessage(HttpMethod.Post, "http://127.0.0.1:" + p.Backend.Port + "/api/user/login?mobile=13800000002&password=secret1");
 					login.Headers.Host = "test.backend.example";
-					login.Content = new FormUrlEncodedContent(new[] { new System.Collections.Generic.KeyValuePair<string, string>("mobile", "13800000002"), new System.Collections.Generic.KeyValuePair<string, string>("password", "secret1") });
 					http.Send(login);
 				}
 			Player.Click("CanvasStart/panelLogin/btnLogin");
@@ -110,7 +117,7 @@ public class CatalogueTests
 			Player.At(title + "inputSouSuo").GetComponent<EventTrigger>().OnSelect(null);
 			Transform chips = Player.At("CanvasSpaceOverlay/panelDaJiaDouZaiSou/content").transform;
 			Assert.True(Player.Until(() => chips.childCount == 5));
-			chips.Cast<Transform>().First(c => c.GetComponentInChildren<Text>().text == "中式").GetComponent<Button>().onClick.Invoke();
+			Press(chips.Cast<Transform>().First(c => c.GetComponentInChildren<Text>().text == "中式"));
 			Assert.True(Listed("中式喜宴"));
 		}
 	}
@@ -123,7 +130,7 @@ public class CatalogueTests
 			OpenLibrary(p, "btnHunLiZuoPin");
 			Assert.True(Listed(FirstPage));
 			Player.Click(Library + "btnShaiXuan");
-			Player.At("CanvasSpaceOverlay/panelShaiXuan/groupYanSe").transform.Cast<Transform>().First(t => t.GetComponentInChildren<Text>().text == "粉色").GetComponent<Button>().onClick.Invoke();
+			Press(Player.At("CanvasSpaceOverlay/panelShaiXuan/groupYanSe").transform.Cast<Transform>().First(t => t.GetComponentInChildren<Text>().text == "粉色"));
 			Player.Click("CanvasSpaceOverlay/panelShaiXuan/btnOk");
 			Assert.True(Listed("粉色花园", "作品14号", "作品10号"));
 			Assert.Equal("全部", Player.At(Library + "btnShaiXuan").GetComponent<Text>().text);
@@ -141,7 +148,7 @@ public class CatalogueTests
 			Stored(p, "catalogue/works/3-2.jpg", new Texture2D(2, 1).EncodeToPNG());
 			OpenLibrary(p, "btnHunLiZuoPin");
 			Assert.True(Listed(FirstPage));
-			Item("粉色花园").GetComponent<Button>().onClick.Invoke();
+			Press(Item("粉色花园"));
 			PanelkanTu3 viewer = CanvasSpaceOverlay.Instance.panelKanTu3;
 			Assert.True(Player.Until(() => viewer.scrollButtom.content.Cast<Transform>().Select(t => t.GetComponent<DisplayUGUI>()._defaultTexture.width).SequenceEqual(new[] { 1, 2 })));
 			Assert.Equal("示例婚庆公司", viewer.shuiYin.text);
@@ -149,7 +156,7 @@ public class CatalogueTests
 			Assert.Equal(2, viewer.bigImage._defaultTexture.width);
 			Player.Click("CanvasSpaceOverlay/panelKanTu3/btnLeft");
 			Assert.Equal(1, viewer.bigImage._defaultTexture.width);
-			viewer.scrollButtom.content.GetChild(1).GetComponent<Button>().onClick.Invoke();
+			Press(viewer.scrollButtom.content.GetChild(1));
 			Assert.Equal(2, viewer.bigImage._defaultTexture.width);
 			Player.Click("CanvasSpaceOverlay/panelKanTu3/btnQuanPing");
 			Assert.Equal("示例婚庆公司", Player.At("CanvasSpaceOverlay/panelKanTuQuanPing/shuiYin").GetComponent<Text>().text);
@@ -158,6 +165,14 @@ public class CatalogueTests
 			Player.Click("CanvasSpaceOverlay/panelKanTuQuanPing/btnClose");
 			Assert.False(CanvasSpaceOverlay.Instance.panelKanTuQuanPing.gameObject.activeSelf);
 			Assert.Equal(viewer.bigImage.transform.parent, viewer.btnRight.transform.parent);
+			// The viewer's star: into the default album, and out again.
+			Press(viewer.btnShouCang);
+			PanelShouCang albums = CanvasSpaceOverlay.Instance.panelShouCang;
+			Assert.True(Player.Until(() => albums.prefabItemParent.GetComponentsInChildren<OneShouCangItem>().Any(a => a.input.text == "默认")));
+			Press(albums.prefabItemParent.GetComponentsInChildren<OneShouCangItem>().First(a => a.input.text == "默认"));
+			Assert.True(Player.Until(() => viewer.btnShouCang.GetComponent<Text>().text == "已收藏" && Item("粉色花园").nowDescriptionOfAProduct.is_collect == 1));
+			Press(viewer.btnShouCang);
+			Assert.True(Player.Until(() => viewer.btnShouCang.GetComponent<Text>().text == "收藏" && Item("粉色花园").nowDescriptionOfAProduct.is_collect == 0));
 		}
 	}
 
@@ -169,7 +184,7 @@ public class CatalogueTests
 			Stored(p, "catalogue/video/5.mp4", new byte[] { 1, 2, 3 });
 			OpenLibrary(p, "btnHunLiShiPin");
 			Assert.True(Listed("城堡童话", "草坪誓言"));
-			Item("草坪誓言").GetComponent<Button>().onClick.Invoke();
+			Press(Item("草坪誓言"));
 			PanelBoFangQi player = CanvasSpaceOverlay.Instance.panelBoFangQi;
 			Assert.True(Player.Until(() => player.textEndTime.text == "00:10"));
 			string bo = "CanvasSpaceOverlay/panelKanTu3/panelVideo3/boFangQiJia/panelBoFangQi/";
@@ -187,12 +202,12 @@ public class CatalogueTests
 			string cached = Application.persistentDataPath + "/5";
 			Assert.True(Player.Until(() => File.Exists(cached)));
 			Player.Click("CanvasSpaceOverlay/panelKanTu3/btnClose");
-			Item("草坪誓言").GetComponent<Button>().onClick.Invoke();
+			Press(Item("草坪誓言"));
 			Assert.True(Player.Until(() => player.media.m_VideoPath == cached));
 		}
 	}
 
-	[Fact(Skip = "fails in full runs: the viewer's favourite button can fire twice; to be mended")]
+	[Fact]
 	public void AFavouriteGoesIntoANewAlbumIsListedMovedAndRemoved()
 	{
 		using (Player p = new Player())
@@ -207,10 +222,12 @@ public class CatalogueTests
 			Player.Click("CanvasSpaceOverlay/panelShouCang/btnAddZhuanji");
 			Player.Type("CanvasSpaceOverlay/canvasMatch1/panelInput(Clone)/input", "婚礼精选");
 			Player.Click("CanvasSpaceOverlay/canvasMatch1/panelInput(Clone)/btnOk");
-			System.Func<string, OneShouCangItem> album = name => albums.prefabItemParent.GetComponentsInChildren<OneShouCangItem>().FirstOrDefault(a => a.input.text == name);
-			System.Func<string[]> names = () => albums.prefabItemParent.GetComponentsInChildren<OneShouCangItem>().Select(a => a.input.text).ToArray();
+			// The albums listed (the view-all button that heads the list is none).
+			System.Func<OneShouCangItem[]> listed = () => albums.prefabItemParent.GetComponentsInChildren<OneShouCangItem>().Where(a => a.name.EndsWith("(Clone)")).ToArray();
+			System.Func<string, OneShouCangItem> album = name => listed().FirstOrDefault(a => a.input.text == name);
+			System.Func<string[]> names = () => listed().Select(a => a.input.text).ToArray();
 			Assert.True(Player.Until(() => album("婚礼精选") != null));
-			album("婚礼精选").GetComponent<Button>().onClick.Invoke();
+			Press(album("婚礼精选"));
 			Assert.True(Player.Until(() => !albums.gameObject.activeSelf && Item("粉色花园").nowDescriptionOfAProduct.is_collect == 1));
 			// The favourites, then the new album, list it.
 			Player.Click(Library + "btnShouCang");
@@ -221,24 +238,35 @@ public class CatalogueTests
 			Assert.False(album("默认").btnDelete.gameObject.activeSelf || album("默认").input.interactable);
 			Assert.True(album("婚礼精选").btnDelete.gameObject.activeSelf && album("婚礼精选").input.interactable);
 			Player.Click("CanvasSpaceOverlay/panelShouCang/btnBianJiZhuanji");
-			album("婚礼精选").GetComponent<Button>().onClick.Invoke();
+			Press(album("婚礼精选"));
 			Assert.True(Player.Until(() => !albums.gameObject.activeSelf) && Listed("粉色花园"));
 			// Moved to the default album through the item's right-click menu.
 			Item("粉色花园").OnPointerClick(new PointerEventData(null) { button = PointerEventData.InputButton.Right });
 			AMenu menu = Object.FindObjectOfType<AMenu>();
-			menu.GetComponentsInChildren<OneContextMenuItem>().First(m => m.GetComponentInChildren<Text>().text == "将此作品移动到其他专辑").GetComponent<Button>().onClick.Invoke();
+			Press(menu.GetComponentsInChildren<OneContextMenuItem>().First(m => m.GetComponentInChildren<Text>().text == "将此作品移动到其他专辑"));
 			Assert.True(Player.Until(() => albums.gameObject.activeSelf && names().SequenceEqual(new[] { "默认" })));
-			album("默认").GetComponent<Button>().onClick.Invoke();
+			Press(album("默认"));
 			Assert.True(Listed());
 			// The emptied album leaves the picker open (its close waits for a listing with items): closed by hand.
 			Player.Click("CanvasSpaceOverlay/panelShouCang/btnClose");
 			Player.Click(Library + "btnChaKanZhuanJi");
 			Assert.True(Player.Until(() => album("默认") != null));
-			album("默认").GetComponent<Button>().onClick.Invoke();
+			Press(album("默认"));
 			Assert.True(Player.Until(() => !albums.gameObject.activeSelf) && Listed("粉色花园"));
 			// The star on a favourite removes it.
-			Item("粉色花园").btnShouCang.onClick.Invoke();
+			Press(Item("粉色花园").btnShouCang);
 			Assert.True(Listed());
+			// In edit mode the new album is renamed, then deleted.
+			Player.Click(Library + "btnChaKanZhuanJi");
+			Assert.True(Player.Until(() => names().SequenceEqual(new[] { "默认", "婚礼精选" })));
+			Player.Click("CanvasSpaceOverlay/panelShouCang/btnBianJiZhuanji");
+			InputField name = album("婚礼精选").input;
+			name.text = "精选二";
+			name.onEndEdit.Invoke(name.text);
+			Assert.True(Player.Until(() => Player.At("DontDestroyOnLoadObject/CanvasShow/panelTiShi/tishi").GetComponent<Text>().text == "修改成功！"));
+			Press(album("精选二").btnDelete);
+			Player.Click("CanvasSpaceOverlay/panelSelectDown/btnYes");
+			Assert.True(Player.Until(() => names().SequenceEqual(new[] { "默认" })));
 		}
 	}
 }
