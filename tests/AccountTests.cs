@@ -212,7 +212,7 @@ public class AccountTests
 		}
 	}
 
-	[Fact(Skip = "fails in some full runs (timing with the two sessions); to be made steady")]
+	[Fact]
 	public void ALogInElsewhereSendsThisSessionBackToTheLoginPanel()
 	{
 		using (Player p = new Player())
@@ -222,8 +222,10 @@ public class AccountTests
 			LogIn("13800000008", "secret1", "示例婚庆公司");
 			Assert.True(Player.Until(() => Player.At("CanvasSpaceOverlay/panelMain/panelCenter/hunLiSheJiName").GetComponent<Text>().text != ""));
 			Player.Click("CanvasSpaceOverlay/panelMain/panelCenter/btnHunLiSheJi");
-			Assert.True(Player.Until(() => !string.IsNullOrEmpty(GameObject.Find("CanvasSpaceOverlay/panelKanTu2/AScrollToInsPrefabItem/prefabItem(Clone)/textName")?.GetComponent<Text>().text)));
-			Player.Click("CanvasSpaceOverlay/panelKanTu2/AScrollToInsPrefabItem/prefabItem(Clone)");
+			// The public design of the list.
+			Assert.True(Player.Until(() => FilesTests.Item("蓝调舞台设计") != null));
+			FilesTests.Item("蓝调舞台设计").GetComponent<Button>().onClick.Invoke();
+			EngineLoop.Frame();
 			Assert.True(Player.Until(() => GameObject.Find("CanvasSpaceOverlay/panelKanTu3/btnDownShiGong")?.GetComponent<Text>().text == "下载效果图源文件"));
 			// Another device logs in to the same account, which takes a new token.
 			using (HttpClient other = new HttpClient())

@@ -50,7 +50,7 @@ public class DesignTests
 		return UIView.Self.viewNowOn.GetComponent<ScrollRect>().content.Cast<Transform>().First(t => t.GetComponent<UIItem>().label.text == label);
 	}
 
-	[Fact(Skip = "fails in some full runs; to be made steady")]
+	[Fact]
 	public void DesignIsEnteredAsATrialAndLeftBackToTheMainScreen()
 	{
 		using (Player p = new Player())

@@ -43,7 +43,7 @@ public class FilesTests
 		return Player.At("CanvasSpaceOverlay/panelSelectDown/textTiShi").GetComponent<Text>().text;
 	}
 
-	static OneMuLuItem Item(string name) { return UnityEngine.Object.FindObjectsOfType<OneMuLuItem>().FirstOrDefault(i => i.textName.text == name); }
+	internal static OneMuLuItem Item(string name) { return UnityEngine.Object.FindObjectsOfType<OneMuLuItem>().FirstOrDefault(i => i.textName.text == name); }
 
 	static void Store(Player p, string hostAndKey, string text)
 	{
