@@ -33,6 +33,13 @@ public class PaymentTests
 		EngineLoop.Frame();
 	}
 
+	/// <summary> The payment app pays the order once the program has placed it (the waiting panel shows before its reply). </summary>
+	static void Pay(Player p, string mobile)
+	{
+		Assert.True(Player.Until(() => p.Backend.LastOrder(mobile) != null));
+		Assert.True(p.Backend.MarkPaid(p.Backend.LastOrder(mobile)));
+	}
+
 	/// <summary> Opens a library, switches its all/newest filter if asked, and opens the first item once it is the one named. </summary>
 	static void OpenFirstItem(string library, bool newest, string name, System.Func<bool> shows)
 	{
@@ -92,7 +99,7 @@ public class PaymentTests
 			Assert.False(Shown("CanvasSpaceOverlay/panelZhiFu/panelZhiFuGouMaiOk"));
 			Assert.Equal(VipType.普通会员, UserInfo.Instance.vipType);
 
-			Assert.True(p.Backend.MarkPaid(p.Backend.LastOrder("13800000002")));
+			Pay(p, "13800000002");
 			Assert.True(Player.Until(() => TextOf("CanvasSpaceOverlay/panelZhiFu/panelZhiFuGouMaiOk/textTitle") == "年会员购买成功"));
 			Assert.Equal(VipType.普通VIP, UserInfo.Instance.vipType);
 			Assert.Equal(VipTimeType.年会员, UserInfo.Instance.vipTimeType);
@@ -119,7 +126,7 @@ public class PaymentTests
 			Assert.Equal("应付 ￥ 100", TextOf(Begin + "textYingFu"));
 			Click(Begin + "btnLiJiZhiFu", () => Shown(Wait + "textShangPinMingCheng"));
 			Assert.Equal("充100元送10元", TextOf(Wait + "textShangPinMingCheng"));
-			Assert.True(p.Backend.MarkPaid(p.Backend.LastOrder("13800000003")));
+			Pay(p, "13800000003");
 			Assert.True(Player.Until(() => TextOf("CanvasSpaceOverlay/panelZhiFu/panelZhiFuGouMaiOk/textTitle") == "充值成功"));
 			Assert.EndsWith("110", TextOf("CanvasSpaceOverlay/panelZhiFu/panelZhiFuGouMaiOk/textTiShi"));
 			Assert.Equal(VipType.普通会员, UserInfo.Instance.vipType);
@@ -141,7 +148,7 @@ public class PaymentTests
 			EngineLoop.RunFrames(200);
 			Assert.False(Shown("CanvasSpaceOverlay/panelZhiFuOK"));
 
-			Assert.True(p.Backend.MarkPaid(p.Backend.LastOrder("13800000004")));
+			Pay(p, "13800000004");
 			Assert.True(Player.Until(() => TextOf("CanvasSpaceOverlay/panelZhiFuOK/downUrl") == "https://files.example/packages/7.zip"));
 			Assert.False(Shown("CanvasSpaceOverlay/panelZhiFu"));
 		}
