@@ -19,18 +19,16 @@ public class DesignTests
 		using (ZipArchive zip = ZipFile.Open(file, ZipArchiveMode.Create)) zip.CreateEntry(name + ".prefab");
 	}
 
-	/// <summary> Logs in and enters the design experience (nothing in src shows its panel: the test shows it, as the scene did). </summary>
+	/// <summary> Logs in and enters the design experience the one way src opens it, a 3D show's "try again" (on this mobile build the
+	/// main screen's design button shows the "use a PC" panel). </summary>
 	static void EnterDesign(Player p)
 	{
-		AccountTests.Register(p, "13800000001", "示例婚庆公司", "secret1");
-		Player.Click("CanvasStart/panelLogin/btnLogin");
-		Assert.True(Player.Until(() => GameObject.Find("CanvasSpaceOverlay/panelMain/panelCenter/hunLiSheJiName")?.GetComponent<Text>().text == "婚礼设计图库"));
-		Player.Click("CanvasSpaceOverlay/panelMain/panelMainMenu/btnDesign");
-		Assert.True(Player.At("CanvasSpaceOverlay/panelPCExperience").activeSelf);
-		ASingletonObject<CanvasSpaceOverlay>.Instance.panelExperienceDesign.Show();
-		EngineLoop.Frame();
+		ShowTests.Serve(p, "storage.example/catalogue/3d/2.scene", ShowTests.Bundle("Assets/Shows/star.unity", ShowTests.showScene));
+		ShowTests.OpenShow(p, "13800000001", "星河璀璨");
+		Assert.True(Player.Until(() => SceneManager.GetSceneByPath("Assets/Shows/star.unity").isLoaded));
 		GameObject mainVenue = GameObject.Find("MainScene");
-		Player.Click("CanvasSpaceOverlay/panelExperienceDesign/btnExperience");
+		Player.Click("CanvasSpaceOverlay/panelLiCheng/btnChongXinTiYan");
+		Player.Click("DontDestroyOnLoadObject/CanvasShow/panelSelect/btnYes");
 		// The design's default venue takes the place of the main scene's.
 		Assert.True(Player.Until(() => SceneManager.GetSceneByName("Design").isLoaded && GameObject.Find("MainScene") && GameObject.Find("MainScene") != mainVenue));
 	}

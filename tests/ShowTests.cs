@@ -26,14 +26,14 @@ public class ShowTests
 	const string item = "{\"\": {\"GameObject\": {\"tag\": \"OpenSceneObj\"}, \"ObjectData\": {}, \"MeshRenderer\": {}}}";
 	const string spotPrefab = "{\"\": {\"GameObject\": {\"tag\": \"OpenSceneObj\"}, \"ObjectData\": {}, \"Light\": {}}, \"Beam\": {\"MeshRenderer\": {\"materials\": [\"LightBeam\"]}}}";
 
-	static void Serve(Player p, string hostAndPath, byte[] content)
+	internal static void Serve(Player p, string hostAndPath, byte[] content)
 	{
 		string file = Path.Combine(p.Backend.FilesDir, hostAndPath);
 		Directory.CreateDirectory(Path.GetDirectoryName(file));
 		File.WriteAllBytes(file, content);
 	}
 
-	static byte[] Bundle(params string[] nameAndContent)
+	internal static byte[] Bundle(params string[] nameAndContent)
 	{
 		MemoryStream bundle = new MemoryStream();
 		using (ZipArchive zip = new ZipArchive(bundle, ZipArchiveMode.Create, true))
@@ -44,7 +44,7 @@ public class ShowTests
 	}
 
 	/// <summary> A super VIP (plan two) logs in and clicks the show's tile in the 3D library. </summary>
-	static void OpenShow(Player p, string mobile, string show)
+	internal static void OpenShow(Player p, string mobile, string show)
 	{
 		AccountTests.Register(p, mobile, "示例婚庆公司", "secret1");
 		p.Backend.SetVip(p.Backend.UserId(mobile), vipTwo: "vip11");
@@ -141,7 +141,7 @@ public class ShowTests
 	}
 
 	// A show scene: a camera that roams along a spline from (0, 0, 0) to (10, 0, 0) at 2 units a second.
-	const string showScene = "{\"Show\": {\"ManYouVersion2\": {\"cam\": \"Cam\", \"oneManYouVersion2s\": [{\"bezierSpline\": \"Path\", \"animationCurve\": {\"keys\": [{\"time\": 0, \"value\": 2}, {\"time\": 1, \"value\": 2}]}}]}},"
+	internal const string showScene = "{\"Show\": {\"ManYouVersion2\": {\"cam\": \"Cam\", \"oneManYouVersion2s\": [{\"bezierSpline\": \"Path\", \"animationCurve\": {\"keys\": [{\"time\": 0, \"value\": 2}, {\"time\": 1, \"value\": 2}]}}]}},"
 		+ " \"Cam\": {\"Camera\": {}}, \"Cam/Fade\": {\"MeshRenderer\": {}}, \"Path\": {\"BezierSolution.BezierSpline\": {}}, \"Path/P0\": {\"BezierSolution.BezierPoint\": {}},"
 		+ " \"Path/P1\": {\"BezierSolution.BezierPoint\": {}, \"Transform\": {\"localPosition\": {\"x\": 10, \"y\": 0, \"z\": 0}}}}";
 
