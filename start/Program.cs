@@ -1,7 +1,7 @@
 // The start: brings up the backend stand-in on loopback, points the engine stand-in's hosts at it, declares the scenes,
 // loads the first one and runs the frame loop, taking plain screen commands from standard input:
 //   show                 what is active: object paths with texts, inputs, toggles and buttons
-//   click PATH           click the button at PATH (a path as show prints it)
+//   click PATH           click the button at PATH (a path as show prints it: NAME[n] for the n-th of same-named objects)
 //   type PATH TEXT       type TEXT into the input field at PATH (and submit it)
 //   toggle PATH on|off   set the toggle at PATH
 //   wait N               run N frames (50 frames are one second)
@@ -13,6 +13,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -82,12 +83,19 @@ namespace StartProgram
 			}
 		}
 
-		/// <summary> The active object at a path such as CanvasStart/panelLogin/btnLogin. </summary>
+		/// <summary> The active object at a path such as CanvasStart/panelLogin/btnLogin; NAME[n] is the n-th of the children so named, counted from 0. </summary>
 		public static GameObject Find(string path)
 		{
-			GameObject go = GameObject.Find(path);
-			if (go == null) throw new ArgumentException("no active object at " + path);
-			return go;
+			string[] parts = path.Split('/');
+			Transform t = GameObject.Find(parts[0])?.transform;
+			foreach (string part in parts.Skip(1))
+			{
+				if (t == null) break;
+				Match m = Regex.Match(part, @"^(.*)\[(\d+)\]$");
+				t = m.Success ? t.Cast<Transform>().Where(c => c.name == m.Groups[1].Value).ElementAtOrDefault(int.Parse(m.Groups[2].Value)) : t.Find(part);
+			}
+			if (t == null || !t.gameObject.activeInHierarchy) throw new ArgumentException("no active object at " + path);
+			return t.gameObject;
 		}
 
 		/// <summary> What a person sees: every active object with a text, an input, a toggle or a button. </summary>
@@ -110,7 +118,11 @@ namespace StartProgram
 			foreach (Toggle g in t.GetComponents<Toggle>()) what.Add(g.isOn ? "[x]" : "[ ]");
 			foreach (Text x in t.GetComponents<Text>()) if (!string.IsNullOrEmpty(x.text)) what.Add("\"" + x.text + "\"");
 			if (what.Count > 0) sb.AppendLine(path + " " + string.Join(" ", what));
-			foreach (Transform c in t) Describe(c, path + "/" + c.name, sb);
+			foreach (Transform c in t)
+			{
+				int same = t.Cast<Transform>().TakeWhile(o => o != c).Count(o => o.name == c.name);
+				Describe(c, path + "/" + c.name + (same > 0 ? "[" + same + "]" : ""), sb);
+			}
 		}
 	}
 }

@@ -66,6 +66,8 @@ namespace StartProgram
 					s.LeftBtn = k.pageManager.LeftBtn;
 					s.RightBtn = k.pageManager.RightBtn;
 				}
+				// A page button carries its number.
+				if (c is PanelPageManager pm) for (int i = 0; i < pm.NineBtn.Length; i++) pm.NineText[i].transform.SetParent(pm.NineBtn[i].transform, false);
 				// The viewer's side buttons show through the images of their "more functions" twins, which take the same clicks.
 				if (c is PanelkanTu3 v)
 				{

@@ -58,6 +58,7 @@ public class CatalogueTests
 		{
 			OpenLibrary(p, "btnHunLiZuoPin");
 			Assert.True(Listed(FirstPage));
+			Assert.Equal(new[] { "1", "2" }, Player.At(Pager.TrimEnd('/')).GetComponentsInChildren<Text>().Where(t => t.name.StartsWith("NineText")).Select(t => t.text));
 			Player.Click(Pager + "RightBtn");
 			Assert.True(Listed("作品9号"));
 			Player.Click(Pager + "LeftBtn");
