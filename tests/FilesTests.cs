@@ -1,5 +1,6 @@
 // Jobs J16–J22: downloads and sharing, source files, file libraries, local works, backup and restore.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
@@ -27,6 +28,8 @@ public class FilesTests
 
 	static string Tip() { return Player.At("DontDestroyOnLoadObject/CanvasShow/panelTiShi/tishi").GetComponent<Text>().text; }
 
+	/// <summary> What the shell stand-in has opened (its type shares its name with the runtime's Process). </summary>
+	static List<string> Opened() { return (List<string>)typeof(PanelFileList).Assembly.GetType("System.Diagnostics.Process").GetField("Opened").GetValue(null); }
 	static void Press(Component c) { c.GetComponent<Button>().onClick.Invoke(); EngineLoop.Frame(); }
 
 	/// <summary> Waits until the object shows and a frame is drawn with it (its Start has run). </summary>
@@ -296,6 +299,9 @@ public class FilesTests
 			Assert.False(row.btnUpFile.gameObject.activeSelf);
 			Press(row.btnOpenOrDownFile);
 			Assert.True(Player.Until(() => File.Exists(local) && File.ReadAllText(local) == "报价 v1"));
+			// The folder button opens the library's folder with the system's file browser.
+			Player.Click("CanvasSpaceOverlay/panelFileList/btnOpenFoder");
+			Assert.Equal(Path.Combine(Application.streamingAssetsPath, "OfficeDocuments") + "/", Opened().Last());
 			Player.Click("CanvasSpaceOverlay/panelFileList/btnClose");
 			row = OpenDocument("模板", "报价单模板.xlsx");
 			Assert.False(row.btnUpFile.gameObject.activeSelf);
@@ -326,6 +332,8 @@ public class FilesTests
 				Pick(backups);
 				Player.Click("CanvasSpaceOverlay/panelShuJvGuanLi/btnBeiFen");
 				Assert.True(Player.Until(() => Directory.GetFiles(backups, "*.dat").Length == 1));
+				Assert.True(Player.Until(() => GameObject.Find("DontDestroyOnLoadObject/CanvasShow/panelTiShi") && Tip() == "备份已完成！"));
+				Assert.Equal(backups, Opened().Last());
 				Directory.Delete(Path.Combine(Application.streamingAssetsPath, "LocalWork"), true);
 				Pick(Directory.GetFiles(backups, "*.dat")[0]);
 				Player.Click("CanvasSpaceOverlay/panelShuJvGuanLi/btnHuiFu");
