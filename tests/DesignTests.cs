@@ -64,6 +64,8 @@ public class DesignTests
 			Assert.True(Player.At("CanvasSpaceOverlay/panelMain/panelCenter").activeInHierarchy);
 			Assert.Null(GameObject.Find("MainScene"));
 			Assert.Null(GameObject.Find("CanvasDesign"));
+			// Loaded and unloaded without an exception.
+			Assert.Empty(EngineLoop.Errors);
 		}
 	}
 
