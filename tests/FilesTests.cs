@@ -270,6 +270,8 @@ public class FilesTests
 			string exported = Path.Combine(Directory.GetDirectories(target).Single(), "旧作品");
 			Assert.Equal(File.ReadAllBytes(pictures[0]), File.ReadAllBytes(Path.Combine(exported, "封面.png")));
 			Assert.Equal(new[] { "图片_1.png", "图片_2.png", "封面.png" }, Directory.GetFiles(exported).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal));
+			// Then the export's folder opens.
+			Assert.True(Player.Until(() => Opened().LastOrDefault() == Directory.GetDirectories(target).Single()), string.Join(",", Opened()));
 		}
 	}
 
