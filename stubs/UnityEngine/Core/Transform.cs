@@ -58,7 +58,8 @@ namespace UnityEngine
 			foreach (string part in n.Split('/'))
 			{
 				Transform next = t.children.FirstOrDefault(c => c.name == part);
-				if (next == null && t.gameObject.sceneMade && !t.gone.Contains(part)) next = SceneManagement.SceneFiller.SupplyChild(t, part);
+				// A scene holds the children its file names; a copy made by Instantiate is never among them.
+				if (next == null && t.gameObject.sceneMade && !t.gone.Contains(part) && !part.EndsWith("(Clone)")) next = SceneManagement.SceneFiller.SupplyChild(t, part);
 				if (next == null) return null;
 				t = next;
 			}
