@@ -60,7 +60,6 @@ public class AccountTests
 		Assert.True(Player.Until(() => GameObject.Find("CanvasSpaceOverlay/panelMain/panelMainTitle/textGongSiXinXi")?.GetComponent<Text>().text.Contains(company) == true));
 	}
 
-	static string Tip { get { return Player.At("DontDestroyOnLoadObject/CanvasShow/panelTiShi/tishi").GetComponent<Text>().text; } }
 
 	/// <summary> The host sends the program to the background and back; the pause began the given hours ago. </summary>
 	static void Background(double hours)
@@ -118,7 +117,7 @@ public class AccountTests
 			Register(p, "13800000002", "示例婚庆公司", "secret1");
 			Player.Type("CanvasStart/panelLogin/inputPwd", "wrong12");
 			Player.Click("CanvasStart/panelLogin/btnLogin");
-			Assert.True(Player.Until(() => Tip == "密码错误"), Tip);
+			Assert.True(Player.Until(() => Player.Tip == "密码错误"), Player.Tip);
 			Assert.Equal(Scenes.First, SceneManager.GetActiveScene().name);
 			Assert.False(PlayerPrefs.HasKey("userPwd"));
 			Player.At("CanvasStart/panelLogin/togJiZhu").GetComponent<Toggle>().isOn = true;
@@ -157,7 +156,7 @@ public class AccountTests
 			Player.Type("CanvasStart/panelZhaoHui/inputPwdAgain", "found12");
 			Player.Click("CanvasStart/panelZhaoHui/btnOk");
 			Assert.True(Player.Until(() => GameObject.Find("CanvasStart/panelLogin") != null));
-			Assert.Equal("密码已重置", Tip);
+			Assert.Equal("密码已重置", Player.Tip);
 			LogIn("13800000005", "found12", "示例婚庆公司");
 		}
 	}
@@ -173,13 +172,13 @@ public class AccountTests
 			Player.Click("CanvasSpaceOverlay/panelSettingGeRenZhongXin/panelGeRenZhongXin/btnChangeMiMa");
 			Player.Type("CanvasSpaceOverlay/canvasMatch1/panelInput(Clone)/input", "changed1");
 			Player.Click("CanvasSpaceOverlay/canvasMatch1/panelInput(Clone)/btnOk");
-			Assert.True(Player.Until(() => Tip == "密码修改成功"), Tip);
+			Assert.True(Player.Until(() => Player.Tip == "密码修改成功"), Player.Tip);
 			// Back at the login panel through two hours in the background.
 			Background(2.1);
 			Assert.True(Player.Until(() => GameObject.Find("CanvasStart/panelLogin") != null));
 			Player.Type("CanvasStart/panelLogin/inputPwd", "secret1");
 			Player.Click("CanvasStart/panelLogin/btnLogin");
-			Assert.True(Player.Until(() => Tip == "密码错误"), Tip);
+			Assert.True(Player.Until(() => Player.Tip == "密码错误"), Player.Tip);
 			LogIn("13800000006", "changed1", "示例婚庆公司");
 		}
 	}
@@ -238,7 +237,7 @@ public class AccountTests
 			Player.Click("CanvasSpaceOverlay/panelKanTu3/btnDownShiGong");
 			// Back at the login panel, filled in from what was remembered.
 			Assert.True(Player.Until(() => GameObject.Find("CanvasStart/panelLogin/inputPwd")?.GetComponent<InputField>().text == "secret1"));
-			Assert.Equal("您的账号已在别处登陆！", Tip);
+			Assert.Equal("您的账号已在别处登陆！", Player.Tip);
 			Player.Click("CanvasStart/panelLogin/btnLogin");
 			Assert.True(Player.Until(() => SceneManager.GetActiveScene().name == "MainMobile"));
 		}

@@ -17,13 +17,6 @@ public class CatalogueTests
 		return Player.At(Library + "AScrollToInsPrefabItem").GetComponentsInChildren<OneMuLuItem>().Select(i => i.textName.text).ToArray();
 	}
 
-	/// <summary> A click on an object a path cannot single out, then the next frame, as Player.Click. </summary>
-	static void Press(Component c)
-	{
-		c.GetComponent<Button>().onClick.Invoke();
-		EngineLoop.Frame();
-	}
-
 	static bool Listed(params string[] names) { return Player.Until(() => Items().SequenceEqual(names)); }
 
 	static OneMuLuItem Item(string name)
@@ -118,7 +111,7 @@ public class CatalogueTests
 			Player.At(title + "inputSouSuo").GetComponent<EventTrigger>().OnSelect(null);
 			Transform chips = Player.At("CanvasSpaceOverlay/panelDaJiaDouZaiSou/content").transform;
 			Assert.True(Player.Until(() => chips.childCount == 5));
-			Press(chips.Cast<Transform>().First(c => c.GetComponentInChildren<Text>().text == "中式"));
+			Player.Press(chips.Cast<Transform>().First(c => c.GetComponentInChildren<Text>().text == "中式"));
 			Assert.True(Listed("中式喜宴"));
 		}
 	}
@@ -131,7 +124,7 @@ public class CatalogueTests
 			OpenLibrary(p, "btnHunLiZuoPin");
 			Assert.True(Listed(FirstPage));
 			Player.Click(Library + "btnShaiXuan");
-			Press(Player.At("CanvasSpaceOverlay/panelShaiXuan/groupYanSe").transform.Cast<Transform>().First(t => t.GetComponentInChildren<Text>().text == "粉色"));
+			Player.Press(Player.At("CanvasSpaceOverlay/panelShaiXuan/groupYanSe").transform.Cast<Transform>().First(t => t.GetComponentInChildren<Text>().text == "粉色"));
 			Player.Click("CanvasSpaceOverlay/panelShaiXuan/btnOk");
 			Assert.True(Listed("粉色花园", "作品14号", "作品10号"));
 			Assert.Equal("全部", Player.At(Library + "btnShaiXuan").GetComponent<Text>().text);
@@ -149,7 +142,7 @@ public class CatalogueTests
 			Stored(p, "catalogue/works/3-2.jpg", new Texture2D(2, 1).EncodeToPNG());
 			OpenLibrary(p, "btnHunLiZuoPin");
 			Assert.True(Listed(FirstPage));
-			Press(Item("粉色花园"));
+			Player.Press(Item("粉色花园"));
 			PanelkanTu3 viewer = CanvasSpaceOverlay.Instance.panelKanTu3;
 			Assert.True(Player.Until(() => viewer.scrollButtom.content.Cast<Transform>().Select(t => t.GetComponent<DisplayUGUI>()._defaultTexture.width).SequenceEqual(new[] { 1, 2 })));
 			Assert.Equal("示例婚庆公司", viewer.shuiYin.text);
@@ -157,7 +150,7 @@ public class CatalogueTests
 			Assert.Equal(2, viewer.bigImage._defaultTexture.width);
 			Player.Click("CanvasSpaceOverlay/panelKanTu3/btnLeft");
 			Assert.Equal(1, viewer.bigImage._defaultTexture.width);
-			Press(viewer.scrollButtom.content.GetChild(1));
+			Player.Press(viewer.scrollButtom.content.GetChild(1));
 			Assert.Equal(2, viewer.bigImage._defaultTexture.width);
 			Player.Click("CanvasSpaceOverlay/panelKanTu3/btnQuanPing");
 			Assert.Equal("示例婚庆公司", Player.At("CanvasSpaceOverlay/panelKanTuQuanPing/shuiYin").GetComponent<Text>().text);
@@ -167,12 +160,12 @@ public class CatalogueTests
 			Assert.False(CanvasSpaceOverlay.Instance.panelKanTuQuanPing.gameObject.activeSelf);
 			Assert.Equal(viewer.bigImage.transform.parent, viewer.btnRight.transform.parent);
 			// The viewer's star: into the default album, and out again.
-			Press(viewer.btnShouCang);
+			Player.Press(viewer.btnShouCang);
 			PanelShouCang albums = CanvasSpaceOverlay.Instance.panelShouCang;
 			Assert.True(Player.Until(() => albums.prefabItemParent.GetComponentsInChildren<OneShouCangItem>().Any(a => a.input.text == "默认")));
-			Press(albums.prefabItemParent.GetComponentsInChildren<OneShouCangItem>().First(a => a.input.text == "默认"));
+			Player.Press(albums.prefabItemParent.GetComponentsInChildren<OneShouCangItem>().First(a => a.input.text == "默认"));
 			Assert.True(Player.Until(() => viewer.btnShouCang.GetComponent<Text>().text == "已收藏" && Item("粉色花园").nowDescriptionOfAProduct.is_collect == 1));
-			Press(viewer.btnShouCang);
+			Player.Press(viewer.btnShouCang);
 			Assert.True(Player.Until(() => viewer.btnShouCang.GetComponent<Text>().text == "收藏" && Item("粉色花园").nowDescriptionOfAProduct.is_collect == 0));
 		}
 	}
@@ -185,7 +178,7 @@ public class CatalogueTests
 			Stored(p, "catalogue/video/5.mp4", new byte[] { 1, 2, 3 });
 			OpenLibrary(p, "btnHunLiShiPin");
 			Assert.True(Listed("城堡童话", "草坪誓言"));
-			Press(Item("草坪誓言"));
+			Player.Press(Item("草坪誓言"));
 			PanelBoFangQi player = CanvasSpaceOverlay.Instance.panelBoFangQi;
 			Assert.True(Player.Until(() => player.textEndTime.text == "00:10"));
 			string bo = "CanvasSpaceOverlay/panelKanTu3/panelVideo3/boFangQiJia/panelBoFangQi/";
@@ -203,7 +196,7 @@ public class CatalogueTests
 			string cached = Application.persistentDataPath + "/5";
 			Assert.True(Player.Until(() => File.Exists(cached)));
 			Player.Click("CanvasSpaceOverlay/panelKanTu3/btnClose");
-			Press(Item("草坪誓言"));
+			Player.Press(Item("草坪誓言"));
 			Assert.True(Player.Until(() => player.media.m_VideoPath == cached));
 		}
 	}
@@ -228,7 +221,7 @@ public class CatalogueTests
 			System.Func<string, OneShouCangItem> album = name => listed().FirstOrDefault(a => a.input.text == name);
 			System.Func<string[]> names = () => listed().Select(a => a.input.text).ToArray();
 			Assert.True(Player.Until(() => album("婚礼精选") != null));
-			Press(album("婚礼精选"));
+			Player.Press(album("婚礼精选"));
 			Assert.True(Player.Until(() => !albums.gameObject.activeSelf && Item("粉色花园").nowDescriptionOfAProduct.is_collect == 1));
 			// The favourites, then the new album, list it.
 			Player.Click(Library + "btnShouCang");
@@ -239,23 +232,23 @@ public class CatalogueTests
 			Assert.False(album("默认").btnDelete.gameObject.activeSelf || album("默认").input.interactable);
 			Assert.True(album("婚礼精选").btnDelete.gameObject.activeSelf && album("婚礼精选").input.interactable);
 			Player.Click("CanvasSpaceOverlay/panelShouCang/btnBianJiZhuanji");
-			Press(album("婚礼精选"));
+			Player.Press(album("婚礼精选"));
 			Assert.True(Player.Until(() => !albums.gameObject.activeSelf) && Listed("粉色花园"));
 			// Moved to the default album through the item's right-click menu.
 			Item("粉色花园").OnPointerClick(new PointerEventData(null) { button = PointerEventData.InputButton.Right });
 			AMenu menu = Object.FindObjectOfType<AMenu>();
-			Press(menu.GetComponentsInChildren<OneContextMenuItem>().First(m => m.GetComponentInChildren<Text>().text == "将此作品移动到其他专辑"));
+			Player.Press(menu.GetComponentsInChildren<OneContextMenuItem>().First(m => m.GetComponentInChildren<Text>().text == "将此作品移动到其他专辑"));
 			Assert.True(Player.Until(() => albums.gameObject.activeSelf && names().SequenceEqual(new[] { "默认" })));
-			Press(album("默认"));
+			Player.Press(album("默认"));
 			Assert.True(Listed());
 			// The emptied album leaves the picker open (its close waits for a listing with items): closed by hand.
 			Player.Click("CanvasSpaceOverlay/panelShouCang/btnClose");
 			Player.Click(Library + "btnChaKanZhuanJi");
 			Assert.True(Player.Until(() => album("默认") != null));
-			Press(album("默认"));
+			Player.Press(album("默认"));
 			Assert.True(Player.Until(() => !albums.gameObject.activeSelf) && Listed("粉色花园"));
 			// The star on a favourite removes it.
-			Press(Item("粉色花园").btnShouCang);
+			Player.Press(Item("粉色花园").btnShouCang);
 			Assert.True(Listed());
 			// In edit mode the new album is renamed, then deleted.
 			Player.Click(Library + "btnChaKanZhuanJi");
@@ -265,7 +258,7 @@ public class CatalogueTests
 			name.text = "精选二";
 			name.onEndEdit.Invoke(name.text);
 			Assert.True(Player.Until(() => Player.At("DontDestroyOnLoadObject/CanvasShow/panelTiShi/tishi").GetComponent<Text>().text == "修改成功！"));
-			Press(album("精选二").btnDelete);
+			Player.Press(album("精选二").btnDelete);
 			Player.Click("CanvasSpaceOverlay/panelSelectDown/btnYes");
 			Assert.True(Player.Until(() => names().SequenceEqual(new[] { "默认" })));
 		}

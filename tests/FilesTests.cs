@@ -26,11 +26,9 @@ public class FilesTests
 
 	static void Pick(params string[] paths) { Environment.SetEnvironmentVariable("UNITY_STANDIN_PICK", string.Join(Path.PathSeparator, paths)); }
 
-	static string Tip() { return Player.At("DontDestroyOnLoadObject/CanvasShow/panelTiShi/tishi").GetComponent<Text>().text; }
 
 	/// <summary> What the shell stand-in has opened (its type shares its name with the runtime's Process). </summary>
 	static List<string> Opened() { return (List<string>)typeof(PanelFileList).Assembly.GetType("System.Diagnostics.Process").GetField("Opened").GetValue(null); }
-	static void Press(Component c) { c.GetComponent<Button>().onClick.Invoke(); EngineLoop.Frame(); }
 
 	/// <summary> Waits until the object shows and a frame is drawn with it (its Start has run). </summary>
 	static void Shown(string path)
@@ -64,7 +62,7 @@ public class FilesTests
 			LogIn(p, "vip1", 1);
 			Player.Click("CanvasSpaceOverlay/panelMain/panelCenter/btnHunLiZuoPin");
 			Assert.True(Player.Until(() => Item("粉色花园") != null));
-			Press(Item("粉色花园").btnDown);
+			Player.Press(Item("粉色花园").btnDown);
 			Assert.Equal("您今天已下载0次了!\n您今天还可以下载1次", Question());
 			Player.Click("CanvasSpaceOverlay/panelSelectDown/btnYes");
 			string gallery = Path.Combine(Application.persistentDataPath, "Gallery", "粉色花园");
@@ -74,7 +72,7 @@ public class FilesTests
 			Player.Click("CanvasSpaceOverlay/panelKanTu2/btnGoHome");
 			Player.Click("CanvasSpaceOverlay/panelMain/panelCenter/btnHunLiSheJi");
 			Assert.True(Player.Until(() => Item("蓝调舞台设计") != null));
-			Press(Item("蓝调舞台设计"));
+			Player.Press(Item("蓝调舞台设计"));
 			Player.Click("CanvasSpaceOverlay/panelKanTu3/btnFenXiang");
 			Assert.Equal("您今天已分享效果图1次了!\n您今天还可以分享效果图0次", Question());
 			Player.Click("CanvasSpaceOverlay/panelSelectDown/btnYes");
@@ -101,7 +99,7 @@ public class FilesTests
 			LogIn(p);
 			Player.Click("CanvasSpaceOverlay/panelMain/panelCenter/btnHunLiSheJi");
 			Assert.True(Player.Until(() => Item("蓝调舞台设计") != null));
-			Press(Item("蓝调舞台设计"));
+			Player.Press(Item("蓝调舞台设计"));
 			Assert.True(Player.Until(() => CanvasSpaceOverlay.Instance.panelKanTu3.nowDescriptionOfAProduct?.id == 7));
 			Player.Click("CanvasSpaceOverlay/panelKanTu3/btnDownShiGong");
 			Shown("CanvasSpaceOverlay/panelZhiFu");
@@ -111,7 +109,7 @@ public class FilesTests
 			p.Backend.SetVip(p.Backend.UserId(Mobile), "vip2", 365, 0, 0);
 			Player.Click("CanvasSpaceOverlay/panelMain/panelMainMenu/btnSetting");
 			Player.Click("CanvasSpaceOverlay/panelKanTu3/btnDownShiGong");
-			Assert.True(Player.Until(() => Tip() == "您的下载次数已达上限"), Tip());
+			Assert.True(Player.Until(() => Player.Tip == "您的下载次数已达上限"), Player.Tip);
 			Assert.Equal("单独购买此套方案", Player.At("DontDestroyOnLoadObject/CanvasShow/panelTiShi/btnDoSomeThing").GetComponent<Text>().text);
 			Player.Click("DontDestroyOnLoadObject/CanvasShow/panelTiShi/btnClose");
 			p.Backend.SetVip(p.Backend.UserId(Mobile), "vip2", 1, 1);
@@ -211,11 +209,11 @@ public class FilesTests
 			Func<OneLocalMuLuItem> listed = () => UnityEngine.Object.FindObjectsOfType<OneLocalMuLuItem>().FirstOrDefault(i => i.textName.text == "云端作品");
 			Assert.True(Player.Until(() => listed() != null));
 			EngineLoop.Frame();
-			Press(listed());
+			Player.Press(listed());
 			Assert.True(Player.Until(() => CanvasSpaceOverlay.Instance.panelKanTu3.nowDescriptionOfAProduct?.name == "云端作品"));
 			Assert.Equal(2, CanvasSpaceOverlay.Instance.panelKanTu3.nowOneImageOrVideoUrls.Count);
 			Player.Click("CanvasSpaceOverlay/panelKanTu3/btnClose");
-			Press(listed().btnDelete);
+			Player.Press(listed().btnDelete);
 			Assert.Equal("确定要删除吗？", Question());
 			Player.Click("CanvasSpaceOverlay/panelSelectDown/btnYes");
 			Assert.True(Player.Until(() => listed() == null));
@@ -299,7 +297,7 @@ public class FilesTests
 			LogIn(p);
 			OneFileForListItem row = OpenDocument("模板", "报价单模板.xlsx");
 			Assert.False(row.btnUpFile.gameObject.activeSelf);
-			Press(row.btnOpenOrDownFile);
+			Player.Press(row.btnOpenOrDownFile);
 			Assert.True(Player.Until(() => File.Exists(local) && File.ReadAllText(local) == "报价 v1"));
 			// The folder button opens the library's folder with the system's file browser.
 			Player.Click("CanvasSpaceOverlay/panelFileList/btnOpenFoder");
@@ -311,7 +309,7 @@ public class FilesTests
 			File.WriteAllText(stored, "报价 v2");
 			row = OpenDocument("模板", "报价单模板.xlsx");
 			Assert.True(row.btnUpFile.gameObject.activeSelf);
-			Press(row.btnUpFile);
+			Player.Press(row.btnUpFile);
 			Assert.True(Player.Until(() => File.ReadAllText(local) == "报价 v2"));
 		}
 	}
@@ -334,7 +332,7 @@ public class FilesTests
 				Pick(backups);
 				Player.Click("CanvasSpaceOverlay/panelShuJvGuanLi/btnBeiFen");
 				Assert.True(Player.Until(() => Directory.GetFiles(backups, "*.dat").Length == 1));
-				Assert.True(Player.Until(() => GameObject.Find("DontDestroyOnLoadObject/CanvasShow/panelTiShi") && Tip() == "备份已完成！"));
+				Assert.True(Player.Until(() => GameObject.Find("DontDestroyOnLoadObject/CanvasShow/panelTiShi") && Player.Tip == "备份已完成！"));
 				Assert.Equal(backups, Opened().Last());
 				Directory.Delete(Path.Combine(Application.streamingAssetsPath, "LocalWork"), true);
 				Pick(Directory.GetFiles(backups, "*.dat")[0]);

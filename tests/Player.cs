@@ -5,6 +5,7 @@ using System.IO;
 using StartProgram;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -42,6 +43,10 @@ public sealed class Player : IDisposable
 	public static void Click(string path) { Program.Do("click " + path); EngineLoop.Frame(); }
 	public static void Type(string path, string text) { Program.Do("type " + path + " " + text); EngineLoop.Frame(); }
 	public static bool Until(Func<bool> condition) { return EngineLoop.RunUntil(condition); }
+	/// <summary> A click on an object a path cannot single out, then the next frame, as Click. </summary>
+	public static void Press(Component c) { c.GetComponent<Button>().onClick.Invoke(); EngineLoop.Frame(); }
+	/// <summary> The text of the tip panel. </summary>
+	public static string Tip { get { return At("DontDestroyOnLoadObject/CanvasShow/panelTiShi/tishi").GetComponent<Text>().text; } }
 	/// <summary> Registers a new user and logs in: the main screen is up. </summary>
 	public static void LogInNewUser(Player p, string mobile = "13800000001")
 	{
