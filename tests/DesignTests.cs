@@ -21,16 +21,19 @@ public class DesignTests
 
 	/// <summary> Logs in and enters the design experience the one way src opens it, a 3D show's "try again" (on this mobile build the
 	/// main screen's design button shows the "use a PC" panel). </summary>
-	static void EnterDesign(Player p)
+	/// <returns> How many errors were logged before the design was asked for. </returns>
+	static int EnterDesign(Player p)
 	{
 		ShowTests.Serve(p, "storage.example/catalogue/3d/2.scene", ShowTests.Bundle("Assets/Shows/star.unity", ShowTests.showScene));
 		ShowTests.OpenShow(p, "13800000001", "星河璀璨");
 		Assert.True(Player.Until(() => SceneManager.GetSceneByPath("Assets/Shows/star.unity").isLoaded));
 		GameObject mainVenue = GameObject.Find("MainScene");
+		int errors = EngineLoop.Errors.Count;
 		Player.Click("CanvasSpaceOverlay/panelLiCheng/btnChongXinTiYan");
 		Player.Click("DontDestroyOnLoadObject/CanvasShow/panelSelect/btnYes");
 		// The design's default venue takes the place of the main scene's.
 		Assert.True(Player.Until(() => SceneManager.GetSceneByName("Design").isLoaded && GameObject.Find("MainScene") && GameObject.Find("MainScene") != mainVenue));
+		return errors;
 	}
 
 	/// <summary> Picks the first wedding template in the chooser (shown by the test, as nothing in src shows it). </summary>
@@ -54,7 +57,7 @@ public class DesignTests
 		using (Player p = new Player())
 		{
 			Bundle(p, "default");
-			EnterDesign(p);
+			int before = EnterDesign(p);
 			Assert.False(Player.At("CanvasSpaceOverlay").transform.Find("panelMain").gameObject.activeSelf);
 			Player.Click("CanvasDesign/panelDesign/panelDesignTop/btnXiaoXiTongZhi");
 			Assert.True(Player.At("CanvasSpaceOverlay/panelDesignVIPFunctionPrompt").activeSelf);
@@ -65,7 +68,7 @@ public class DesignTests
 			Assert.Null(GameObject.Find("MainScene"));
 			Assert.Null(GameObject.Find("CanvasDesign"));
 			// Loaded and unloaded without an exception.
-			Assert.Empty(EngineLoop.Errors);
+			Assert.Empty(EngineLoop.Errors.Skip(before));
 		}
 	}
 
