@@ -247,6 +247,7 @@ namespace UnityEngine
 			QuitRequested = Application.quitAsked = false;
 			suspended = 0;
 			Time.ResetClock();
+			Input.Reset();
 			Screen.Reset();
 			SceneManagement.SceneManager.ResetAll();
 		}

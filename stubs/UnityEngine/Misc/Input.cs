@@ -30,6 +30,9 @@ namespace UnityEngine
 		/// <summary> These touches are current during the next frame only. </summary>
 		public static void SetTouches(params Touch[] touches) { touchList = touches; touchFrame = Time.frameCount + 1; }
 
+		/// <summary> A fresh player: nothing held, touched or moved (the frame counts these wait for start again). </summary>
+		internal static void Reset() { held.Clear(); touchList = new Touch[0]; touchFrame = mouseFrame = -1; mouse = mouseDelta = Vector3.zero; }
+
 		public static bool GetKey(KeyCode key) { return held.TryGetValue(key, out var h) && Time.frameCount >= h.from && Time.frameCount < h.to; }
 		public static bool GetKeyDown(KeyCode key) { return held.TryGetValue(key, out var h) && Time.frameCount == h.from; }
 		public static bool GetKeyUp(KeyCode key) { return held.TryGetValue(key, out var h) && Time.frameCount == h.to; }
