@@ -20,7 +20,8 @@ public class FilesTests
 		AccountTests.Register(p, Mobile, "示例婚庆公司", "secret1");
 		if (vip != null) p.Backend.SetVip(p.Backend.UserId(Mobile), vip, 365, dayLimit);
 		Player.Click("CanvasStart/panelLogin/btnLogin");
-		Assert.True(Player.Until(() => SceneManager.GetActiveScene().name == "MainMobile"));
+		// The main screen shows the user's own data: the profile, and with it the membership, has come.
+		Assert.True(Player.Until(() => SceneManager.GetActiveScene().name == "MainMobile" && CanvasSpaceOverlay.Instance.panelMain.panelMainTitle.textGongSiXinXi.text != ""));
 		EngineLoop.RunFrames(50);
 	}
 

@@ -2,7 +2,6 @@
 // The backend stand-in leaves every order unpaid; only a test's own MarkPaid pays one.
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -13,9 +12,7 @@ public class PaymentTests
 
 	static void LogIn(Player p, string mobile)
 	{
-		AccountTests.Register(p, mobile, "示例婚庆公司", "secret1");
-		Player.Click("CanvasStart/panelLogin/btnLogin");
-		Assert.True(Player.Until(() => SceneManager.GetActiveScene().name == "MainMobile" && CanvasSpaceOverlay.Instance.panelMain.panelMainTitle.textGongSiXinXi.text != ""));
+		Player.LogInNewUser(p, mobile);
 		// The channel's contact panel shows if its answer came before the main scene loaded.
 		if (Shown("DontDestroyOnLoadObject/CanvasShow/panelLianXiKeFu/btnClose")) Player.Click("DontDestroyOnLoadObject/CanvasShow/panelLianXiKeFu/btnClose");
 	}

@@ -47,12 +47,12 @@ public sealed class Player : IDisposable
 	public static void Press(Component c) { c.GetComponent<Button>().onClick.Invoke(); EngineLoop.Frame(); }
 	/// <summary> The text of the tip panel. </summary>
 	public static string Tip { get { return At("DontDestroyOnLoadObject/CanvasShow/panelTiShi/tishi").GetComponent<Text>().text; } }
-	/// <summary> Registers a new user and logs in: the main screen is up. </summary>
+	/// <summary> Registers a new user and logs in: the main screen is up with the user's profile. </summary>
 	public static void LogInNewUser(Player p, string mobile = "13800000001")
 	{
 		AccountTests.Register(p, mobile, "示例婚庆公司", "secret1");
 		Click("CanvasStart/panelLogin/btnLogin");
-		Assert.True(Until(() => SceneManager.GetActiveScene().name == "MainMobile"));
+		Assert.True(Until(() => SceneManager.GetActiveScene().name == "MainMobile" && CanvasSpaceOverlay.Instance.panelMain.panelMainTitle.textGongSiXinXi.text != ""));
 	}
 
 	public void Dispose()
