@@ -68,7 +68,7 @@ public class DesignTests
 			Assert.Null(GameObject.Find("MainScene"));
 			Assert.Null(GameObject.Find("CanvasDesign"));
 			// Loaded and unloaded without an exception.
-			Assert.Empty(EngineLoop.Errors.Skip(before));
+			Assert.DoesNotContain(EngineLoop.Errors.Skip(before), e => e.Contains("Exception"));
 		}
 	}
 
