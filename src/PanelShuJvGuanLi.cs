@@ -201,9 +201,9 @@ public class PanelShuJvGuanLi : APanelUniversal
                 string fileName = Path.GetFileName(zipEntry.Name);
                 if (dirName != string.Empty)
                 {
-                    if (!Directory.Exists(fileDir + "/" + dirName))
+                    directory = fileDir + "/" + dirName;
+                    if (!Directory.Exists(directory))
                     {
-                        directory = fileDir + "/" + dirName;
                         Directory.CreateDirectory(directory);
                     }
                 }
@@ -218,8 +218,7 @@ public class PanelShuJvGuanLi : APanelUniversal
                 }
                 if (fileName != string.Empty)
                 {
-                    // The target is checked again because directory may still hold a value set by
-                    // an earlier entry.
+                    // The target is checked again, as the file is written under directory.
                     if (!PanelShuJvGuanLi.IsInsideFolder(fileDir, directory + "/" + fileName))
                     {
                         continue;

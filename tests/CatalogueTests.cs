@@ -196,6 +196,7 @@ public class CatalogueTests
 			string cached = Application.persistentDataPath + "/5";
 			Assert.True(Player.Until(() => File.Exists(cached)));
 			Player.Click("CanvasSpaceOverlay/panelKanTu3/btnClose");
+			Assert.False(player.gameObject.activeSelf);
 			Player.Press(Item("草坪誓言"));
 			Assert.True(Player.Until(() => player.media.m_VideoPath == cached));
 		}

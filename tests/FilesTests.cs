@@ -109,6 +109,7 @@ public class FilesTests
 			// A yearly VIP with the month's downloads used up, then with one left today; the personal centre refreshes the membership.
 			p.Backend.SetVip(p.Backend.UserId(Mobile), "vip2", 365, 0, 0);
 			Player.Click("CanvasSpaceOverlay/panelMain/panelMainMenu/btnSetting");
+			Assert.True(Player.Until(() => UserInfo.Instance.vipTimeType == VipTimeType.年会员));
 			Player.Click("CanvasSpaceOverlay/panelKanTu3/btnDownShiGong");
 			Assert.True(Player.Until(() => Player.Tip == "您的下载次数已达上限"), Player.Tip);
 			Assert.Equal("单独购买此套方案", Player.At("DontDestroyOnLoadObject/CanvasShow/panelTiShi/btnDoSomeThing").GetComponent<Text>().text);
@@ -322,9 +323,12 @@ public class FilesTests
 		{
 			LogIn(p);
 			string work = Path.Combine(Application.streamingAssetsPath, "LocalWork", "1_作品"), backups = Path.Combine(p.DataDir, "backups");
+			string video = Path.Combine(Application.streamingAssetsPath, "LocalWork", "2_视频", "0_Video.mp4");
 			Directory.CreateDirectory(work);
+			Directory.CreateDirectory(Path.GetDirectoryName(video));
 			Directory.CreateDirectory(backups);
 			File.WriteAllBytes(Path.Combine(work, "0_Image.png"), new Texture2D(3, 3).EncodeToPNG());
+			File.WriteAllText(video, "v1");
 			byte[] before = File.ReadAllBytes(Path.Combine(work, "0_Image.png"));
 			try
 			{
@@ -335,11 +339,15 @@ public class FilesTests
 				Assert.True(Player.Until(() => Directory.GetFiles(backups, "*.dat").Length == 1));
 				Assert.True(Player.Until(() => GameObject.Find("DontDestroyOnLoadObject/CanvasShow/panelTiShi") && Player.Tip == "备份已完成！"));
 				Assert.Equal(backups, Opened().Last());
-				Directory.Delete(Path.Combine(Application.streamingAssetsPath, "LocalWork"), true);
+				// One work removed, the other changed: each entry goes back to its own folder.
+				Directory.Delete(work, true);
+				File.WriteAllText(video, "v2");
 				Pick(Directory.GetFiles(backups, "*.dat")[0]);
 				Player.Click("CanvasSpaceOverlay/panelShuJvGuanLi/btnHuiFu");
 				Assert.True(Player.Until(() => File.Exists(Path.Combine(work, "0_Image.png"))));
 				Assert.Equal(before, File.ReadAllBytes(Path.Combine(work, "0_Image.png")));
+				Assert.True(Player.Until(() => File.ReadAllText(video) == "v1"));
+				Assert.Equal(new[] { "0_Image.png" }, Directory.GetFiles(work).Select(Path.GetFileName));
 			}
 			finally { Pick(); }
 		}

@@ -86,15 +86,21 @@ namespace UnityEngine
 			foreach (Component c in go.Live().ToArray()) if (go.activeInHierarchy) Wake(c);
 			foreach (Transform child in go.transform.children.ToArray()) Activate(child.gameObject);
 		}
+		/// <summary> What leaves the active hierarchy is fixed before the first OnDisable: a child that a parent's OnDisable hides gets its own. </summary>
 		static void Deactivate(GameObject go, bool root = false)
 		{
-			if (!go.activeSelf && !root) return;
-			foreach (Component c in go.Live().ToArray())
-			{
-				if (c is Behaviour b && b.enabled && awoken.Contains(c)) Call(c, "OnDisable");
-				if (c is MonoBehaviour mb) mb.StopAllCoroutines();
-			}
-			foreach (Transform child in go.transform.children.ToArray()) Deactivate(child.gameObject);
+			foreach (GameObject g in Leaving(go, root).ToArray())
+				foreach (Component c in g.Live().ToArray())
+				{
+					if (c is Behaviour b && b.enabled && awoken.Contains(c)) Call(c, "OnDisable");
+					if (c is MonoBehaviour mb) mb.StopAllCoroutines();
+				}
+		}
+		static IEnumerable<GameObject> Leaving(GameObject go, bool root)
+		{
+			if (!go.activeSelf && !root) yield break;
+			yield return go;
+			foreach (Transform child in go.transform.children) foreach (GameObject g in Leaving(child.gameObject, false)) yield return g;
 		}
 
 		/// <summary> Builds objects without waking them; Resume wakes everything active that was built. </summary>
