@@ -48,6 +48,7 @@ public class PanelExperienceDesign : APanelUniversal
     {
         ASingletonObject<CanvasShow>.Instance.panelWait.Show();
         yield return SceneManager.LoadSceneAsync("Design",LoadSceneMode.Additive);
+        ASingletonObject<CanvasSpaceOverlay>.Instance.panelChooseDesign.Show();
         ASingletonObject<CanvasSpaceOverlay>.Instance.panelVIP.Hide();
         ASingletonObject<CanvasSpaceOverlay>.Instance.panelMain.Hide();
         ASingletonObject<CanvasSpaceOverlay>.Instance.panelFuWu.Hide();

@@ -1,6 +1,7 @@
 // The host's part that scene files play in Unity: which root objects each scene holds. Types are named as strings so
 // that a scene declares what is in the build; the stand-in fills each component's serialized fields when it loads.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -28,8 +29,10 @@ namespace StartProgram
 		public static void Declare()
 		{
 			Type panel = Find("APanelUniversal"), panelOnEnable = Find("APanelUniversalOnEnable");
-			// The default venue's stage anchor, as its prefab holds it; the one-click slots; the pager's nine page buttons.
-			SceneFiller.ElementCount = f => f.DeclaringType == typeof(SceneEmissionRecord) && f.Name == nameof(SceneEmissionRecord.wutai) ? 1
+			// The default venue's anchors, one of each as its prefab holds them; a runway's 6, 8 and 10 road points; the one-click slots; the
+			// pager's nine page buttons.
+			SceneFiller.ElementCount = f => f.DeclaringType == typeof(SceneEmissionRecord) && f.FieldType == typeof(List<GameObject>) ? 1
+				: f.DeclaringType == typeof(QuickSetObj) ? int.Parse(f.Name.Substring("listpoint".Length))
 				: f.DeclaringType == typeof(QuickSet) ? quickSetItems.Length : f.DeclaringType == typeof(PanelPageManager) && f.Name.StartsWith("Nine") ? 9 : 0;
 			// The library panel takes its drag components only when the code adds them (its mini-window).
 			SceneFiller.Holds = (go, t) => !(t == typeof(UIDragObjectUGUI) && go.GetComponents<PanelKanTu2>().Length > 0);
@@ -140,16 +143,29 @@ namespace StartProgram
 		static readonly string[] quickSetItems = { "item_bg", "item_wutai", "item_ttai", "item_Road", "item_table", "item_zhuohua", "item_diaoding_bk",
 			"item_cemiandengguang", "item_wutaidengguang", "item_bgFlower", "item_RoadFlower", "item_jiaoJieQu" };
 
-		/// <summary> What the design screens' scene sets in the inspector: template toggles, the one-click steps and slots, a category button. </summary>
+		/// <summary> What the design screens' scene sets in the inspector: template toggles, the one-click steps and slots, the category buttons, the trial's gated tools. </summary>
 		static void Design(Component c)
 		{
 			if (c is PanelChooseDesign choose)
 				for (int i = 0; i < 3; i++) Child(choose.togGroupSelectType, i.ToString()).AddComponent<Toggle>();
 			if (c is PanelDesignLeft left)
+				foreach ((Button button, string key, string smallKey) in new[] { (left.btnJiuDianChangJing, "酒店场景", ""), (left.btnDuLiBeiJing, "背景", "独立背景"),
+					(left.btnChengTaoBeiJing, "背景", "成套背景"), (left.btnWuTaiTTai, "舞台", "主舞台"), (left.btnHuaYiSheJi, "背景花", ""), (left.btnLuYin, "路引", ""),
+					(left.btnZhuoYi, "桌椅", ""), (left.btnJiaoJieQu, "交接区", ""), (left.btnDaoJvKu, "道具库", ""), (left.btnDaoJvQiXie, "道具器械", ""),
+					(left.btnDengGuang, "侧面灯光", ""), (left.btnRenWu, "人物", "") })
+				{
+					OneGetDataButton category = button.gameObject.AddComponent<OneGetDataButton>();
+					category.key = key;
+					category.smallKey = smallKey;
+				}
+			// The trial's members-only tools: those that src wires to nothing else.
+			if (c is CanvasDesign design)
 			{
-				OneGetDataButton category = left.btnWuTaiTTai.gameObject.AddComponent<OneGetDataButton>();
-				category.key = "舞台";
-				category.smallKey = "主舞台";
+				PanelDesignTop top = design.panelDesign.panelDesignTop;
+				design.isVipFunctions.AddRange(new[] { top.btnXinJian, top.btnDaKai, top.btnBaoCun, top.btnDaoChu, top.btnTiHuan, top.btnCheHui, top.btnQuanXuan,
+					top.btnJieTu, top.btnQingKong, top.btnChangJingLiangDu, top.btnDengGuangSheZhi, top.btnFenWeiSheZhi, top.btnQiFenTiYan, top.btnWenZi,
+					top.btnShiTuQieHuan, top.btnSuoDing, top.btnGongChengXinxi, top.btnQuanPingBianJi, design.panelDesign.panelDesignLeft.btnBenDiShangChuan,
+					design.panelDesign.panelDesignLeft.btnSuoDing });
 			}
 			if (c is UIItem item)
 			{
@@ -168,7 +184,7 @@ namespace StartProgram
 				for (int i = 0; i < steps.Length; i++)
 				{
 					GameObject step = z.listBtnSheJiBuZhou[i].gameObject;
-					Child(step.transform, "onSelectShow");
+					Child(step.transform, "onSelectShow").transform.SetAsFirstSibling();
 					step.AddComponent<TMPro.TextMeshProUGUI>().text = steps[i];
 					step.AddComponent<OneGetDatsButton>().key = steps[i];
 					UISelectType select = step.AddComponent<UISelectType>();

@@ -36,19 +36,18 @@ public class DesignTests
 		return errors;
 	}
 
-	/// <summary> Picks the first wedding template in the chooser (shown by the test, as nothing in src shows it). </summary>
+	/// <summary> Picks the first wedding template in the chooser that opens on entering the design. </summary>
 	static void ChooseTemplate()
 	{
-		ASingletonObject<CanvasSpaceOverlay>.Instance.panelChooseDesign.Show();
 		Assert.True(Player.Until(() => Player.At("CanvasSpaceOverlay/panelChooseDesign/text3").GetComponent<TMPro.TextMeshProUGUI>().text == "简约婚礼"));
 		EngineLoop.Frame();
 		Player.At("CanvasSpaceOverlay/panelChooseDesign/togGroupSelectType/0").GetComponent<Toggle>().isOn = true;
 		Player.Click("CanvasSpaceOverlay/panelChooseDesign/btnOK");
 	}
 
-	static Transform StageTile(string label)
+	static Transform Tile(string label)
 	{
-		return UIView.Self.viewNowOn.GetComponent<ScrollRect>().content.Cast<Transform>().First(t => t.GetComponent<UIItem>().label.text == label);
+		return UIView.Self.viewNowOn.GetComponent<ScrollRect>().content.Cast<Transform>().FirstOrDefault(t => t.GetComponent<UIItem>().label.text == label);
 	}
 
 	[Fact]
@@ -59,7 +58,8 @@ public class DesignTests
 			Bundle(p, "default");
 			int before = EnterDesign(p);
 			Assert.False(Player.At("CanvasSpaceOverlay").transform.Find("panelMain").gameObject.activeSelf);
-			Player.Click("CanvasDesign/panelDesign/panelDesignTop/btnXiaoXiTongZhi");
+			// A members' tool that the trial gates.
+			Player.Click("CanvasDesign/panelDesign/panelDesignTop/btnQingKong");
 			Assert.True(Player.At("CanvasSpaceOverlay/panelDesignVIPFunctionPrompt").activeSelf);
 			Player.Click("CanvasDesign/panelDesign/panelDesignLeft/btnFanHuiZhanShi");
 			Player.Click("CanvasSpaceOverlay/panelDesignExperienceOver/btnFanHuiZhanShi");
@@ -103,19 +103,21 @@ public class DesignTests
 			ChooseTemplate();
 			Player.Click("CanvasDesign/panelDesign/panelDesignLeft/btnWuTaiTTai");
 			Transform list = Player.At("CanvasDesign/panelDesign/panelDesignLeft/instParent").GetComponent<ScrollRect>().content;
-			Assert.True(Player.Until(() => list.childCount == 2 && list.GetChild(1).GetComponent<OneDesignMuLuItem>().text.text == "中式舞台"));
+			Assert.True(Player.Until(() => list.childCount == 3 && list.GetChild(1).GetComponent<OneDesignMuLuItem>().text.text == "中式舞台"));
 			Player.Click("CanvasDesign/panelDesign/panelDesignLeft/instParent/Viewport/Content/0");
 			Assert.True(Player.At("CanvasSpaceOverlay/panelDesignVIPFunctionPrompt").activeSelf);
 			Player.Click("CanvasSpaceOverlay/panelDesignVIPFunctionPrompt/btnClose");
+			Player.Click("CanvasDesign/panelDesign/panelDesignLeft/btnDuLiBeiJing");
+			Assert.True(Player.Until(() => list.childCount == 3 && list.GetChild(0).GetComponent<OneDesignMuLuItem>().text.text == "树林背景"), string.Join(",", list.Cast<Transform>().Select(x => x.GetComponent<OneDesignMuLuItem>().text.text)));
 
 			// The one-click stage step lists the stage catalogue and frees the template's stage from the members' badge.
 			Player.Click("CanvasDesign/panelDesign/panelDesignTop/btnYiJianBuZhi");
-			Assert.True(Player.Until(() => UIView.Self.viewNowOn.GetComponent<ScrollRect>().content.childCount == 2 && StageTile("森系舞台").Find("imgVip") == null));
+			Assert.True(Player.Until(() => UIView.Self.viewNowOn.GetComponent<ScrollRect>().content.childCount == 3 && Tile("森系舞台").Find("imgVip") == null));
 			Player.Click("CanvasDesign/panelZhiNengSheJi/btnClose");
-			StageTile("中式舞台").GetComponent<Button>().onClick.Invoke();
+			Tile("中式舞台").GetComponent<Button>().onClick.Invoke();
 			Assert.True(Player.At("CanvasSpaceOverlay/panelDesignVIPFunctionPrompt").activeSelf);
 			Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2);
-			StageTile("森系舞台").GetComponent<Button>().onClick.Invoke();
+			Tile("森系舞台").GetComponent<Button>().onClick.Invoke();
 			Assert.True(Player.Until(() => GameObject.Find("wutai_senxi")));
 			EngineLoop.Frame();
 			// Nothing is hit, so the brush holds it 10 units along the ray from the design camera (at the origin) through the mouse.
@@ -131,7 +133,7 @@ public class DesignTests
 		using (Player p = new Player())
 		{
 			Bundle(p, "default");
-			Bundle(p, "wutai_senxi");
+			foreach (string m in new[] { "wutai_senxi", "ttai1", "b-beijing1", "beijinghua1", "luyin1", "luyinhua1", "zhuoyi1", "zhuohua1", "jiaojiequ1", "diaoding1", "cemian1", "wutaideng1", "zy_zx8_jxzz" }) Bundle(p, m);
 			string scheme = Path.Combine(p.Backend.FilesDir, "files.example", "design", "senxi.scene");
 			Directory.CreateDirectory(Path.GetDirectoryName(scheme));
 			File.WriteAllText(scheme, "scheme");
@@ -140,10 +142,23 @@ public class DesignTests
 			Player.Click("CanvasDesign/panelDesign/panelDesignTop/btnYiJianBuZhi");
 			Text guide = Player.At("CanvasSpaceOverlay/panelDesignGuide/textTiShi").GetComponent<Text>();
 			Assert.True(Player.Until(() => guide.text == "点击布置舞台"));
-			StageTile("森系舞台").GetComponent<Button>().onClick.Invoke();
+			Tile("森系舞台").GetComponent<Button>().onClick.Invoke();
 			Assert.True(Player.Until(() => guide.text == "点击选择T台"));
 			Assert.Equal("wutai0", DealWithTheQuickSet.Self.listwutai.Single().transform.parent.name);
 			Assert.Equal("森系舞台", QuickSet.Self.items[1].label.text);
+			// Each later step lists its tiles, the template's own one first and free; choosing it fills the step's slot.
+			string[] chosen = { "木质T台", "树林背景", "白色花艺", "花拱路引", "白玫瑰", "白色椅套", "桌花一号", "交接区一号", "藤蔓吊顶", "暖光", "追光" };
+			for (int i = 0; i < chosen.Length; i++)
+			{
+				Button step = CanvasDesign.Instance.panelZhiNengSheJi.listBtnSheJiBuZhou[i + 1];
+				Assert.True(Player.Until(() => guide.text == "点击选择" + step.GetComponent<TMPro.TextMeshProUGUI>().text), guide.text);
+				Player.Press(step);
+				Assert.True(Player.Until(() => Tile(chosen[i])?.GetSiblingIndex() == 0 && Tile(chosen[i]).Find("imgVip") == null), chosen[i]);
+				Player.Press(Tile(chosen[i]));
+				Assert.True(Player.Until(() => QuickSet.Self.items.Any(q => q.label.text == chosen[i])), chosen[i]);
+			}
+			Assert.Equal(10, DealWithTheQuickSet.Self.listRoadFlower.Count);
+			Assert.DoesNotContain(EngineLoop.Errors, e => e.Contains("Exception"));
 
 			Player.Click("CanvasDesign/panelZhiNengSheJi/btnShengCheng");
 			Assert.True(Player.Until(() => !SceneManager.GetSceneByName("Design").isLoaded));
