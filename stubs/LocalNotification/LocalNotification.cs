@@ -1,4 +1,4 @@
-// Stand-in for the Android local notification plugin: scheduled notifications are recorded in LocalNotification.Scheduled.
+// Stand-in for the Android local notification plugin: scheduled notifications are recorded in LocalNotification.Scheduled and logged.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -20,6 +20,7 @@ public static class LocalNotification
 		// A notification with the same id replaces the earlier one, as the platform's alarm does.
 		Scheduled.RemoveAll(n => n.Id == id);
 		Scheduled.Add(new Notification { Id = id, At = DateTime.Now.AddMilliseconds(delayMs), Title = title, Message = message });
+		Debug.Log("Notification " + id + " at " + Scheduled[Scheduled.Count - 1].At.ToString("yyyy-MM-dd HH:mm") + ": " + title + " — " + message);
 	}
 
 	public static void ClearNotifications() { Scheduled.Clear(); }

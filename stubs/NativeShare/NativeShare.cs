@@ -1,4 +1,4 @@
-// Stand-in for the NativeShare plugin: Share() records what was shared in NativeShare.Shared.
+// Stand-in for the NativeShare plugin: Share() records what was shared in NativeShare.Shared and logs it.
 using System.Collections.Generic;
 
 public class NativeShare
@@ -22,5 +22,9 @@ public class NativeShare
 		return this;
 	}
 
-	public void Share() { Shared.Add(this); }
+	public void Share()
+	{
+		Shared.Add(this);
+		UnityEngine.Debug.Log("Share sheet: " + string.Join(", ", Files) + (Targets.Count > 0 ? " to " + string.Join(", ", Targets) : ""));
+	}
 }
