@@ -96,6 +96,8 @@ namespace StartProgram
 					album.btnDelete.gameObject.SetActive(false);
 					album.input.interactable = false;
 				}
+				// The privacy agreement's text names the two agreements as links.
+				if (c is PanelPrivacyAuthority privacy) privacy.content.text = "<link=\"用户协议\">用户协议</link>和<link=\"隐私政策\">隐私政策</link>";
 				// The watermark fonts the scene lists (the fonts themselves are blank placeholders here).
 				if (c is ShuiYinStyleManager w) w.fonts.AddRange(new[] { "黑体", "宋体" }.Select(n => new OneFont { name = n, font = new Font { name = n } }));
 				// The 3D show panel starts hidden, its roaming speed reading 1X; OpenScene looks through the main camera.
@@ -106,9 +108,9 @@ namespace StartProgram
 				}
 				if (c is OpenScene o) o.mCamera = Camera.main;
 			};
-			// The build ships these folders in StreamingAssets: the code lists and moves works into them, and caches opened designs,
-			// without making them.
-			foreach (string folder in new[] { "LocalWork", "LocalWorkBackup", "AssetBundles/Dat" }) Directory.CreateDirectory(Path.Combine(Application.streamingAssetsPath, folder));
+			// The build ships these folders in StreamingAssets: the code lists and moves works into them, caches opened designs and
+			// watched videos, and opens the document folders, without making them.
+			foreach (string folder in new[] { "LocalWork", "LocalWorkBackup", "AssetBundles/Dat", "Temp/WhileWatching", "OfficeDocuments", "PreparationForMarriage" }) Directory.CreateDirectory(Path.Combine(Application.streamingAssetsPath, folder));
 			SceneManager.Declare("StartMobileHorizontal", Start);
 			SceneManager.Declare("StartMobileVertical", Start);
 			SceneManager.Declare("MainMobile", () =>
@@ -129,7 +131,7 @@ namespace StartProgram
 				Root("DesignSceneManager", "DesignSceneManager", "TopUI", "UIView", "UIRight", "UILeft", "ShowLine", "Lock",
 					"UIManager", "QuickSet", "DealWithTheQuickSet", "DeleteAllUI", "AllDats", "StaticData",
 					"FloatWindows", "MoveTopView");
-				Root("Design Camera", "Camera", "BrushManager");
+				Root("Design Camera", "Camera", "MoveDesign", "BrushManager");
 			});
 		}
 
@@ -190,7 +192,8 @@ namespace StartProgram
 			GameObject keep = Root("DontDestroyOnLoadObject", persistent);
 			Root("CanvasShow", "Canvas", "CanvasScaler", "CanvasShow").transform.SetParent(keep.transform, false);
 			Root("ButtomParticle", "ButtomParticle").transform.SetParent(keep.transform, false);
-			Root("IngameDebugConsole", "Canvas", "DebugManager").transform.SetParent(keep.transform, false);
+			Root("IngameDebugConsole", "Canvas", "IngameDebugConsole.DebugLogManager", "DebugManager").transform.SetParent(keep.transform, false);
+			Root("EventSystem", "EventSystem").transform.SetParent(keep.transform, false);
 			Root("CanvasStart", "Canvas", "CanvasScaler", "CanvasStart");
 			Root("DetectionSpaceHint", "DetectionSpaceHint");
 		}

@@ -1,10 +1,12 @@
-// Stand-in for the IngameDebugConsole asset's DebugLogConsole: commands are kept by name and run from a typed line with ExecuteCommand.
+// Stand-in for the IngameDebugConsole asset's DebugLogConsole and DebugLogManager: commands are kept by name and run from a line
+// typed into the console's command field (or given to ExecuteCommand).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace IngameDebugConsole
 {
@@ -43,6 +45,22 @@ namespace IngameDebugConsole
 				return new Vector4(f[0], f[1], f[2], f[3]);
 			}
 			return Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
+		}
+	}
+
+	/// <summary> The console window: a line submitted in its command field runs as a command, and the field empties. </summary>
+	public class DebugLogManager : MonoBehaviour
+	{
+		[SerializeField] InputField commandInputField;
+
+		void Awake()
+		{
+			commandInputField.onEndEdit.AddListener(command =>
+			{
+				if (command == "") return;
+				DebugLogConsole.ExecuteCommand(command);
+				commandInputField.text = "";
+			});
 		}
 	}
 }
