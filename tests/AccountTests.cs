@@ -5,7 +5,6 @@ using System.Linq;
 using System.Net.Http;
 using StartProgram;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
@@ -18,15 +17,10 @@ public class AccountTests
 		using (new Player())
 		{
 			Assert.True(Player.At("CanvasStart/panelPrivacyAuthority").activeInHierarchy);
-			// The agreement text as the scene holds it; a click on each link's words opens that agreement.
-			GameObject content = Player.At("CanvasStart/panelPrivacyAuthority/content");
-			content.GetComponent<TMPro.TextMeshProUGUI>().text = "<link=\"用户协议\">用户协议</link>和<link=\"隐私政策\">隐私政策</link>";
+			// A click on each link's words opens that agreement.
 			int opened = Application.OpenedUrls.Count;
-			foreach (float x in new[] { -40f, 40f })
-			{
-				Input.mousePosition = new Vector3(x, 0f);
-				content.GetComponent<EventTrigger>().OnPointerClick(new PointerEventData(EventSystem.current));
-			}
+			Player.Do("pointer CanvasStart/panelPrivacyAuthority/content click 用户协议");
+			Player.Do("pointer CanvasStart/panelPrivacyAuthority/content click 隐私政策");
 			Assert.Equal(new[] { "http://portal.example/%E7%94%A8%E6%88%B7%E5%8D%8F%E8%AE%AE.txt", "http://portal.example/%E9%9A%90%E7%A7%81%E6%94%BF%E7%AD%96.txt" }, Application.OpenedUrls.Skip(opened));
 			Player.Click("CanvasStart/panelPrivacyAuthority/btnClose");
 			Assert.True(PlayerPrefs.HasKey("PanelPrivacyAuthority"));

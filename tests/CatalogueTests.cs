@@ -4,7 +4,6 @@ using System.Linq;
 using System.Net.Http;
 using RenderHeads.Media.AVProVideo;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -60,10 +59,7 @@ public class CatalogueTests
 			Assert.True(Listed("作品9号"));
 			Player.Click(Pager + "NineBtn0");
 			Assert.True(Listed(FirstPage));
-			Input.SetTouches(new Touch { position = new Vector2(1500, 500), phase = TouchPhase.Began });
-			EngineLoop.Frame();
-			Input.SetTouches(new Touch { position = new Vector2(500, 500), phase = TouchPhase.Ended });
-			EngineLoop.Frame();
+			Player.Do("pointer " + Library + " swipe-left");
 			Assert.True(Listed("作品9号"));
 			Player.Click(Library + "btnJingXuan");
 			Assert.Equal("全部", Player.At(Library + "btnJingXuan").GetComponent<Text>().text);
@@ -108,7 +104,7 @@ public class CatalogueTests
 			Player.Type(title + "inputSouSuo", "没有的词");
 			Player.Click(title + "btnSouSuo");
 			Assert.True(Listed());
-			Player.At(title + "inputSouSuo").GetComponent<EventTrigger>().OnSelect(null);
+			Player.Do("pointer " + title + "inputSouSuo select");
 			Transform chips = Player.At("CanvasSpaceOverlay/panelDaJiaDouZaiSou/content").transform;
 			Assert.True(Player.Until(() => chips.childCount == 5));
 			Player.Press(chips.Cast<Transform>().First(c => c.GetComponentInChildren<Text>().text == "中式"));
@@ -186,8 +182,7 @@ public class CatalogueTests
 			Assert.True(Player.Until(() => player.textStartTime.text == "00:01"));
 			Player.Click(bo + "btnPlay");
 			Assert.False(player.media.Control.IsPlaying());
-			player.sliderJinDu.value = 0.5f;
-			player.sliderJinDu.GetComponent<EventTrigger>().OnPointerUp(null);
+			Player.Do("slide " + bo + "sliderJinDu 0.5");
 			Assert.Equal(5000f, player.media.Control.GetCurrentTimeMs());
 			Player.Click(bo + "btnQuanPing");
 			Assert.Equal(CanvasSpaceOverlay.Instance.transform, player.transform.parent);
@@ -209,7 +204,7 @@ public class CatalogueTests
 			OpenLibrary(p, "btnHunLiZuoPin");
 			Assert.True(Listed(FirstPage));
 			// A long press on an item stars it: the album picker opens.
-			Item("粉色花园").OnPointerDown(null);
+			Player.Do("pointer " + Library + "AScrollToInsPrefabItem/prefabItem(Clone)[1] long");
 			PanelShouCang albums = CanvasSpaceOverlay.Instance.panelShouCang;
 			Assert.True(Player.Until(() => albums.gameObject.activeSelf && albums.prefabItemParent.GetComponentsInChildren<OneShouCangItem>().Length == 1));
 			Assert.Equal("请选择收藏的位置", albums.textTitle.text);
@@ -235,7 +230,7 @@ public class CatalogueTests
 			Player.Press(album("婚礼精选"));
 			Assert.True(Player.Until(() => !albums.gameObject.activeSelf) && Listed("粉色花园"));
 			// Moved to the default album through the item's right-click menu.
-			Item("粉色花园").OnPointerClick(new PointerEventData(null) { button = PointerEventData.InputButton.Right });
+			Player.Do("pointer " + Library + "AScrollToInsPrefabItem/prefabItem(Clone) right");
 			AMenu menu = Object.FindObjectOfType<AMenu>();
 			Player.Press(menu.GetComponentsInChildren<OneContextMenuItem>().First(m => m.GetComponentInChildren<Text>().text == "将此作品移动到其他专辑"));
 			Assert.True(Player.Until(() => albums.gameObject.activeSelf && names().SequenceEqual(new[] { "默认" })));

@@ -3,7 +3,6 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
-using IngameDebugConsole;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -165,7 +164,7 @@ public class DesignTests
 		{
 			Bundle(p, "default");
 			EnterDesign(p);
-			DebugLogConsole.ExecuteCommand("rs14 42");
+			Player.Type("DontDestroyOnLoadObject/IngameDebugConsole/commandInputField", "rs14 42");
 			Assert.Equal(42f, RenderSettings.fogStartDistance);
 
 			// Tools a placed model's prefab carries: a fog setting kept while it stands, a light cycling random colours.

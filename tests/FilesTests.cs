@@ -280,9 +280,7 @@ public class FilesTests
 		Player.Click("CanvasSpaceOverlay/panelMain/panelMainMenu/btnBanGongWenDang");
 		Func<string, OneFileForListItem> row = n => UnityEngine.Object.FindObjectsOfType<OneFileForListItem>().FirstOrDefault(r => r.textFileName.text == n);
 		Assert.True(Player.Until(() => row(folder) != null));
-		row(folder).OnPointerClick(null);
-		row(folder).OnPointerClick(null);
-		EngineLoop.Frame();
+		Player.Do("pointer CanvasSpaceOverlay/panelFileList/fileParent/prefabOneFile(Clone)[" + row(folder).transform.GetSiblingIndex() + "] double");
 		return row(name);
 	}
 

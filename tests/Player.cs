@@ -42,6 +42,7 @@ public sealed class Player : IDisposable
 	/// <summary> What a person does: act on the screen, then the next frame is drawn. </summary>
 	public static void Click(string path) { Program.Do("click " + path); EngineLoop.Frame(); }
 	public static void Type(string path, string text) { Program.Do("type " + path + " " + text); EngineLoop.Frame(); }
+	public static void Do(string command) { Program.Do(command); EngineLoop.Frame(); }
 	public static bool Until(Func<bool> condition) { return EngineLoop.RunUntil(condition); }
 	/// <summary> A click on an object a path cannot single out, then the next frame, as Click. </summary>
 	public static void Press(Component c) { c.GetComponent<Button>().onClick.Invoke(); EngineLoop.Frame(); }

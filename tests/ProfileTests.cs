@@ -236,8 +236,8 @@ public class ProfileTests
 			Player.Click(Setting + "panelGeRenZhongXin/btnGongSiMingCheng");
 			PanelSetGongSiMingChengAndShuiYin set = CanvasSpaceOverlay.Instance.panelSetGongSiMingChengAndShuiYin;
 			Player.Type("CanvasSpaceOverlay/panelSetGongSiMingChengAndShuiYin/inputShuiYin", "新的婚庆公司");
-			set.dropFonts.value = 1;
-			set.sliderShuiYinBeiJingA.value = 0.4f;
+			Player.Do("select CanvasSpaceOverlay/panelSetGongSiMingChengAndShuiYin/dropFonts 1");
+			Player.Do("slide CanvasSpaceOverlay/panelSetGongSiMingChengAndShuiYin/sliderShuiYinBeiJingA 0.4");
 			Player.Click("CanvasSpaceOverlay/panelSetGongSiMingChengAndShuiYin/btnOk");
 			Assert.True(Player.Until(() => title.text == "新的婚庆公司"));
 			Player.Click("CanvasSpaceOverlay/panelMain/panelCenter/btnHunLiZuoPin");
@@ -265,11 +265,11 @@ public class ProfileTests
 			Player.Click(Title + "btnFenBianLv");
 			Dropdown sizes = CanvasSpaceOverlay.Instance.panelFenBianLv.dropFenBianLv;
 			Assert.Equal(new[] { "全屏", "1920x1080", "1600x900", "1366x768", "1280x720", "1024x576" }, sizes.options.Select(o => o.text));
-			sizes.value = 5;
+			Player.Do("select CanvasSpaceOverlay/panelFenBianLv/dropFenBianLv 5");
 			Assert.Equal((1024, 576, false), (Screen.width, Screen.height, Screen.fullScreen));
-			sizes.value = 0;
+			Player.Do("select CanvasSpaceOverlay/panelFenBianLv/dropFenBianLv 0");
 			Assert.Equal((1920, 1080, true), (Screen.width, Screen.height, Screen.fullScreen));
-			sizes.value = 4;
+			Player.Do("select CanvasSpaceOverlay/panelFenBianLv/dropFenBianLv 4");
 			Assert.Equal((1280, 720, false), (Screen.width, Screen.height, Screen.fullScreen));
 
 			p.Restart();
