@@ -193,6 +193,7 @@ namespace StartProgram
 			Root("CanvasShow", "Canvas", "CanvasScaler", "CanvasShow").transform.SetParent(keep.transform, false);
 			Root("ButtomParticle", "ButtomParticle").transform.SetParent(keep.transform, false);
 			Root("IngameDebugConsole", "Canvas", "IngameDebugConsole.DebugLogManager", "DebugManager").transform.SetParent(keep.transform, false);
+			// The event system that gives the pointer's and the selection's events, kept across scenes.
 			Root("EventSystem", "EventSystem").transform.SetParent(keep.transform, false);
 			Root("CanvasStart", "Canvas", "CanvasScaler", "CanvasStart");
 			Root("DetectionSpaceHint", "DetectionSpaceHint");

@@ -110,7 +110,7 @@ public class AccountTests
 		{
 			Register(p, "13800000002", "示例婚庆公司", "secret1");
 			Player.Type("CanvasStart/panelLogin/inputPwd", "wrong12");
-			Player.Click("CanvasStart/panelLogin/btnLogin");
+			Player.Do("key Return");
 			Assert.True(Player.Until(() => Player.Tip == "密码错误"), Player.Tip);
 			Assert.Equal(Scenes.First, SceneManager.GetActiveScene().name);
 			Assert.False(PlayerPrefs.HasKey("userPwd"));
