@@ -1,7 +1,7 @@
 // The start: brings up the backend stand-in on loopback, points the engine stand-in's hosts at it, declares the scenes,
 // loads the first one and runs the frame loop, taking plain screen commands from standard input:
 //   show                 what is active: object paths with texts, inputs, toggles and buttons
-//   click PATH           click the button at PATH (a path as show prints it: NAME[n] for the n-th of same-named objects)
+//   click PATH           click the button at PATH (a path as show prints it: NAME[n] for the n-th of same-named objects; no button: a pointer click)
 //   type PATH TEXT       type TEXT into the input field at PATH (and submit it)
 //   toggle PATH on|off   set the toggle at PATH
 //   wait N               run N frames (50 frames are one second)
@@ -68,7 +68,12 @@ namespace StartProgram
 				switch (parts[0])
 				{
 					case "show": Console.Write(Show()); break;
-					case "click": Find(parts[1]).GetComponent<Button>().onClick.Invoke(); break;
+					case "click":
+						GameObject clicked = Find(parts[1]);
+						// An object without a button takes a pointer click (click twice for a double click, as a folder row opens).
+						if (clicked.GetComponents<Button>().Length == 0) foreach (UnityEngine.EventSystems.IPointerClickHandler h in clicked.GetComponents<UnityEngine.EventSystems.IPointerClickHandler>()) h.OnPointerClick(null);
+						else clicked.GetComponent<Button>().onClick.Invoke();
+						break;
 					case "type":
 						InputField input = Find(parts[1]).GetComponent<InputField>();
 						input.text = parts.Length > 2 ? parts[2] : "";

@@ -21,6 +21,8 @@ namespace Backend
 		public string FilesDir;
 
 		const string ApiHost = "test.backend.example";
+		/// <summary>The files the data names, shipped beside data.json as files/HOST/PATH; a file of the same name in FilesDir wins.</summary>
+		static readonly string Shipped = Path.Combine(AppContext.BaseDirectory, "files");
 		const int PageSize = 8, ExpireNoticeId = 900000;
 		static readonly JsonSerializerOptions JsonOut = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 		static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
@@ -339,7 +341,7 @@ namespace Backend
 				Send(rs, "{\"hash\":\"" + Convert.ToHexString(SHA1.HashData(body)).ToLowerInvariant() + "\",\"key\":\"" + key + "\"}", "application/json");
 				return;
 			}
-			if (key == "" || !File.Exists(file))
+			if (key == "" || !File.Exists(file = Hosted(file)))
 			{
 				rs.StatusCode = 404;
 				rs.ContentLength64 = 0;
@@ -358,7 +360,7 @@ namespace Backend
 		void Poster(string url, HttpListenerResponse rs)
 		{
 			Uri u = Uri.TryCreate(url, UriKind.Absolute, out Uri x) ? x : null;
-			string file = u == null ? null : Path.Combine(FilesDir, u.Host, string.Join("/", u.LocalPath.Split('/').Where(s => s != "" && s != ".." && s != ".")));
+			string file = u == null ? null : Hosted(Path.Combine(FilesDir, u.Host, string.Join("/", u.LocalPath.Split('/').Where(s => s != "" && s != ".." && s != "."))));
 			if (file == null || !File.Exists(file))
 			{
 				rs.StatusCode = 404;
@@ -543,8 +545,11 @@ namespace Backend
 		string Stored(string url)
 		{
 			string key = string.Join("/", (url.Contains("://") ? url.Substring(url.IndexOf("://") + 3) : "/" + url).Split('/').Skip(1).Where(s => s != "" && s != ".."));
-			return key == "" ? null : Directory.GetDirectories(FilesDir).Select(h => Path.Combine(h, key)).FirstOrDefault(File.Exists);
+			return key == "" ? null : new[] { FilesDir, Shipped }.Where(Directory.Exists).SelectMany(Directory.GetDirectories).Select(h => Path.Combine(h, key)).FirstOrDefault(File.Exists);
 		}
+
+		/// <summary>A file under FilesDir, or the shipped one of that name when the run holds none.</summary>
+		string Hosted(string file) => File.Exists(file) ? file : Path.Combine(Shipped, Path.GetRelativePath(FilesDir, file));
 
 		bool SignedToday(User u) => u.Signs.Any(d => d == DateTime.Today);
 
