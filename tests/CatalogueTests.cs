@@ -34,14 +34,6 @@ public class CatalogueTests
 		Player.Click("CanvasSpaceOverlay/panelMain/panelCenter/" + tile);
 	}
 
-	/// <summary> A file the backend's storage host serves. </summary>
-	static void Stored(Player p, string path, byte[] bytes)
-	{
-		string f = Path.Combine(p.Backend.FilesDir, "storage.example", path);
-		Directory.CreateDirectory(Path.GetDirectoryName(f));
-		File.WriteAllBytes(f, bytes);
-	}
-
 	static readonly string[] FirstPage = { "中式喜宴", "粉色花园", "作品15号", "作品14号", "作品13号", "作品12号", "作品11号", "作品10号" };
 
 	[Fact]
@@ -138,8 +130,6 @@ public class CatalogueTests
 	{
 		using (Player p = new Player())
 		{
-			Stored(p, "catalogue/works/3-1.jpg", new Texture2D(1, 1).EncodeToPNG());
-			Stored(p, "catalogue/works/3-2.jpg", new Texture2D(2, 1).EncodeToPNG());
 			OpenLibrary(p, "btnHunLiZuoPin");
 			Assert.True(Listed(FirstPage));
 			Player.Press(Item("粉色花园"));
@@ -175,7 +165,6 @@ public class CatalogueTests
 	{
 		using (Player p = new Player())
 		{
-			Stored(p, "catalogue/video/5.mp4", new byte[] { 1, 2, 3 });
 			OpenLibrary(p, "btnHunLiShiPin");
 			Assert.True(Listed("城堡童话", "草坪誓言"));
 			Player.Press(Item("草坪誓言"));

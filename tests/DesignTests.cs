@@ -19,14 +19,13 @@ public class DesignTests
 		using (ZipArchive zip = ZipFile.Open(file, ZipArchiveMode.Create)) zip.CreateEntry(name + ".prefab");
 	}
 
-	/// <summary> Logs in and enters the design experience the one way src opens it, a 3D show's "try again" (on this mobile build the
-	/// main screen's design button shows the "use a PC" panel). </summary>
+	/// <summary> An ordinary member logs in and enters the design experience the one way src opens it, the public 3D show's "try
+	/// again" (on this mobile build the main screen's design button shows the "use a PC" panel). </summary>
 	/// <returns> How many errors were logged before the design was asked for. </returns>
 	static int EnterDesign(Player p)
 	{
-		ShowTests.Serve(p, "storage.example/catalogue/3d/2.scene", ShowTests.Bundle("Assets/Shows/star.unity", ShowTests.showScene));
-		ShowTests.OpenShow(p, "13800000001", "星河璀璨");
-		Assert.True(Player.Until(() => SceneManager.GetSceneByPath("Assets/Shows/star.unity").isLoaded));
+		ShowTests.OpenShow(p, "13800000001", "花海之恋");
+		Assert.True(Player.Until(() => SceneManager.GetSceneByPath("Assets/Shows/huahai.unity").isLoaded));
 		GameObject mainVenue = GameObject.Find("MainScene");
 		int errors = EngineLoop.Errors.Count;
 		Player.Click("CanvasSpaceOverlay/panelLiCheng/btnChongXinTiYan");

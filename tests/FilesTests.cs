@@ -47,19 +47,14 @@ public class FilesTests
 
 	internal static OneMuLuItem Item(string name) { return UnityEngine.Object.FindObjectsOfType<OneMuLuItem>().FirstOrDefault(i => i.textName.text == name); }
 
-	static void Store(Player p, string hostAndKey, string text)
-	{
-		string file = Path.Combine(p.Backend.FilesDir, hostAndKey);
-		Directory.CreateDirectory(Path.GetDirectoryName(file));
-		File.WriteAllText(file, text);
-	}
+	/// <summary> The bytes of a file the backend ships (stubs/Backend/files/HOST/PATH). </summary>
+	static byte[] Shipped(string hostAndKey) { return File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "files", hostAndKey)); }
 
 	[Fact]
 	public void SuperVipSavesAnImageSetAndSharesADesignWithinTheDailyQuotaTheBackendKeeps()
 	{
 		using (Player p = new Player())
 		{
-			foreach (string key in new[] { "works/3-1.jpg", "works/3-2.jpg", "design/7.jpg" }) Store(p, "storage.example/catalogue/" + key, key);
 			LogIn(p, "vip1", 1);
 			Player.Click("CanvasSpaceOverlay/panelMain/panelCenter/btnHunLiZuoPin");
 			Assert.True(Player.Until(() => Item("粉色花园") != null));
@@ -68,7 +63,7 @@ public class FilesTests
 			Player.Click("CanvasSpaceOverlay/panelSelectDown/btnYes");
 			string gallery = Path.Combine(Application.persistentDataPath, "Gallery", "粉色花园");
 			Assert.True(Player.Until(() => Directory.Exists(gallery) && Directory.GetFiles(gallery).Length == 2));
-			Assert.Equal(new[] { "works/3-1.jpg", "works/3-2.jpg" }, Directory.GetFiles(gallery).OrderBy(f => f).Select(File.ReadAllText));
+			Assert.Equal(new[] { "3-1.jpg", "3-2.jpg" }.Select(k => Shipped("storage.example/catalogue/works/" + k)), Directory.GetFiles(gallery).OrderBy(f => f).Select(File.ReadAllBytes));
 
 			Player.Click("CanvasSpaceOverlay/panelKanTu2/btnGoHome");
 			Player.Click("CanvasSpaceOverlay/panelMain/panelCenter/btnHunLiSheJi");
@@ -88,7 +83,7 @@ public class FilesTests
 			Player.Click("CanvasSpaceOverlay/panelShare/btnWechat");
 			NativeShare shared = NativeShare.Shared.Last();
 			Assert.Equal(new[] { "com.tencent.mm" }, shared.Targets);
-			Assert.Equal("design/7.jpg", File.ReadAllText(shared.Files.Single()));
+			Assert.Equal(Shipped("storage.example/catalogue/design/7.jpg"), File.ReadAllBytes(shared.Files.Single()));
 		}
 	}
 

@@ -2,7 +2,6 @@
 using System;
 using System.IO;
 using System.IO.Compression;
-using System.Text;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -45,14 +44,12 @@ public class HousekeepingTests
 	[Fact]
 	public void ApkUpdateWritesTheServedFileThenAsksToInstall()
 	{
-		byte[] apk = new byte[300000];
-		new System.Random(1).NextBytes(apk);
-		using (Player p = new Player(q => Serve(q, "files.example/apk/2.apk", apk)))
+		using (Player p = new Player())
 		{
 			LogIn(p, "13800000002");
 			Text tishi = Player.At("DontDestroyOnLoadObject/CanvasShow/panelTiShi/tishi").GetComponent<Text>();
 			Assert.True(Player.Until(() => tishi.text == "点击确定开始安装，完成后才能使用哦！"), tishi.text);
-			Assert.Equal(apk, File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "apk", "2.apk")));
+			Assert.Equal(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "files", "files.example", "apk", "2.apk")), File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "apk", "2.apk")));
 		}
 	}
 
@@ -62,7 +59,6 @@ public class HousekeepingTests
 	{
 		using (Player p = new Player(q =>
 		{
-			Serve(q, "storage.example/catalogue/3d/1.xml", Encoding.UTF8.GetBytes("<Scene201808 Name=\"森林之约\" SceneSky=\"default\"/>"));
 			Directory.CreateDirectory(Path.Combine(q.DataDir, "StreamingAssets", "AssetBundles", "Dat"));
 			string image = Path.Combine(q.DataDir, "qr.png");
 			File.WriteAllBytes(image, Tools.GenerateQRImage("https://storage.example/catalogue/3d/1.xml", 300, 300).EncodeToPNG());
@@ -72,7 +68,7 @@ public class HousekeepingTests
 			LogIn(p, "13800000003", id => p.Backend.SetVip(id, "vip1"));
 			Player.Click("CanvasSpaceOverlay/panelMain/panelCenter/btnHunLiZhanShi");
 			Player.Click("CanvasSpaceOverlay/panelKanTu2/btnSao");
-			Assert.True(Player.Until(() => CanvasSpaceOverlay.Instance.openScene.sceneDesignData.sceneName == "森林之约"));
+			Assert.True(Player.Until(() => CanvasSpaceOverlay.Instance.openScene.sceneDesignData.sceneName == "hall"));
 			Environment.SetEnvironmentVariable("UNITY_STANDIN_CAMERA", null);
 		}
 	}

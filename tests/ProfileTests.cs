@@ -31,15 +31,7 @@ public class ProfileTests
 		Player.Click("DontDestroyOnLoadObject/CanvasShow/panelTiShi/btnClose");
 	}
 
-	/// <summary> A picture the file hosts serve at url, width pixels wide (the tests tell pictures apart by width). </summary>
-	static void Picture(Player p, string url, int width)
-	{
-		string file = Path.Combine(p.Backend.FilesDir, new Uri(url).Host, new Uri(url).LocalPath.TrimStart('/'));
-		Directory.CreateDirectory(Path.GetDirectoryName(file));
-		File.WriteAllBytes(file, new Texture2D(width, 2).EncodeToPNG());
-	}
-
-	/// <summary> The width of the picture an image shows (0: none). </summary>
+	/// <summary> The width of the picture an image shows (0: none); the tests tell the shipped pictures apart by width. </summary>
 	static int Shown(DisplayUGUI d) { return d._defaultTexture == null ? 0 : d._defaultTexture.width; }
 	static string TiShi() { return CanvasShow.Instance.panelTiShi.tishi.text; }
 
@@ -74,7 +66,6 @@ public class ProfileTests
 			Assert.True(Player.Until(() => panel.textAMsg.text == "今天已经签到过了"));
 			Assert.Equal("+0", panel.textAdd.text);
 			Assert.Equal("累积积分：5分", panel.textLeiJiJiFen.text);
-			Picture(p, "https://storage.example/intro/score-rule.png", 3);
 			Player.Click("CanvasSpaceOverlay/panelQianDao/btnHuoQu");
 			Assert.True(Player.Until(() => Shown(CanvasSpaceOverlay.Instance.panelDuiHuanGuiZe.img) == 3));
 		}
@@ -85,7 +76,6 @@ public class ProfileTests
 	{
 		using (Player p = LoggedIn())
 		{
-			Picture(p, "https://storage.example/notice/1.jpg", 5);
 			PanelTongZhi tongZhi = CanvasSpaceOverlay.Instance.panelMain.panelMainMenu.panelTongZhi;
 			Assert.Equal("2", tongZhi.imgTongZhi.GetComponentInChildren<Text>().text);
 			Player.Click(Menu + "panelTongZhi");
@@ -117,9 +107,6 @@ public class ProfileTests
 	{
 		using (Player p = LoggedIn())
 		{
-			string picture = Path.Combine(p.Backend.FilesDir, "storage.example", "intro", "invite.jpg");
-			Directory.CreateDirectory(Path.GetDirectoryName(picture));
-			File.WriteAllBytes(picture, new Texture2D(6, 4).EncodeToPNG());
 			Assert.True(Player.Until(() => CanvasSpaceOverlay.Instance.panelTanChuYaoQing.gameObject.activeSelf));
 			Player.Click("CanvasSpaceOverlay/panelTanChuYaoQing/btnLing");
 			Player.Click("CanvasSpaceOverlay/panelYaoQing/btnHaiBao");
@@ -144,8 +131,6 @@ public class ProfileTests
 	{
 		using (Player p = LoggedIn())
 		{
-			Picture(p, "https://storage.example/channel/qrcode.png", 7);
-			Picture(p, "https://storage.example/company/kefu.png", 8);
 			PanelWelcome welcome = CanvasSpaceOverlay.Instance.panelWelcome;
 			Assert.True(Player.Until(() => welcome.textPhone.text == "微信号：13000000000"));
 			Player.Click("CanvasSpaceOverlay/panelWelcome/btnClose");

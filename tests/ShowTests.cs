@@ -1,8 +1,5 @@
 // Job J13: open a 3D show from its design XML, roam, light show, music, close.
-using System.IO;
 using System.Linq;
-using System.IO.Compression;
-using System.Text;
 using RenderHeads.Media.AVProVideo;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -11,43 +8,11 @@ using Xunit;
 
 public class ShowTests
 {
-	// The design: a venue with a sky and a carpet, a red table and a blue spot light.
-	static readonly string design = string.Format("<Scene201808 Name=\"hall\" SceneSky=\"day\" SceneCarpet=\"red\" CamPosition=\"(0, 2, -8)\" LightSceneLD=\"0.6\" Music=\"0\" MusicTurn=\"song.mp3\">"
-		+ "<GameObject><Item Name=\"Table/round\" Type=\"{0}\" Position=\"(1, 0, 2)\" Scale=\"(2, 2, 2)\" Rotation=\"(0, 0, 0, 1)\"><Color Name0=\"_Color\" Value0=\"RGBA(1, 0, 0, 1)\"/></Item></GameObject>"
-		+ "<GameObject><Item Name=\"Light/spot\" Type=\"{1}\" Position=\"(0, 5, 0)\" Scale=\"(1, 1, 1)\" Rotation=\"(0, 0, 0, 1)\"><Color Name0=\"_Color\" Value0=\"RGBA(0, 0, 1, 1)\"/></Item></GameObject>"
-		+ "</Scene201808>", (int)ObjectData.MeshType.CreateObj, (int)ObjectData.MeshType.Light);
-
-	// The bundles' prefabs: the venue holds a lamp, a light strip of random colours, a roaming path from A to B and a light show turning
-	// the lamp red in 2 s.
-	const string venue = "{\"\": {\"GameObject\": {\"tag\": \"OpenSceneObj\"}, \"OneSceneData\": {\"mapzz\": [], \"manYous\": {\"manYouStart\": [], \"manYouEnd\": [], \"manYous\": [{\"focus\": \"B\", \"qiShiDian\": \"A\", \"zhongDian\": \"B\"}]},"
-		+ " \"hunLiTiYan\": {\"anims\": [{\"animType\": \"颜色\", \"objs\": [\"Lamp\"], \"startTime\": 0, \"endTime\": 2, \"endValve\": \"FF0000\"}], \"myButtonClickedss\": [], \"end\": []}}, \"OneSceneDataPlay\": {}},"
-		+ " \"A\": {\"Transform\": {\"localPosition\": {\"x\": 0, \"y\": 1, \"z\": -5}}}, \"B\": {\"Transform\": {\"localPosition\": {\"x\": 0, \"y\": 1, \"z\": 5}}}, \"Lamp\": {\"Light\": {}},"
-		+ " \"Strip\": {\"Light\": {}, \"ObjectData\": {}, \"LightRandomColor\": {\"objData\": \"Strip\"}}}";
-	const string item = "{\"\": {\"GameObject\": {\"tag\": \"OpenSceneObj\"}, \"ObjectData\": {}, \"MeshRenderer\": {}}}";
-	const string spotPrefab = "{\"\": {\"GameObject\": {\"tag\": \"OpenSceneObj\"}, \"ObjectData\": {}, \"Light\": {}}, \"Beam\": {\"MeshRenderer\": {\"materials\": [\"LightBeam\"]}}}";
-
-	internal static void Serve(Player p, string hostAndPath, byte[] content)
-	{
-		string file = Path.Combine(p.Backend.FilesDir, hostAndPath);
-		Directory.CreateDirectory(Path.GetDirectoryName(file));
-		File.WriteAllBytes(file, content);
-	}
-
-	internal static byte[] Bundle(params string[] nameAndContent)
-	{
-		MemoryStream bundle = new MemoryStream();
-		using (ZipArchive zip = new ZipArchive(bundle, ZipArchiveMode.Create, true))
-			for (int i = 0; i < nameAndContent.Length; i += 2)
-				using (StreamWriter w = new StreamWriter(zip.CreateEntry(nameAndContent[i]).Open()))
-					w.Write(nameAndContent[i + 1]);
-		return bundle.ToArray();
-	}
-
-	/// <summary> A super VIP (plan two) logs in and clicks the show's tile in the 3D library. </summary>
-	internal static void OpenShow(Player p, string mobile, string show)
+	/// <summary> A member (a super VIP, plan two, if vip) logs in and clicks the show's tile in the 3D library. </summary>
+	internal static void OpenShow(Player p, string mobile, string show, bool vip = false)
 	{
 		AccountTests.Register(p, mobile, "示例婚庆公司", "secret1");
-		p.Backend.SetVip(p.Backend.UserId(mobile), vipTwo: "vip11");
+		if (vip) p.Backend.SetVip(p.Backend.UserId(mobile), vipTwo: "vip11");
 		Player.Click("CanvasStart/panelLogin/btnLogin");
 		Assert.True(Player.Until(() => SceneManager.GetActiveScene().name == "MainMobile" && CanvasSpaceOverlay.Instance.panelMain.panelMainTitle.textGongSiXinXi.text != ""));
 		Player.Click("CanvasSpaceOverlay/panelMain/panelCenter/btnHunLiZhanShi");
@@ -61,15 +26,9 @@ public class ShowTests
 	{
 		using (Player p = new Player())
 		{
-			const string a = "storage.example/AssetBundlesAndroid/Asset/";
-			Serve(p, "storage.example/catalogue/3d/1.xml", Encoding.UTF8.GetBytes(design));
-			Serve(p, a + "Scenes/BackGround/prefab_hall.dat", Bundle("Assets/AssetBundles/Asset/Scenes/BackGround/prefab_hall.prefab", venue));
-			Serve(p, a + "Scenes/BackGround/prefab_hall/day.dat", Bundle("Assets/AssetBundles/day.prefab", ""));
-			Serve(p, a + "Furnitures/NewFurniture/Ground/red.dat", Bundle("Assets/AssetBundles/red.prefab", ""));
-			Serve(p, a + "Furnitures/Table/round/prefab_round.dat", Bundle("Assets/AssetBundles/Table/round/prefab_round.prefab", item));
-			Serve(p, a + "Furnitures/Light/spot/prefab_spot.dat", Bundle("Assets/AssetBundles/Light/spot/prefab_spot.prefab", spotPrefab, "LightBeam.mat", ""));
-			Serve(p, "storage.example/Adesign/song.mp3", new byte[] { 1, 2, 3 });
-			OpenShow(p, "13800000031", "森林之约");
+			// The shipped design (1.xml): its venue with a sky and a carpet, a red table and a blue spot light; the venue holds a lamp, a light
+			// strip of random colours, a roaming path from A to B and a light show turning the lamp red in 2 s.
+			OpenShow(p, "13800000031", "森林之约", true);
 			OpenScene open = CanvasSpaceOverlay.Instance.openScene;
 			Transform cam = open.mCamera.transform;
 			Assert.True(Player.Until(() => open.mCamera.GetComponents<Move>().Length > 0));
@@ -140,23 +99,18 @@ public class ShowTests
 		}
 	}
 
-	// A show scene: a camera that roams along a spline from (0, 0, 0) to (10, 0, 0) at 2 units a second.
-	internal const string showScene = "{\"Show\": {\"ManYouVersion2\": {\"cam\": \"Cam\", \"oneManYouVersion2s\": [{\"bezierSpline\": \"Path\", \"animationCurve\": {\"keys\": [{\"time\": 0, \"value\": 2}, {\"time\": 1, \"value\": 2}]}}]}},"
-		+ " \"Cam\": {\"Camera\": {}}, \"Cam/Fade\": {\"MeshRenderer\": {}}, \"Path\": {\"BezierSolution.BezierSpline\": {}}, \"Path/P0\": {\"BezierSolution.BezierPoint\": {}},"
-		+ " \"Path/P1\": {\"BezierSolution.BezierPoint\": {}, \"Transform\": {\"localPosition\": {\"x\": 10, \"y\": 0, \"z\": 0}}}}";
-
 	[Fact]
-	public void A3DShowSceneLoadsFromItsBundleRoamsAlongItsSplineAndUnloadsOnClose()
+	public void AnOrdinaryMemberOpensThePublicShowWhoseSceneLoadsFromItsBundleRoamsAlongItsSplineAndUnloadsOnClose()
 	{
 		using (Player p = new Player())
 		{
-			Serve(p, "storage.example/catalogue/3d/2.scene", Bundle("Assets/Shows/star.unity", showScene));
-			OpenShow(p, "13800000032", "星河璀璨");
+			// The shipped scene (16.scene): a camera that roams along a spline from (0, 0, 0) to (10, 0, 0) at 2 units a second.
+			OpenShow(p, "13800000032", "花海之恋");
 			PanelLiCheng panel = CanvasSpaceOverlay.Instance.panelLiCheng;
 			// Once the scene is in, the show's music plays.
 			Assert.True(Player.Until(() => panel.GetComponents<MediaPlayer>().Length > 0));
-			Assert.Equal("https://storage.example/catalogue/3d/2.mp3", panel.GetComponents<MediaPlayer>()[0].m_VideoPath);
-			Scene scene = SceneManager.GetSceneByPath("Assets/Shows/star.unity");
+			Assert.Equal("https://storage.example/catalogue/3d/16.mp3", panel.GetComponents<MediaPlayer>()[0].m_VideoPath);
+			Scene scene = SceneManager.GetSceneByPath("Assets/Shows/huahai.unity");
 			Assert.True(scene.isLoaded);
 			Transform cam = scene.GetRootGameObjects().Single(g => g.name == "Cam").transform;
 
