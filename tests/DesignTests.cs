@@ -1,7 +1,6 @@
 // Jobs J35–J39: the design experience (a trial for every user): enter and leave, templates, catalogue, one-click layout, editing tools.
 using System;
 using System.IO;
-using System.IO.Compression;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -10,14 +9,6 @@ using Xunit;
 
 public class DesignTests
 {
-	/// <summary> A model bundle on the file host: a zip holding one prefab named after the model. </summary>
-	static void Bundle(Player p, string name)
-	{
-		string file = Path.Combine(p.Backend.FilesDir, "cdn.example", "models", name + ".dat");
-		Directory.CreateDirectory(Path.GetDirectoryName(file));
-		using (ZipArchive zip = ZipFile.Open(file, ZipArchiveMode.Create)) zip.CreateEntry(name + ".prefab");
-	}
-
 	/// <summary> An ordinary member logs in and enters the design experience the one way src opens it, the public 3D show's "try
 	/// again" (on this mobile build the main screen's design button shows the "use a PC" panel). </summary>
 	/// <returns> How many errors were logged before the design was asked for. </returns>
@@ -53,7 +44,6 @@ public class DesignTests
 	{
 		using (Player p = new Player())
 		{
-			Bundle(p, "default");
 			int before = EnterDesign(p);
 			Assert.False(Player.At("CanvasSpaceOverlay").transform.Find("panelMain").gameObject.activeSelf);
 			// A members' tool that the trial gates.
@@ -75,7 +65,6 @@ public class DesignTests
 	{
 		using (Player p = new Player())
 		{
-			Bundle(p, "default");
 			File.WriteAllBytes(Path.Combine(Application.persistentDataPath, "sky1.png"), new Texture2D(4, 2).EncodeToPNG());
 			File.WriteAllBytes(Path.Combine(Application.persistentDataPath, "floor1.png"), new Texture2D(2, 2).EncodeToPNG());
 			EnterDesign(p);
@@ -95,8 +84,6 @@ public class DesignTests
 	{
 		using (Player p = new Player())
 		{
-			Bundle(p, "default");
-			Bundle(p, "wutai_senxi");
 			EnterDesign(p);
 			ChooseTemplate();
 			Player.Click("CanvasDesign/panelDesign/panelDesignLeft/btnWuTaiTTai");
@@ -130,11 +117,6 @@ public class DesignTests
 	{
 		using (Player p = new Player())
 		{
-			Bundle(p, "default");
-			foreach (string m in new[] { "wutai_senxi", "ttai1", "b-beijing1", "beijinghua1", "luyin1", "luyinhua1", "zhuoyi1", "zhuohua1", "jiaojiequ1", "diaoding1", "cemian1", "wutaideng1", "zy_zx8_jxzz" }) Bundle(p, m);
-			string scheme = Path.Combine(p.Backend.FilesDir, "files.example", "design", "senxi.scene");
-			Directory.CreateDirectory(Path.GetDirectoryName(scheme));
-			File.WriteAllText(scheme, "scheme");
 			EnterDesign(p);
 			ChooseTemplate();
 			Player.Click("CanvasDesign/panelDesign/panelDesignTop/btnYiJianBuZhi");
@@ -176,7 +158,6 @@ public class DesignTests
 	{
 		using (Player p = new Player())
 		{
-			Bundle(p, "default");
 			EnterDesign(p);
 			Player.Type("DontDestroyOnLoadObject/IngameDebugConsole/commandInputField", "rs14 42");
 			Assert.Equal(42f, RenderSettings.fogStartDistance);
