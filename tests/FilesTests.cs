@@ -47,9 +47,6 @@ public class FilesTests
 
 	internal static OneMuLuItem Item(string name) { return UnityEngine.Object.FindObjectsOfType<OneMuLuItem>().FirstOrDefault(i => i.textName.text == name); }
 
-	/// <summary> The bytes of a file the backend ships (stubs/Backend/files/HOST/PATH). </summary>
-	static byte[] Shipped(string hostAndKey) { return File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "files", hostAndKey)); }
-
 	[Fact]
 	public void SuperVipSavesAnImageSetAndSharesADesignWithinTheDailyQuotaTheBackendKeeps()
 	{
@@ -63,7 +60,7 @@ public class FilesTests
 			Player.Click("CanvasSpaceOverlay/panelSelectDown/btnYes");
 			string gallery = Path.Combine(Application.persistentDataPath, "Gallery", "粉色花园");
 			Assert.True(Player.Until(() => Directory.Exists(gallery) && Directory.GetFiles(gallery).Length == 2));
-			Assert.Equal(new[] { "3-1.jpg", "3-2.jpg" }.Select(k => Shipped("storage.example/catalogue/works/" + k)), Directory.GetFiles(gallery).OrderBy(f => f).Select(File.ReadAllBytes));
+			Assert.Equal(new[] { "3-1.jpg", "3-2.jpg" }.Select(k => Player.Shipped("storage.example/catalogue/works/" + k)), Directory.GetFiles(gallery).OrderBy(f => f).Select(File.ReadAllBytes));
 
 			Player.Click("CanvasSpaceOverlay/panelKanTu2/btnGoHome");
 			Player.Click("CanvasSpaceOverlay/panelMain/panelCenter/btnHunLiSheJi");
@@ -83,7 +80,7 @@ public class FilesTests
 			Player.Click("CanvasSpaceOverlay/panelShare/btnWechat");
 			NativeShare shared = NativeShare.Shared.Last();
 			Assert.Equal(new[] { "com.tencent.mm" }, shared.Targets);
-			Assert.Equal(Shipped("storage.example/catalogue/design/7.jpg"), File.ReadAllBytes(shared.Files.Single()));
+			Assert.Equal(Player.Shipped("storage.example/catalogue/design/7.jpg"), File.ReadAllBytes(shared.Files.Single()));
 		}
 	}
 

@@ -49,7 +49,7 @@ public class HousekeepingTests
 			LogIn(p, "13800000002");
 			Text tishi = Player.At("DontDestroyOnLoadObject/CanvasShow/panelTiShi/tishi").GetComponent<Text>();
 			Assert.True(Player.Until(() => tishi.text == "点击确定开始安装，完成后才能使用哦！"), tishi.text);
-			Assert.Equal(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "files", "files.example", "apk", "2.apk")), File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "apk", "2.apk")));
+			Assert.Equal(Player.Shipped("files.example/apk/2.apk"), File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "apk", "2.apk")));
 		}
 	}
 

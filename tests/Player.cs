@@ -46,6 +46,8 @@ public sealed class Player : IDisposable
 	public static bool Until(Func<bool> condition) { return EngineLoop.RunUntil(condition); }
 	/// <summary> A click on an object a path cannot single out, then the next frame, as Click. </summary>
 	public static void Press(Component c) { c.GetComponent<Button>().onClick.Invoke(); EngineLoop.Frame(); }
+	/// <summary> The bytes of a file the backend ships (stubs/Backend/files/HOST/PATH). </summary>
+	public static byte[] Shipped(string hostAndPath) { return File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "files", hostAndPath)); }
 	/// <summary> The text of the tip panel. </summary>
 	public static string Tip { get { return At("DontDestroyOnLoadObject/CanvasShow/panelTiShi/tishi").GetComponent<Text>().text; } }
 	/// <summary> Registers a new user and logs in: the main screen is up with the user's profile. </summary>
