@@ -68,6 +68,31 @@ namespace StartProgram
 					SlideLeftAndRightToTurnPages s = c.gameObject.AddComponent<SlideLeftAndRightToTurnPages>();
 					s.LeftBtn = k.pageManager.LeftBtn;
 					s.RightBtn = k.pageManager.RightBtn;
+					// The hidden-items window: its category buttons, named by their BG/TextName labels, and its close button on its
+					// title, hidden until the window opens.
+					foreach (Button category in new[] { k.btnOnShowUserHideItem3D, k.btnOnShowUserHideItemTu, k.btnOnShowUserHideItemShiPin, k.btnOnShowUserHideItemSheJi })
+					{
+						UnityEngine.Object.DestroyImmediate(category.GetComponent<Text>());
+						GameObject bg = Child(category, "BG");
+						bg.transform.SetAsFirstSibling();
+						Child(bg.transform, "TextName").AddComponent<Text>();
+						// Its selection mark, whose name the code sets to "Select" or "0".
+						category.targetGraphic = Child(category, "0").AddComponent<Image>();
+						category.transform.SetParent(k.onShowHideTitle.transform, false);
+					}
+					k.btnOnShowUserHideItemClose.transform.SetParent(k.onShowHideTitle.transform, false);
+					k.selectHideItem.SetActive(false);
+					k.onShowHideTitle.SetActive(false);
+				}
+				// The personal centre's 找回 opens the library's hidden-items window.
+				if (c is PanelSettingGeRenZhongXin centre) centre.btnZhaoHui.onClick.AddListener(() => CanvasSpaceOverlay.Instance.panelKanTu2.OnShowUserHideItem());
+				// The right-click menu's prefab holds its AMenu and its own item; like a prefab, it is out of the scene's active objects.
+				if (c is CanvasSpaceOverlay overlay)
+				{
+					GameObject prefabs = Child(overlay, "prefabs");
+					prefabs.SetActive(false);
+					overlay.prefabRightChickMenu.transform.SetParent(prefabs.transform, false);
+					overlay.prefabRightChickMenu.AddComponent<AMenu>().prefabItem = Child(overlay.prefabRightChickMenu.transform, "prefabItem").AddComponent<OneContextMenuItem>();
 				}
 				// A page button carries its number.
 				if (c is PanelPageManager pm) for (int i = 0; i < pm.NineBtn.Length; i++) pm.NineText[i].transform.SetParent(pm.NineBtn[i].transform, false);
@@ -78,6 +103,10 @@ namespace StartProgram
 					v.btnDing.targetGraphic = v.btnDingGengDuoGongNeng.targetGraphic;
 					v.btnShouCang.targetGraphic = v.btnShouCangGengDuoGongNeng.targetGraphic;
 					v.btnXiangGuan.targetGraphic = v.btnXiangGuanGengDuoGongNeng.targetGraphic;
+					// The viewer's first child is its body, which holds the thumbnail strip.
+					GameObject body = Child(v, "body");
+					body.transform.SetAsFirstSibling();
+					v.scrollButtom.transform.SetParent(body.transform, false);
 				}
 				// The player's controls and its media events, wired in the scene.
 				if (c is PanelBoFangQi b)

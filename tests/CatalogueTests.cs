@@ -23,10 +23,21 @@ public class CatalogueTests
 		return Player.At(Library + "AScrollToInsPrefabItem").GetComponentsInChildren<OneMuLuItem>().First(i => i.textName.text == name);
 	}
 
-	/// <summary> Logs a new user in, lets the start-up notes come and puts them away, then opens a library from its home tile. </summary>
-	static void OpenLibrary(Player p, string tile)
+	static bool Tipped(string text) { return GameObject.Find("DontDestroyOnLoadObject/CanvasShow/panelTiShi") && Player.Tip == text; }
+
+	/// <summary> A right click on a library tile, then the entry of the menu that click opened. </summary>
+	static void MenuEntry(string tile, string entry)
 	{
-		Player.LogInNewUser(p);
+		AMenu[] open = Object.FindObjectsOfType<AMenu>();
+		Player.Do("pointer " + Library + "AScrollToInsPrefabItem/" + tile + " right");
+		AMenu menu = Object.FindObjectsOfType<AMenu>().Except(open).Single();
+		Player.Press(menu.GetComponentsInChildren<OneContextMenuItem>().Single(m => m.GetComponentInChildren<Text>().text == entry));
+	}
+
+	/// <summary> Logs a new user in, lets the start-up notes come and puts them away, then opens a library from its home tile. </summary>
+	static void OpenLibrary(Player p, string tile, string vip = null)
+	{
+		Player.LogInNewUser(p, vip: vip);
 		EngineLoop.RunFrames(200);
 		foreach (string note in new[] { "panelTiShi", "panelLianXiKeFu" })
 			if (GameObject.Find("DontDestroyOnLoadObject/CanvasShow/" + note)) Player.Click("DontDestroyOnLoadObject/CanvasShow/" + note + "/btnClose");
@@ -40,8 +51,9 @@ public class CatalogueTests
 	{
 		using (Player p = new Player())
 		{
-			OpenLibrary(p, "btnHunLiZuoPin");
+			OpenLibrary(p, "btnHunLiZuoPin", "vip1");
 			Assert.True(Listed(FirstPage));
+			Assert.Null(GameObject.Find(Library + "onShowHideTitle"));
 			Assert.Equal(new[] { "1", "2" }, Player.At(Pager.TrimEnd('/')).GetComponentsInChildren<Text>().Where(t => t.name.StartsWith("NineText")).Select(t => t.text));
 			Player.Click(Pager + "RightBtn");
 			Assert.True(Listed("作品9号"));
@@ -56,6 +68,21 @@ public class CatalogueTests
 			Player.Click(Library + "btnJingXuan");
 			Assert.Equal("全部", Player.At(Library + "btnJingXuan").GetComponent<Text>().text);
 			Assert.True(Listed("粉色花园"));
+			// A super VIP hides it; the personal centre's 找回 opens the hidden-items window, whose works list it, and shows it again.
+			MenuEntry("prefabItem(Clone)", "隐藏此作品");
+			Assert.True(Player.Until(() => Tipped("隐藏成功！")) && Listed());
+			Player.Click(Library + "btnGoHome");
+			Player.Click("CanvasSpaceOverlay/panelMain/panelMainTitle/btnGeRenZhongXin");
+			Player.Click("CanvasSpaceOverlay/panelSettingGeRenZhongXin/btnZhaoHui");
+			Player.Click(Library + "onShowHideTitle/btnOnShowUserHideItemTu");
+			Assert.True(Listed("粉色花园"));
+			MenuEntry("prefabItem(Clone)", "显示此作品");
+			Assert.True(Player.Until(() => Tipped("显示成功！")) && Listed());
+			Player.Click(Library + "onShowHideTitle/btnOnShowUserHideItemClose");
+			Player.Click(Library + "onShowHideTitle/btnOnShowUserHideItemClose");
+			Assert.Null(GameObject.Find(Library.TrimEnd('/')));
+			Player.Click("CanvasSpaceOverlay/panelMain/panelCenter/btnHunLiZuoPin");
+			Assert.True(Player.Until(() => Items().Contains("粉色花园")));
 		}
 	}
 
@@ -153,6 +180,11 @@ public class CatalogueTests
 			Assert.True(Player.Until(() => viewer.btnShouCang.GetComponent<Text>().text == "已收藏" && Item("粉色花园").nowDescriptionOfAProduct.is_collect == 1));
 			Player.Press(viewer.btnShouCang);
 			Assert.True(Player.Until(() => viewer.btnShouCang.GetComponent<Text>().text == "收藏" && Item("粉色花园").nowDescriptionOfAProduct.is_collect == 0));
+			// After full screen and back, the next image set's one thumbnail is in the strip, once.
+			Player.Click("CanvasSpaceOverlay/panelKanTu3/btnClose");
+			Player.Press(Item("中式喜宴"));
+			Assert.True(Player.Until(() => viewer.nowDescriptionOfAProduct.name == "中式喜宴" && viewer.scrollButtom.content.childCount == 1));
+			Assert.Empty(viewer.scrollButtom.content.GetComponentsInChildren<ScrollRect>(true));
 		}
 	}
 
@@ -219,19 +251,20 @@ public class CatalogueTests
 			Player.Click("CanvasSpaceOverlay/panelShouCang/btnBianJiZhuanji");
 			Player.Press(album("婚礼精选"));
 			Assert.True(Player.Until(() => !albums.gameObject.activeSelf) && Listed("粉色花园"));
-			// Moved to the default album through the item's right-click menu.
-			Player.Do("pointer " + Library + "AScrollToInsPrefabItem/prefabItem(Clone) right");
-			AMenu menu = Object.FindObjectOfType<AMenu>();
-			Player.Press(menu.GetComponentsInChildren<OneContextMenuItem>().First(m => m.GetComponentInChildren<Text>().text == "将此作品移动到其他专辑"));
-			Assert.True(Player.Until(() => albums.gameObject.activeSelf && names().SequenceEqual(new[] { "默认" })));
-			Player.Press(album("默认"));
-			Assert.True(Listed());
-			// The emptied album leaves the picker open (its close waits for a listing with items): closed by hand.
-			Player.Click("CanvasSpaceOverlay/panelShouCang/btnClose");
-			Player.Click(Library + "btnChaKanZhuanJi");
-			Assert.True(Player.Until(() => album("默认") != null));
-			Player.Press(album("默认"));
-			Assert.True(Player.Until(() => !albums.gameObject.activeSelf) && Listed("粉色花园"));
+			// Moved through the item's right-click menu to the default album, and back with a second menu.
+			foreach (string to in new[] { "默认", "婚礼精选" })
+			{
+				MenuEntry("prefabItem(Clone)", "将此作品移动到其他专辑");
+				Assert.True(Player.Until(() => albums.gameObject.activeSelf && names().SequenceEqual(new[] { to })));
+				Player.Press(album(to));
+				Assert.True(Listed());
+				// The emptied album leaves the picker open (its close waits for a listing with items): closed by hand.
+				Player.Click("CanvasSpaceOverlay/panelShouCang/btnClose");
+				Player.Click(Library + "btnChaKanZhuanJi");
+				Assert.True(Player.Until(() => album(to) != null));
+				Player.Press(album(to));
+				Assert.True(Player.Until(() => !albums.gameObject.activeSelf) && Listed("粉色花园"));
+			}
 			// The star on a favourite removes it.
 			Player.Press(Item("粉色花园").btnShouCang);
 			Assert.True(Listed());

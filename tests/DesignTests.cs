@@ -161,6 +161,14 @@ public class DesignTests
 			EnterDesign(p);
 			Player.Type("DontDestroyOnLoadObject/IngameDebugConsole/commandInputField", "rs14 42");
 			Assert.Equal(42f, RenderSettings.fogStartDistance);
+			// The dump shows the colour the console set.
+			Player.Type("DontDestroyOnLoadObject/IngameDebugConsole/commandInputField", "rs16 (1,0,0,1)");
+			Action<LogType, string> sink = Debug.Sink;
+			string dump = "";
+			Debug.Sink = (type, text) => dump += text;
+			try { Player.Type("DontDestroyOnLoadObject/IngameDebugConsole/commandInputField", "rs"); }
+			finally { Debug.Sink = sink; }
+			Assert.Contains("fogColor: RGBA(1.000, 0.000, 0.000, 1.000)\n", dump);
 
 			// Tools a placed model's prefab carries: a fog setting kept while it stands, a light cycling random colours.
 			GameObject model = new GameObject("model");

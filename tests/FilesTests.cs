@@ -125,11 +125,16 @@ public class FilesTests
 		return files;
 	}
 
-	/// <summary> In the works library: new work, the name, the cover and two images picked, saved. </summary>
-	static void NewWork(string[] pictures, string name)
+	/// <summary> In the works library (or its 本地 view): new work, the name, the cover and two images picked, saved. </summary>
+	static void NewWork(string[] pictures, string name, bool local = false)
 	{
 		Player.Click("CanvasSpaceOverlay/panelMain/panelCenter/btnHunLiZuoPin");
 		Assert.True(Player.Until(() => Item("粉色花园") != null));
+		if (local)
+		{
+			Player.Click("CanvasSpaceOverlay/panelKanTu2/btnBenDi");
+			Assert.True(Player.Until(() => Item("粉色花园") == null && CanvasSpaceOverlay.Instance.panelKanTu2.nowOneReturnedData.data.allNum == 0));
+		}
 		Player.Click("CanvasSpaceOverlay/panelKanTu2/btnAddLocal");
 		if (UserInfo.Instance.softwareVersion == ThisSoftwareVersion.Free)
 		{
@@ -191,7 +196,8 @@ public class FilesTests
 		{
 			string[] pictures = Pictures(p);
 			LogIn(p, "vip1");
-			NewWork(pictures, "云端作品");
+			// A new member's first work, made in the 本地 view of an own library that is still empty, is listed there.
+			NewWork(pictures, "云端作品", true);
 			Assert.True(Player.Until(() => GameObject.Find("CanvasSpaceOverlay/panelLocalChanPin") == null));
 			JsonNode work = MyWorks(p).Single();
 			Assert.Equal("云端作品", work["name"].GetValue<string>());
@@ -199,7 +205,6 @@ public class FilesTests
 			Assert.Equal(File.ReadAllBytes(pictures[0]), Hosted(p, work["image"]));
 			Assert.Equal(new[] { File.ReadAllBytes(pictures[1]), File.ReadAllBytes(pictures[2]) }, work["images"].AsArray().Select(u => Hosted(p, u)));
 
-			Player.Click("CanvasSpaceOverlay/panelKanTu2/btnBenDi");
 			Func<OneLocalMuLuItem> listed = () => UnityEngine.Object.FindObjectsOfType<OneLocalMuLuItem>().FirstOrDefault(i => i.textName.text == "云端作品");
 			Assert.True(Player.Until(() => listed() != null));
 			EngineLoop.Frame();

@@ -50,10 +50,11 @@ public sealed class Player : IDisposable
 	public static byte[] Shipped(string hostAndPath) { return File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "files", hostAndPath)); }
 	/// <summary> The text of the tip panel. </summary>
 	public static string Tip { get { return At("DontDestroyOnLoadObject/CanvasShow/panelTiShi/tishi").GetComponent<Text>().text; } }
-	/// <summary> Registers a new user and logs in: the main screen is up with the user's profile. </summary>
-	public static void LogInNewUser(Player p, string mobile = "13800000001")
+	/// <summary> Registers a new user and logs in: the main screen is up with the user's profile. vip: a membership the backend's test hook gives first. </summary>
+	public static void LogInNewUser(Player p, string mobile = "13800000001", string vip = null)
 	{
 		AccountTests.Register(p, mobile, "示例婚庆公司", "secret1");
+		if (vip != null) p.Backend.SetVip(p.Backend.UserId(mobile), vip);
 		Click("CanvasStart/panelLogin/btnLogin");
 		Assert.True(Until(() => SceneManager.GetActiveScene().name == "MainMobile" && CanvasSpaceOverlay.Instance.panelMain.panelMainTitle.textGongSiXinXi.text != ""));
 	}

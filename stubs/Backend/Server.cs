@@ -850,12 +850,14 @@ namespace Backend
 				User u = Opt(p);
 				bool mine = p["personal"] == "1";
 				if (mine && u == null) throw new Fail(201, "请先登录");
-				List<JsonObject> lib = products.Where(x => Owner(x) == (mine ? u.Id : 0) && (p["category"] == "" || Str(x["category"]) == p["category"])).ToList();
+				Func<int, List<JsonObject>> library = owner => products.Where(x => Owner(x) == owner && (p["category"] == "" || Str(x["category"]) == p["category"])).ToList();
+				List<JsonObject> lib = library(mine ? u.Id : 0);
 				List<JsonObject> all = lib.Where(x => (p["name"] == "" || Str(x["name"]).Contains(p["name"]) || Str(x["keyword"]).Contains(p["name"]))
 						&& (p["choice"] != "1" || Int(x["choice"]) == 1) && Filters.All(k => p[k] == "" || Str(x[k]) == p[k])
 						&& (p["status"] == "0") == (u != null && u.Hidden.Contains(Int(x["id"]))))
 					.OrderByDescending(x => Int(x["create_time"])).Select(x => Serve(x, u)).ToList();
-				return CatalogPage(all, p.I("page"), lib);
+				// The filter lists are the public library's: a member's own works are given those values.
+				return CatalogPage(all, p.I("page"), library(0));
 			};
 			api["/api/product/show"] = p =>
 			{
