@@ -23,8 +23,6 @@ public class CatalogueTests
 		return Player.At(Library + "AScrollToInsPrefabItem").GetComponentsInChildren<OneMuLuItem>().First(i => i.textName.text == name);
 	}
 
-	static bool Tipped(string text) { return GameObject.Find("DontDestroyOnLoadObject/CanvasShow/panelTiShi") && Player.Tip == text; }
-
 	/// <summary> A right click on a library tile, then the entry of the menu that click opened. </summary>
 	static void MenuEntry(string tile, string entry)
 	{
@@ -70,14 +68,14 @@ public class CatalogueTests
 			Assert.True(Listed("粉色花园"));
 			// A super VIP hides it; the personal centre's 找回 opens the hidden-items window, whose works list it, and shows it again.
 			MenuEntry("prefabItem(Clone)", "隐藏此作品");
-			Assert.True(Player.Until(() => Tipped("隐藏成功！")) && Listed());
+			Assert.True(Player.Until(() => Player.Tip == "隐藏成功！") && Listed());
 			Player.Click(Library + "btnGoHome");
 			Player.Click("CanvasSpaceOverlay/panelMain/panelMainTitle/btnGeRenZhongXin");
 			Player.Click("CanvasSpaceOverlay/panelSettingGeRenZhongXin/btnZhaoHui");
 			Player.Click(Library + "onShowHideTitle/btnOnShowUserHideItemTu");
 			Assert.True(Listed("粉色花园"));
 			MenuEntry("prefabItem(Clone)", "显示此作品");
-			Assert.True(Player.Until(() => Tipped("显示成功！")) && Listed());
+			Assert.True(Player.Until(() => Player.Tip == "显示成功！") && Listed());
 			Player.Click(Library + "onShowHideTitle/btnOnShowUserHideItemClose");
 			Player.Click(Library + "onShowHideTitle/btnOnShowUserHideItemClose");
 			Assert.Null(GameObject.Find(Library.TrimEnd('/')));

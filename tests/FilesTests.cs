@@ -332,7 +332,7 @@ public class FilesTests
 				Pick(backups);
 				Player.Click("CanvasSpaceOverlay/panelShuJvGuanLi/btnBeiFen");
 				Assert.True(Player.Until(() => Directory.GetFiles(backups, "*.dat").Length == 1));
-				Assert.True(Player.Until(() => GameObject.Find("DontDestroyOnLoadObject/CanvasShow/panelTiShi") && Player.Tip == "备份已完成！"));
+				Assert.True(Player.Until(() => Player.Tip == "备份已完成！"));
 				Assert.Equal(backups, Opened().Last());
 				// One work removed, the other changed: each entry goes back to its own folder.
 				Directory.Delete(work, true);

@@ -48,8 +48,8 @@ public sealed class Player : IDisposable
 	public static void Press(Component c) { c.GetComponent<Button>().onClick.Invoke(); EngineLoop.Frame(); }
 	/// <summary> The bytes of a file the backend ships (stubs/Backend/files/HOST/PATH). </summary>
 	public static byte[] Shipped(string hostAndPath) { return File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "files", hostAndPath)); }
-	/// <summary> The text of the tip panel. </summary>
-	public static string Tip { get { return At("DontDestroyOnLoadObject/CanvasShow/panelTiShi/tishi").GetComponent<Text>().text; } }
+	/// <summary> The text of the tip panel, null while it is hidden. </summary>
+	public static string Tip { get { return GameObject.Find("DontDestroyOnLoadObject/CanvasShow/panelTiShi") ? At("DontDestroyOnLoadObject/CanvasShow/panelTiShi/tishi").GetComponent<Text>().text : null; } }
 	/// <summary> Registers a new user and logs in: the main screen is up with the user's profile. vip: a membership the backend's test hook gives first. </summary>
 	public static void LogInNewUser(Player p, string mobile = "13800000001", string vip = null)
 	{

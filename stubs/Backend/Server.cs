@@ -857,7 +857,7 @@ namespace Backend
 						&& (p["status"] == "0") == (u != null && u.Hidden.Contains(Int(x["id"]))))
 					.OrderByDescending(x => Int(x["create_time"])).Select(x => Serve(x, u)).ToList();
 				// The filter lists are the public library's: a member's own works are given those values.
-				return CatalogPage(all, p.I("page"), library(0));
+				return CatalogPage(all, p.I("page"), mine ? library(0) : lib);
 			};
 			api["/api/product/show"] = p =>
 			{
