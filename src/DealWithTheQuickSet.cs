@@ -78,7 +78,7 @@ public class DealWithTheQuickSet : MonoBehaviour
                 break;
             case "item_ttai":
                 List<GameObject> list = sceneEmissionRecord.ttai;
-                // Unlike the stage case, the old runways are tracked apart from the scene anchors,
+                // As in the stage case, the old runways are tracked apart from the scene anchors,
                 // so the anchors in list survive and new runways are placed on them.
                 DestroyList(listttai);
                 for (int i = 0; i < list.Count; i++)
@@ -94,15 +94,15 @@ public class DealWithTheQuickSet : MonoBehaviour
                 List<GameObject> list_zy = sceneEmissionRecord.zhuoyi;
                 DestroyList(listtable);
                 // Only one of the two anchor sets is used, chosen by the table class of product
-                // slot 4; any other class leaves the area empty after clearing.
-                if (chanPins[4].ChanPinRemark.tableClass == ObjectData.TableClass.Office)
+                // slot 4; any other class, or no remark, leaves the area empty after clearing.
+                if (chanPins[4].ChanPinRemark != null && chanPins[4].ChanPinRemark.tableClass == ObjectData.TableClass.Office)
                 {
                     for (int i = 0; i < list_zy.Count; i++)
                     {
                         yield return CreatObj(list_zy[i].gameObject, _colorGot, chanPins[4], YiJianBuZhiType.zhuoyi);
                     }
                 }
-                else if (chanPins[4].ChanPinRemark.tableClass == ObjectData.TableClass.Chair)
+                else if (chanPins[4].ChanPinRemark != null && chanPins[4].ChanPinRemark.tableClass == ObjectData.TableClass.Chair)
                 {
                     for (int i = 0; i < list_yz.Count; i++)
                     {
@@ -150,9 +150,9 @@ public class DealWithTheQuickSet : MonoBehaviour
                 }
                 DestroyList(listqiandaozhuo);
                 // Product fields set to "空白" mean the lead area is left blank, so no sign-in table
-                // is placed; otherwise the table goes on the first lead-area anchor and needs at
-                // least one.
-                if (_qiandaoqu.name != "空白" && _qiandaoqu.type != "空白")
+                // is placed; otherwise the table goes on the first lead-area anchor, if the scene
+                // has one.
+                if (_qiandaoqu.name != "空白" && _qiandaoqu.type != "空白" && qiandaoqu.Count > 0)
                 {
                     yield return CreatObj(qiandaoqu[0].gameObject, _colorGot, _qiandaozhuo, YiJianBuZhiType.qiandaozhuo);
                 }
@@ -217,6 +217,8 @@ public class DealWithTheQuickSet : MonoBehaviour
     }
     IEnumerator SetRoadFlower()
     {
+        // Cleared once, so every runway with a QuickSetObj keeps the flowers placed for it.
+        DestroyList(listRoadFlower);
         for (int i = 0; i < listttai.Count; i++)
         {
             QuickSetObj quickSetObj = listttai[i].GetComponent<QuickSetObj>();
@@ -224,10 +226,6 @@ public class DealWithTheQuickSet : MonoBehaviour
             if (quickSetObj != null)
             {
                 var list = quickSetObj.listpoint10;
-
-                // Clearing inside the loop means only flowers for the last runway with a
-                // QuickSetObj survive, since each runway clears the ones placed before it.
-                DestroyList(listRoadFlower);
 
                 // Ten points are read per runway, so listpoint10 needs at least ten entries.
                 for (int j = 0; j < 10; j++)
@@ -240,6 +238,8 @@ public class DealWithTheQuickSet : MonoBehaviour
 
     IEnumerator SetRoad()
     {
+        // As in SetRoadFlower, cleared once so that every runway keeps its roads.
+        DestroyList(listRoad);
         for (int i = 0; i < listttai.Count; i++)
         {
             QuickSetObj quickSetObj = listttai[i].GetComponent<QuickSetObj>();
@@ -247,9 +247,6 @@ public class DealWithTheQuickSet : MonoBehaviour
             if (quickSetObj != null)
             {
                 var list = quickSetObj.listpoint10;
-
-                // As in SetRoadFlower, each runway clears the roads placed for earlier runways.
-                DestroyList(listRoad);
 
                 for (int j = 0; j < list.Count; j++)
                 {
@@ -285,16 +282,20 @@ public class DealWithTheQuickSet : MonoBehaviour
         }
 
         AssetBundle bundle = null;
-        // Retries until a download reports full progress; a path that never loads keeps this
-        // coroutine looping forever.
+        // Retries until a download reports full progress; a download that fails or holds no
+        // bundle places nothing.
         while (goArr == null)
         {
             using (WWW www = new WWW(_path))
             {
                 yield return www;
+                if (!string.IsNullOrEmpty(www.error))
+                    yield break;
                 if (www.progress == 1)
                 {
                     bundle = www.assetBundle;
+                    if (bundle == null)
+                        yield break;
                     goArr = bundle.LoadAllAssets<GameObject>();
                 }
             }
@@ -330,9 +331,8 @@ public class DealWithTheQuickSet : MonoBehaviour
                 // The model takes the anchor's position and scale exactly.
                 _go.transform.localPosition = new Vector3(0, 0, 0);
                 _go.transform.localScale = new Vector3(1, 1, 1);
-                // An all-zero quaternion is not a unit rotation; Quaternion.identity is the unit
-                // value.
-                _go.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                // With no rotation of its own, the model takes the anchor's rotation.
+                _go.transform.localRotation = Quaternion.identity;
                 AddList(_type, _go);
                 list_gos.Add(_go);
                 // The bundle is unloaded once its model is placed; when models came from

@@ -72,12 +72,14 @@ public class DesignSceneManager : ASingletonObject<DesignSceneManager>
         }
 
         // Loads from the local persistent data folder only; the remote url just supplies the file
-        // name.
+        // name. A missing or unreadable file leaves the current sky or floor.
         string url2 = String.Format("file://{0}{1}{2}", VersionController.Instance.persistentDataPath,
             Path.DirectorySeparatorChar, newStr);
         using (WWW www = new WWW(url2))
         {
             yield return www;
+            if (!string.IsNullOrEmpty(www.error))
+                yield break;
             Material material = www.texture.TextureToMaterial(isSky, color);
 
             Request request = new Request(material);

@@ -152,15 +152,14 @@ public class OpenScene : ShowHideObject
     }
 
     /// <summary>
-    /// Writes the downloaded bytes to the cache path and then parses from disk.
-    /// FileMode.OpenOrCreate does not truncate, so a shorter download over an older, longer file
-    /// leaves the old tail in place.
+    /// Writes the downloaded bytes to the cache path, replacing any older copy, and then parses
+    /// from disk.
     /// </summary>
     public IEnumerator DownXml(string save, string path)
     {
         WWW upp = new WWW(path);
         yield return upp;
-        FileStream fs = new FileStream(save, FileMode.OpenOrCreate);
+        FileStream fs = new FileStream(save, FileMode.Create);
         byte[] bytes = upp.bytes;
         int length = bytes.GetLength(0);
         fs.Write(bytes, 0, length);
@@ -933,12 +932,11 @@ public class OpenScene : ShowHideObject
     {
         if (sceneDesignData.list_OD[i].type == ObjectData.MeshType.Table && sceneDesignData.list_OD[i].chairFlower != null && sceneDesignData.list_OD[i].chairFlower.Length > 0)
         {
-            // Each existing chair-flower slot on the table is destroyed and replaced by the saved
-            // flower type. The new object takes the slot's index j, so its position is copied in
-            // the matching SetYiBeiHua callback.
+            // Each existing chair-flower slot on the table is replaced by the saved flower type.
+            // The new object takes the slot's index j, so its position is copied from the slot,
+            // and the slot destroyed, in the matching SetYiBeiHua callback.
             for (int j = 0; j < tagret.GetComponent<TableFlowerRecord>().chairFlower.Length; j++)
             {
-                Destroy(tagret.GetComponent<TableFlowerRecord>().chairFlower[j]);
                 yield return CreateObjsWhenOpen(ObjectData.MeshType.ChairFlower, "Table/" + sceneDesignData.list_OD[i].chairFlower, SetYiBeiHua, true, j, tagret, string.Empty);
             }
         }
@@ -1093,7 +1091,7 @@ public class OpenScene : ShowHideObject
 
     /// <summary>
     /// A callback of CreateObjsWhenOpen. It copies position, scale and local rotation from
-    /// chair-flower slot j, then stores the new object in that slot.
+    /// chair-flower slot j, destroys the slot, then stores the new object in that slot.
     /// </summary>
     public IEnumerator SetYiBeiHua(GameObject go_tf, int j, GameObject tagret,string v)
     {
@@ -1102,6 +1100,7 @@ public class OpenScene : ShowHideObject
         go_tf.transform.localScale = tagret.GetComponent<TableFlowerRecord>().chairFlower[j].transform.localScale;
         go_tf.transform.localEulerAngles = tagret.GetComponent<TableFlowerRecord>().chairFlower[j].transform.localEulerAngles;
 
+        Destroy(tagret.GetComponent<TableFlowerRecord>().chairFlower[j]);
         tagret.GetComponent<TableFlowerRecord>().chairFlower[j] = go_tf;
 
         yield return new WaitForEndOfFrame();
@@ -1945,56 +1944,52 @@ public class OpenScene : ShowHideObject
             {
                 Debug.Log("找到创建场景物体资源本地路径:" + p1);
             }
+            if (!ww1.isDone)
+            {
+                ASingletonObject<CanvasShow>.Instance.panelTiShi.MoveToCenter();
+                ASingletonObject<CanvasShow>.Instance.panelTiShi.Show();
+                ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("资源读取中...", actionOk: ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide);
+                yield return ww1;
+                ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide();
+            }
+            // A cached venue (file URL) and a downloaded one are both instantiated below.
+            AssetBundle up = ww1.assetBundle;
+            if (up == null)
+            {
+                // When WWW cannot hand back a bundle, it is built from the raw bytes. The
+                // bytes are also written to the asset cache if they are not already there.
+                up = AssetBundle.LoadFromMemory(ww1.bytes);
+                ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("创建场景物品");
+                if (!File.Exists(ASingletonObject<ToUpLoad.AssetBundle.AssetsPath>.Instance.Path(path)))
+                {
+                    if (!Directory.Exists(path6))
+                    {
+                        Directory.CreateDirectory(path6);
+                    }
+                    List<byte> list = new List<byte>();
+                    for (int i = 0; i < ww1.bytes.Length; i++)
+                    {
+                        list.Add(ww1.bytes[i]);
+                    }
+                    File.WriteAllBytes(ASingletonObject<ToUpLoad.AssetBundle.AssetsPath>.Instance.Path(path), list.ToArray());
+                }
+            }
+
+            string name = ("Assets/AssetBundles/" + path + ".prefab").Replace("\\", "/");
+
+            UnityEngine.Object o = up.LoadAssetAsync(name).asset;
+
+            if (o != null)
+            {
+                if (p1.Contains("BackGround"))
+                {
+                    ShowScene.OpenSceneTransform(o, GameObject.Find("MainScene"));
+                    ChangeOldSceneShader(GameObject.Find("MainScene"));
+                }
+            }
             else
             {
-                if (!ww1.isDone)
-                {
-                    ASingletonObject<CanvasShow>.Instance.panelTiShi.MoveToCenter();
-                    ASingletonObject<CanvasShow>.Instance.panelTiShi.Show();
-                    ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("资源读取中...", actionOk: ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide);
-                    yield return ww1;
-                    ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide();
-                }
-                // A bundle from a file URL skips this whole block, so a cached venue is never
-                // instantiated here. Only downloaded bundles reach OpenSceneTransform.
-                AssetBundle up = ww1.assetBundle;
-                if (up == null)
-                {
-                    // When WWW cannot hand back a bundle, it is built from the raw bytes. The
-                    // bytes are also written to the asset cache if they are not already there.
-                    up = AssetBundle.LoadFromMemory(ww1.bytes);
-                    ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("创建场景物品");
-                    if (!File.Exists(ASingletonObject<ToUpLoad.AssetBundle.AssetsPath>.Instance.Path(path)))
-                    {
-                        if (!Directory.Exists(path6))
-                        {
-                            Directory.CreateDirectory(path6);
-                        }
-                        List<byte> list = new List<byte>();
-                        for (int i = 0; i < ww1.bytes.Length; i++)
-                        {
-                            list.Add(ww1.bytes[i]);
-                        }
-                        File.WriteAllBytes(ASingletonObject<ToUpLoad.AssetBundle.AssetsPath>.Instance.Path(path), list.ToArray());
-                    }
-                }
-
-                string name = ("Assets/AssetBundles/" + path + ".prefab").Replace("\\", "/");
-
-                UnityEngine.Object o = up.LoadAssetAsync(name).asset;
-
-                if (o != null)
-                {
-                    if (p1.Contains("BackGround"))
-                    {
-                        ShowScene.OpenSceneTransform(o, GameObject.Find("MainScene"));
-                        ChangeOldSceneShader(GameObject.Find("MainScene"));
-                    }
-                }
-                else
-                {
-                    Debug.LogError("场景资源出现错误,name:" + name);
-                }
+                Debug.LogError("场景资源出现错误,name:" + name);
             }
         }
         #endregion
@@ -2065,80 +2060,76 @@ public class OpenScene : ShowHideObject
                     {
                         Debug.Log("找到创建场景物体资源本地路径:" + p4);
                     }
+                    if (!ww2.isDone)
+                    {
+                        ASingletonObject<CanvasShow>.Instance.panelTiShi.MoveToCenter();
+                        ASingletonObject<CanvasShow>.Instance.panelTiShi.Show();
+                        ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("资源读取中...", actionOk: ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide);
+                        yield return ww2;
+                        ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide();
+                    }
+                    AssetBundle up = ww2.assetBundle;
+                    if (up == null)
+                    {
+                        up = AssetBundle.LoadFromMemory(ww2.bytes);
+                        ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("创建场景物品");
+                        // Cached under the sky part's own path, beside the venue's.
+                        if (!File.Exists(ASingletonObject<ToUpLoad.AssetBundle.AssetsPath>.Instance.Path(path + skys[t_for])))
+                        {
+                            if (!Directory.Exists(path6))
+                            {
+                                Directory.CreateDirectory(path6);
+                            }
+                            List<byte> list = new List<byte>();
+                            for (int i = 0; i < ww2.bytes.Length; i++)
+                            {
+                                list.Add(ww2.bytes[i]);
+                            }
+                            File.WriteAllBytes(ASingletonObject<ToUpLoad.AssetBundle.AssetsPath>.Instance.Path(path + skys[t_for]), list.ToArray());
+                        }
+                    }
+
+                    string name = ("Assets/AssetBundles/" + path + skys[t_for] + ".prefab").Replace("\\", "/");
+
+                    UnityEngine.Object o = up.LoadAssetAsync(name).asset;
+
+                    if (o != null)
+                    {
+                        if (p4.Contains("BackGround"))
+                        {
+                            var ss = ShowScene.OpenSceneTransform(o, GameObject.Find("MainScene"));
+                            foreach (Transform item in ss.transform)
+                            {
+                                item.name = item.name.Replace("(Clone)", null);
+
+                                // In each time-of-day bundle, only the sphere "Sphere016" is
+                                // kept. Its index selects night (3), day (4) or transition
+                                // (5), and all other children are hidden.
+                                if (item.name == "Sphere016")
+                                {
+                                    if (t_for == 3)
+                                    {
+                                        lov.DayTime = SoftSky.DayTimeType.Night;
+                                    }
+                                    else if (t_for == 4)
+                                    {
+                                        lov.DayTime = SoftSky.DayTimeType.Day;
+                                    }
+                                    else if (t_for == 5)
+                                    {
+                                        lov.DayTime = SoftSky.DayTimeType.Transition;
+                                    }
+                                }
+                                else
+                                {
+                                    item.gameObject.SetActive(false);
+                                }
+                            }
+                        }
+                    }
                     else
                     {
-                        if (!ww2.isDone)
-                        {
-                            ASingletonObject<CanvasShow>.Instance.panelTiShi.MoveToCenter();
-                            ASingletonObject<CanvasShow>.Instance.panelTiShi.Show();
-                            ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("资源读取中...", actionOk: ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide);
-                            yield return ww2;
-                            ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide();
-                        }
-                        AssetBundle up = ww2.assetBundle;
-                        if (up == null)
-                        {
-                            up = AssetBundle.LoadFromMemory(ww2.bytes);
-                            ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("创建场景物品");
-                            // This caches under the venue's path, not the sky's, so once the venue
-                            // file exists no sky bundle is written to disk.
-                            if (!File.Exists(ASingletonObject<ToUpLoad.AssetBundle.AssetsPath>.Instance.Path(path)))
-                            {
-                                if (!Directory.Exists(path6))
-                                {
-                                    Directory.CreateDirectory(path6);
-                                }
-                                List<byte> list = new List<byte>();
-                                for (int i = 0; i < ww2.bytes.Length; i++)
-                                {
-                                    list.Add(ww2.bytes[i]);
-                                }
-                                File.WriteAllBytes(ASingletonObject<ToUpLoad.AssetBundle.AssetsPath>.Instance.Path(path), list.ToArray());
-                            }
-                        }
-
-                        string name = ("Assets/AssetBundles/" + path + ".prefab").Replace("\\", "/");
-
-                        UnityEngine.Object o = up.LoadAssetAsync(name).asset;
-
-                        if (o != null)
-                        {
-                            if (p4.Contains("BackGround"))
-                            {
-                                var ss = ShowScene.OpenSceneTransform(o, GameObject.Find("MainScene"));
-                                foreach (Transform item in ss.transform)
-                                {
-                                    item.name = item.name.Replace("(Clone)", null);
-
-                                    // In each time-of-day bundle, only the sphere "Sphere016" is
-                                    // kept. Its index selects night (3), day (4) or transition
-                                    // (5), and all other children are hidden.
-                                    if (item.name == "Sphere016")
-                                    {
-                                        if (t_for == 3)
-                                        {
-                                            lov.DayTime = SoftSky.DayTimeType.Night;
-                                        }
-                                        else if (t_for == 4)
-                                        {
-                                            lov.DayTime = SoftSky.DayTimeType.Day;
-                                        }
-                                        else if (t_for == 5)
-                                        {
-                                            lov.DayTime = SoftSky.DayTimeType.Transition;
-                                        }
-                                    }
-                                    else
-                                    {
-                                        item.gameObject.SetActive(false);
-                                    }
-                                }
-                            }
-                        }
-                        else
-                        {
-                            Debug.LogError("场景资源出现错误,name:" + name);
-                        }
+                        Debug.LogError("场景资源出现错误,name:" + name);
                     }
                 }
                 // Only remote or "Local" requests are disposed. Others stay alive until they are
@@ -2155,7 +2146,7 @@ public class OpenScene : ShowHideObject
         {
             string p3 = GetCreateSceneWhenOpenPath(sky + '/' + sceneDesignData.skyname + ".dat", path3 + Path.GetFileName(sceneDesignData.skyname) + ".dat");
 
-            yield return StartCoroutine(CreatSkyBoxOrCarpet(p3, true, true));
+            yield return StartCoroutine(CreatSkyBoxOrCarpet(p3, true));
         }
         #endregion
 
@@ -2185,127 +2176,124 @@ public class OpenScene : ShowHideObject
             {
                 Debug.Log("找到天空盒或者地毯资源本地路径:" + go_n);
             }
-            else
+            if (!www.isDone)
             {
-                if (!www.isDone)
-                {
-                    ASingletonObject<CanvasShow>.Instance.panelTiShi.MoveToCenter();
-                    ASingletonObject<CanvasShow>.Instance.panelTiShi.Show();
-                    ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("资源读取中...", actionOk: ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide);
-                    yield return www;
-                    ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide();
-                }
-                AssetBundle up = www.assetBundle;
-                // The bundle's asset is assumed to be named after the file, without ".dat".
-                string zu = Path.GetFileName(go_n).Replace(".dat", null);
-                if (up == null)
-                {
-                    up = AssetBundle.LoadFromMemory(www.bytes);
-                    ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("创建场景物品");
-                    CodeQiniuManager.StartSaveCDNFileFromByte(ASingletonObject<AddressData>.Instance.streamingAssetsPath, "AssetBundles/Scene",zu + ".dat",www.bytes);
-                }
+                ASingletonObject<CanvasShow>.Instance.panelTiShi.MoveToCenter();
+                ASingletonObject<CanvasShow>.Instance.panelTiShi.Show();
+                ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("资源读取中...", actionOk: ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide);
+                yield return www;
+                ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide();
+            }
+            AssetBundle up = www.assetBundle;
+            // The bundle's asset is assumed to be named after the file, without ".dat".
+            string zu = Path.GetFileName(go_n).Replace(".dat", null);
+            if (up == null)
+            {
+                up = AssetBundle.LoadFromMemory(www.bytes);
+                ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("创建场景物品");
+                CodeQiniuManager.StartSaveCDNFileFromByte(ASingletonObject<AddressData>.Instance.streamingAssetsPath, "AssetBundles/Scene",zu + ".dat",www.bytes);
+            }
 
-                string name = ("Assets/AssetBundles/" + zu + ".prefab").Replace("\\", "/");
+            string name = ("Assets/AssetBundles/" + zu + ".prefab").Replace("\\", "/");
 
-                UnityEngine.Object o = up.LoadAssetAsync(name).asset;
+            UnityEngine.Object o = up.LoadAssetAsync(name).asset;
 
-                if (o != null)
+            if (o != null)
+            {
+                if (if_sky)
                 {
-                    if (if_sky)
+                    GameObject go = ShowScene.OpenSceneTransform(o, GameObject.Find("MainScene"));
+                    if(isLover)
                     {
-                        GameObject go = ShowScene.OpenSceneTransform(o, GameObject.Find("MainScene"));
-                        if(isLover)
+                        foreach (Transform item in go.transform)
                         {
-                            foreach (Transform item in go.transform)
-                            {
-                                item.name = item.name.Replace("(Clone)", null);
-                                // For a "♣" style sky loaded here, only the children whose names
-                                // appear in the sky name are shown, and only if the sky name also
-                                // contains "default".
-                                item.gameObject.SetActive(sceneDesignData.skyname.Contains(item.name) && sceneDesignData.skyname.Contains("default"));
-                            }
-                        }
-                        else
-                        {
-                            float v;
-
-                            // A sky name made of digits plus "♤" is a plain colour sky: the number
-                            // is its brightness. "♧" picks the second child instead of the first.
-                            // That child is dimmed by the number × 2.5 × LightSceneLD.
-                            if (float.TryParse(sceneDesignData.skyname.Replace("♤", null), out v))
-                            {
-                                int t = 0;
-                                for (int i = 0; i < go.transform.childCount; i++)
-                                {
-                                    go.transform.GetChild(i).gameObject.SetActive(false);
-                                }
-                                if (sceneDesignData.skyname.Contains("♧"))
-                                {
-                                    t = 1;
-                                }
-                                go.transform.GetChild(t).gameObject.SetActive(true);
-                                SetColorLuminance(go.transform.GetChild(t).name, v, 2.5f * sceneDesignData.LightSceneLD);
-                            }
-                            else
-                            {
-                                if (!string.IsNullOrEmpty(sceneDesignData.skyname))
-                                {
-                                    for (int i = 0; i < go.transform.childCount; i++)
-                                    {
-                                        go.transform.GetChild(i).gameObject.SetActive(false);
-                                        if (go.transform.GetChild(i).name.ToLower().Contains((sceneDesignData.skyname.ToLower())))
-                                        {
-                                            go.transform.GetChild(i).gameObject.SetActive(true);
-                                        }
-                                    }
-                                }
-                                else
-                                {
-                                    for (int i = 0; i < go.transform.childCount; i++)
-                                    {
-                                        go.transform.GetChild(i).gameObject.SetActive(false);
-                                        if (go.transform.GetChild(i).name.ToLower().Contains("default"))
-                                        {
-                                            go.transform.GetChild(i).gameObject.SetActive(true);
-                                        }
-                                    }
-                                }
-                                for (int i = 0; i < go.transform.childCount; i++)
-                                {
-                                    if (go.transform.GetChild(i).name.Contains("Sphere003"))//////天空透射材质
-                                    {
-                                        Material mat = go.transform.GetChild(i).GetComponent<MeshRenderer>().material;
-                                        // The sky's transmission sphere glows at 90% of the way
-                                        // from the scene colour to white.
-                                        mat.SetColor("_EmissionColor", Color.Lerp(sceneDesignData.sceneColor, Color.white, .9f));
-                                    }
-                                    else if (go.transform.GetChild(i).name.Contains("Sphere"))//////蓝天云彩材质
-                                    {
-                                        Material mat = go.transform.GetChild(i).GetComponent<MeshRenderer>().material;
-                                        MaterialSetWaterResult MSW = sceneDesignData.matSetWaterResult;
-                                        mat.SetTextureOffset("_MainTex", new Vector2(MSW.MainTexLos.x, MSW.MainTexLos.y));
-                                        mat.SetTextureScale("_MainTex", new Vector2(MSW.MainTexSca.x, MSW.MainTexSca.y));
-                                        mat.SetTextureOffset("_BumpMap", new Vector2(MSW.BumpMapLos.x, MSW.BumpMapLos.y));
-                                        mat.SetTextureScale("_BumpMap", new Vector2(MSW.BumpMapSca.x, MSW.BumpMapSca.y));
-                                    }
-                                }
-                                SetColorLuminance("MainScene/MainSky", 1f, 2.5f * sceneDesignData.LightSceneLD);
-                            }
+                            item.name = item.name.Replace("(Clone)", null);
+                            // For a "♣" style sky loaded here, only the children whose names
+                            // appear in the sky name are shown, and only if the sky name also
+                            // contains "default".
+                            item.gameObject.SetActive(sceneDesignData.skyname.Contains(item.name) && sceneDesignData.skyname.Contains("default"));
                         }
                     }
                     else
                     {
-                        GameObject go = ShowScene.OpenSceneTransform(o, GameObject.Find("MainScene"));
-                        // The carpet takes the atmosphere colour as its tint, then is dimmed by
-                        // the floor brightness, so it matches the floor.
-                        go.GetComponent<MeshRenderer>().material.SetColor("_TintColor", sceneDesignData.carpetFenWeiColor);
-                        SetColorLuminance(go.name, sceneDesignData.BlackSceneLD);
+                        float v;
+
+                        // A sky name made of digits plus "♤" is a plain colour sky: the number
+                        // is its brightness. "♧" picks the second child instead of the first.
+                        // That child is dimmed by the number × 2.5 × LightSceneLD.
+                        if (float.TryParse(sceneDesignData.skyname.Replace("♤", null), out v))
+                        {
+                            int t = 0;
+                            for (int i = 0; i < go.transform.childCount; i++)
+                            {
+                                go.transform.GetChild(i).gameObject.SetActive(false);
+                            }
+                            if (sceneDesignData.skyname.Contains("♧"))
+                            {
+                                t = 1;
+                            }
+                            go.transform.GetChild(t).gameObject.SetActive(true);
+                            SetColorLuminance(go.transform.GetChild(t).name, v, 2.5f * sceneDesignData.LightSceneLD);
+                        }
+                        else
+                        {
+                            if (!string.IsNullOrEmpty(sceneDesignData.skyname))
+                            {
+                                for (int i = 0; i < go.transform.childCount; i++)
+                                {
+                                    go.transform.GetChild(i).gameObject.SetActive(false);
+                                    if (go.transform.GetChild(i).name.ToLower().Contains((sceneDesignData.skyname.ToLower())))
+                                    {
+                                        go.transform.GetChild(i).gameObject.SetActive(true);
+                                    }
+                                }
+                            }
+                            else
+                            {
+                                for (int i = 0; i < go.transform.childCount; i++)
+                                {
+                                    go.transform.GetChild(i).gameObject.SetActive(false);
+                                    if (go.transform.GetChild(i).name.ToLower().Contains("default"))
+                                    {
+                                        go.transform.GetChild(i).gameObject.SetActive(true);
+                                    }
+                                }
+                            }
+                            for (int i = 0; i < go.transform.childCount; i++)
+                            {
+                                if (go.transform.GetChild(i).name.Contains("Sphere003"))//////天空透射材质
+                                {
+                                    Material mat = go.transform.GetChild(i).GetComponent<MeshRenderer>().material;
+                                    // The sky's transmission sphere glows at 90% of the way
+                                    // from the scene colour to white.
+                                    mat.SetColor("_EmissionColor", Color.Lerp(sceneDesignData.sceneColor, Color.white, .9f));
+                                }
+                                else if (go.transform.GetChild(i).name.Contains("Sphere"))//////蓝天云彩材质
+                                {
+                                    Material mat = go.transform.GetChild(i).GetComponent<MeshRenderer>().material;
+                                    MaterialSetWaterResult MSW = sceneDesignData.matSetWaterResult;
+                                    mat.SetTextureOffset("_MainTex", new Vector2(MSW.MainTexLos.x, MSW.MainTexLos.y));
+                                    mat.SetTextureScale("_MainTex", new Vector2(MSW.MainTexSca.x, MSW.MainTexSca.y));
+                                    mat.SetTextureOffset("_BumpMap", new Vector2(MSW.BumpMapLos.x, MSW.BumpMapLos.y));
+                                    mat.SetTextureScale("_BumpMap", new Vector2(MSW.BumpMapSca.x, MSW.BumpMapSca.y));
+                                }
+                            }
+                            SetColorLuminance("MainScene/MainSky", 1f, 2.5f * sceneDesignData.LightSceneLD);
+                        }
                     }
                 }
                 else
                 {
-                    Debug.LogError("场景资源出现错误,name:" + name);
+                    GameObject go = ShowScene.OpenSceneTransform(o, GameObject.Find("MainScene"));
+                    // The carpet takes the atmosphere colour as its tint, then is dimmed by
+                    // the floor brightness, so it matches the floor.
+                    go.GetComponent<MeshRenderer>().material.SetColor("_TintColor", sceneDesignData.carpetFenWeiColor);
+                    SetColorLuminance(go.name, sceneDesignData.BlackSceneLD);
                 }
+            }
+            else
+            {
+                Debug.LogError("场景资源出现错误,name:" + name);
             }
         }
     }
@@ -2332,6 +2320,7 @@ public class OpenScene : ShowHideObject
             if (url.Contains("file://"))
             {
                 Debug.Log("找到小物体资源本地路径:" + url);
+                action(ww);
             }
             else
             {
@@ -2391,12 +2380,9 @@ public class OpenScene : ShowHideObject
             {
                 /////打开场景
                 GameObject tagret = ShowScene.OpenSceneTransform(o, null);
-                // Downloaded bundles are unloaded right after instantiation (keeping the loaded
-                // objects), so the same bundle can be loaded again later.
-                if (p5.Contains("http"))
-                {
-                    up.Unload(false);
-                }
+                // Downloaded and cached bundles are unloaded right after instantiation (keeping the
+                // loaded objects), so the same bundle can be loaded again later.
+                up.Unload(false);
 
                 #region 特殊操作
                 tagret.name = sceneDesignData.list_OD[index].name;

@@ -187,7 +187,7 @@ public class PanelLiCheng : APanelUniversal
 
         for (int j = 0; j < ogadb.Count; j++)
         {
-            StartCoroutine(ASingletonObject<DownFileManager>.Instance.DownAFile(ogadb[j].url, dir2 + ogadb[j].key, (ff) =>
+            yield return StartCoroutine(ASingletonObject<DownFileManager>.Instance.DownAFile(ogadb[j].url, dir2 + ogadb[j].key, (ff) =>
               {
               }));
 

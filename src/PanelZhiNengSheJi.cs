@@ -312,8 +312,7 @@ public class PanelZhiNengSheJi : APanelUniversal
                 // ColorTag anywhere below it. An empty list leaves it unchanged.
                 var colortag = listObj[0].GetComponentsInChildren<ColorTag>();    //获取子集ColorTag
                 btnColor.gameObject.SetActive(!colortag.Length.Equals(0));
-                // Only road and light types change the quantity button. Other types keep whatever
-                // state the previous step left it in.
+                // Road and light types may show the quantity button; other types hide it.
                 switch (listObj[0].GetComponent<ObjectData>().type)
                 {
                     case ObjectData.MeshType.Road:
@@ -326,6 +325,7 @@ public class PanelZhiNengSheJi : APanelUniversal
                         btnSelectNum.gameObject.SetActive(btnWuTaiDengGuang.transform.GetChild(0).gameObject.activeSelf == true ? false : true);       //显示选择数量
                         break;
                     default:
+                        btnSelectNum.gameObject.SetActive(false);
                         break;
                 }
             }
