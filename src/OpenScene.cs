@@ -1981,7 +1981,7 @@ public class OpenScene : ShowHideObject
 
             if (o != null)
             {
-                if (p1.Contains("BackGround"))
+                if (p1.Contains("BackGround") || p1.Contains("file://"))
                 {
                     ShowScene.OpenSceneTransform(o, GameObject.Find("MainScene"));
                     ChangeOldSceneShader(GameObject.Find("MainScene"));
@@ -2095,7 +2095,7 @@ public class OpenScene : ShowHideObject
 
                     if (o != null)
                     {
-                        if (p4.Contains("BackGround"))
+                        if (p4.Contains("BackGround") || p4.Contains("file://"))
                         {
                             var ss = ShowScene.OpenSceneTransform(o, GameObject.Find("MainScene"));
                             foreach (Transform item in ss.transform)

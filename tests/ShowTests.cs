@@ -1,4 +1,5 @@
 // Job J13: open a 3D show from its design XML, roam, light show, music, close.
+using System.IO;
 using System.Linq;
 using RenderHeads.Media.AVProVideo;
 using UnityEngine;
@@ -26,7 +27,7 @@ public class ShowTests
 	{
 		using (Player p = new Player())
 		{
-			// The shipped design (1.xml): its venue with a sky and a carpet, a red table and a blue spot light; the venue holds a lamp, a light
+			// The shipped design (1.xml): its venue with a sky (day and night parts) and a carpet, a red table and a blue spot light; the venue holds a lamp, a light
 			// strip of random colours, a roaming path from A to B and a light show turning the lamp red in 2 s.
 			OpenShow(p, "13800000031", "森林之约", true);
 			OpenScene open = CanvasSpaceOverlay.Instance.openScene;
@@ -34,6 +35,8 @@ public class ShowTests
 			Assert.True(Player.Until(() => open.mCamera.GetComponents<Move>().Length > 0));
 			// What the design names stands in the scene: the venue with its sky and carpet, the objects where and as the design sets them.
 			Assert.Subset(GameObject.Find("MainScene").GetComponentsInChildren<Transform>().Select(t => t.name).ToHashSet(), new[] { "prefab_hall(Clone)", "day(Clone)", "red(Clone)" }.ToHashSet());
+			// The sky named "day" shows its day part alone.
+			Assert.Equal(new[] { "SkyDay" }, GameObject.Find("MainScene").GetComponentsInChildren<Transform>().Select(t => t.name).Where(n => n.StartsWith("Sky")));
 			GameObject[] made = GameObject.FindGameObjectsWithTag(OpenScene.objTag);
 			GameObject table = made.Single(g => g.name == "Table/round"), spot = made.Single(g => g.name == "Light/spot");
 			Assert.Equal(new Vector3(1, 0, 2), table.transform.position);
@@ -96,6 +99,27 @@ public class ShowTests
 			Assert.Equal(new Vector3(0, 0, -10), cam.position);
 			Assert.Equal(Vector3.one, CanvasSpaceOverlay.Instance.panelMain.transform.localScale);
 			Assert.Equal(Vector3.one, CanvasSpaceOverlay.Instance.panelKanTu2.transform.localScale);
+		}
+	}
+
+	[Fact]
+	public void A3DShowWhoseBundlesAreCachedAndUnchangedIsBuiltFromTheCache()
+	{
+		using (Player p = new Player())
+		{
+			// Cached copies, as the server holds them, of the venue, its sky and carpet, the table and the light.
+			string bundles = "storage.example/AssetBundlesAndroid/Asset/", cache = Path.Combine(Application.streamingAssetsPath, "AssetBundles");
+			foreach ((string shipped, string cached) in new[] { ("Scenes/BackGround/prefab_hall.dat", "Scene/prefab_hall.dat"), ("Scenes/BackGround/prefab_hall/day.dat", "Scene/day.dat"),
+				("Furnitures/NewFurniture/Ground/red.dat", "Scene/red.dat"), ("Furnitures/Table/round/prefab_round.dat", "Furniture/round/prefab_round.dat"),
+				("Furnitures/Light/spot/prefab_spot.dat", "Furniture/spot/prefab_spot.dat") })
+			{
+				Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(cache, cached)));
+				File.WriteAllBytes(Path.Combine(cache, cached), Player.Shipped(bundles + shipped));
+			}
+			OpenShow(p, "13800000033", "森林之约", true);
+			Assert.True(Player.Until(() => CanvasSpaceOverlay.Instance.openScene.mCamera.GetComponents<Move>().Length > 0));
+			Assert.Subset(GameObject.Find("MainScene").GetComponentsInChildren<Transform>().Select(t => t.name).ToHashSet(), new[] { "prefab_hall(Clone)", "day(Clone)", "red(Clone)" }.ToHashSet());
+			Assert.Equal(new[] { "Light/spot", "Table/round" }, GameObject.FindGameObjectsWithTag(OpenScene.objTag).Select(g => g.name).Where(n => n.Contains('/')).Order());
 		}
 	}
 
