@@ -29,9 +29,9 @@ namespace StartProgram
 		public static void Declare()
 		{
 			Type panel = Find("APanelUniversal"), panelOnEnable = Find("APanelUniversalOnEnable");
-			// The default venue's anchors, one of each as its prefab holds them; a runway's 6, 8 and 10 road points; the one-click slots; the
-			// pager's nine page buttons.
-			SceneFiller.ElementCount = f => f.DeclaringType == typeof(SceneEmissionRecord) && f.FieldType == typeof(List<GameObject>) ? 1
+			// The default venue's anchors, one of each as its prefab holds them but two runways; a runway's 6, 8 and 10 road points; the
+			// one-click slots; the pager's nine page buttons.
+			SceneFiller.ElementCount = f => f.DeclaringType == typeof(SceneEmissionRecord) && f.FieldType == typeof(List<GameObject>) ? (f.Name == "ttai" ? 2 : 1)
 				: f.DeclaringType == typeof(QuickSetObj) ? int.Parse(f.Name.Substring("listpoint".Length))
 				: f.DeclaringType == typeof(QuickSet) ? quickSetItems.Length : f.DeclaringType == typeof(PanelPageManager) && f.Name.StartsWith("Nine") ? 9 : 0;
 			// The library panel takes its drag components only when the code adds them (its mini-window).

@@ -137,7 +137,8 @@ public class DesignTests
 				Player.Press(Tile(chosen[i]));
 				Assert.True(Player.Until(() => QuickSet.Self.items.Any(q => q.label.text == chosen[i])), chosen[i]);
 			}
-			Assert.Equal(10, DealWithTheQuickSet.Self.listRoadFlower.Count);
+			// Each of the venue's two runways keeps its ten roads and ten road flowers.
+			Assert.Equal((20, 20), (DealWithTheQuickSet.Self.listRoad.Count, DealWithTheQuickSet.Self.listRoadFlower.Count));
 			Assert.DoesNotContain(EngineLoop.Errors, e => e.Contains("Exception"));
 
 			Player.Click("CanvasDesign/panelZhiNengSheJi/btnShengCheng");
