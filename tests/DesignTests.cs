@@ -2,6 +2,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -151,6 +152,39 @@ public class DesignTests
 			finally { Environment.SetEnvironmentVariable("UNITY_STANDIN_PICK", null); }
 			string saved = Path.Combine(folder, "senxi", "天机十二宫", "senxi.scene");
 			Assert.True(Player.Until(() => File.Exists(saved) && new FileInfo(saved).Length == 6));
+		}
+	}
+
+	[Fact]
+	public void OneClickStepsEndTheirWaitWhenTheStageModelIsNoBundleAndTheVenueHasNoLeadArea()
+	{
+		using (Player p = new Player())
+		{
+			// The stage's model file on its host holds no bundle; the venue has no lead-area anchor.
+			string models = Path.Combine(p.DataDir, "files", "cdn.example", "models");
+			Directory.CreateDirectory(models);
+			File.WriteAllText(Path.Combine(models, "wutai_senxi.dat"), "no bundle");
+			Func<FieldInfo, int> count = SceneFiller.ElementCount;
+			SceneFiller.ElementCount = f => f.DeclaringType == typeof(SceneEmissionRecord) && f.Name == "qiandaoqu" ? 0 : count(f);
+			EnterDesign(p);
+			ChooseTemplate();
+			GameObject wait = CanvasShow.Instance.panelWait.gameObject;
+			Player.Click("CanvasDesign/panelDesign/panelDesignTop/btnYiJianBuZhi");
+			Text guide = Player.At("CanvasSpaceOverlay/panelDesignGuide/textTiShi").GetComponent<Text>();
+			Assert.True(Player.Until(() => guide.text == "点击布置舞台"));
+			Tile("森系舞台").GetComponent<Button>().onClick.Invoke();
+			Assert.True(Player.Until(() => QuickSet.Self.items[1].label.text == "森系舞台" && !wait.activeSelf));
+			Assert.Empty(DealWithTheQuickSet.Self.listwutai);
+			// The runway, then the backdrop without its lead-area parts.
+			foreach ((int step, string tile) in new[] { (1, "木质T台"), (2, "树林背景") })
+			{
+				Assert.True(Player.Until(() => guide.text == "点击选择" + CanvasDesign.Instance.panelZhiNengSheJi.listBtnSheJiBuZhou[step].GetComponent<TMPro.TextMeshProUGUI>().text));
+				Player.Press(CanvasDesign.Instance.panelZhiNengSheJi.listBtnSheJiBuZhou[step]);
+				Assert.True(Player.Until(() => Tile(tile)?.GetSiblingIndex() == 0 && Tile(tile).Find("imgVip") == null));
+				Player.Press(Tile(tile));
+			}
+			Assert.True(Player.Until(() => QuickSet.Self.items[0].label.text == "树林背景" && !wait.activeSelf));
+			Assert.DoesNotContain(EngineLoop.Errors, e => e.Contains("Exception"));
 		}
 	}
 
