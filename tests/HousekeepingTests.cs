@@ -53,13 +53,15 @@ public class HousekeepingTests
 		}
 	}
 
-	/// <summary> The code holds what OpenScene.Open(string) takes: the address of a design's file. </summary>
+	/// <summary> The code holds what OpenScene.Open(string) takes: the address of a design's file. An earlier scan left a longer copy of
+	/// the design, which the download replaces. </summary>
 	[Fact]
 	public void ScanningADesignsQrCodeOpensThatDesign()
 	{
 		using (Player p = new Player(q =>
 		{
 			Directory.CreateDirectory(Path.Combine(q.DataDir, "StreamingAssets", "AssetBundles", "Dat"));
+			File.WriteAllText(Path.Combine(q.DataDir, "StreamingAssets", "AssetBundles", "Dat", "1.xml"), "<Scene201808 Name=\"old\">" + new string(' ', 2000) + "</Scene201808>");
 			string image = Path.Combine(q.DataDir, "qr.png");
 			File.WriteAllBytes(image, Tools.GenerateQRImage("https://storage.example/catalogue/3d/1.xml", 300, 300).EncodeToPNG());
 			Environment.SetEnvironmentVariable("UNITY_STANDIN_CAMERA", image);
