@@ -27,7 +27,7 @@ public class ShowTests
 	{
 		using (Player p = new Player())
 		{
-			// The shipped design (1.xml): its venue with a sky (day and night parts) and a carpet, a red table and a blue spot light; the venue holds a lamp, a light
+			// The shipped design (1.xml): its venue with a sky (day and night parts) and a carpet, a red table, a blue spot light and a banquet table with chair flowers; the venue holds a lamp, a light
 			// strip of random colours, a roaming path from A to B and a light show turning the lamp red in 2 s.
 			OpenShow(p, "13800000031", "森林之约", true);
 			OpenScene open = CanvasSpaceOverlay.Instance.openScene;
@@ -42,6 +42,10 @@ public class ShowTests
 			Assert.Equal(new Vector3(1, 0, 2), table.transform.position);
 			Assert.Equal(new Vector3(2, 2, 2), table.transform.localScale);
 			Assert.Equal(new Color(1, 0, 0, 1), table.GetComponent<MeshRenderer>().material.color);
+			// The banquet table's two seats take the design's chair flower, each where its seat stood.
+			GameObject[] seats = made.Single(g => g.name == "Table/banquet").GetComponent<TableFlowerRecord>().chairFlower;
+			Assert.True(Player.Until(() => seats.All(f => f && !f.name.StartsWith("Seat"))));
+			Assert.Equal(new[] { new Vector3(1, 0, 0), new Vector3(-1, 0, 0) }, seats.Select(f => f.transform.localPosition));
 			Assert.Equal(new Color(0, 0, 1, 1), spot.transform.Find("Beam").GetComponent<MeshRenderer>().material.color);
 			Assert.Equal(new Vector3(0, 2, -8), cam.position);
 			Assert.Equal("https://storage.example//Adesign/song.mp3", CanvasSpaceOverlay.Instance.panelLiCheng.GetComponents<MediaPlayer>().Single().m_VideoPath);
@@ -107,11 +111,11 @@ public class ShowTests
 	{
 		using (Player p = new Player())
 		{
-			// Cached copies, as the server holds them, of the venue, its sky and carpet, the table and the light.
+			// Cached copies, as the server holds them, of the venue, its sky and carpet, the tables and the light.
 			string bundles = "storage.example/AssetBundlesAndroid/Asset/", cache = Path.Combine(Application.streamingAssetsPath, "AssetBundles");
 			foreach ((string shipped, string cached) in new[] { ("Scenes/BackGround/prefab_hall.dat", "Scene/prefab_hall.dat"), ("Scenes/BackGround/prefab_hall/day.dat", "Scene/day.dat"),
 				("Furnitures/NewFurniture/Ground/red.dat", "Scene/red.dat"), ("Furnitures/Table/round/prefab_round.dat", "Furniture/round/prefab_round.dat"),
-				("Furnitures/Light/spot/prefab_spot.dat", "Furniture/spot/prefab_spot.dat") })
+				("Furnitures/Table/banquet/prefab_banquet.dat", "Furniture/banquet/prefab_banquet.dat"), ("Furnitures/Light/spot/prefab_spot.dat", "Furniture/spot/prefab_spot.dat") })
 			{
 				Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(cache, cached)));
 				File.WriteAllBytes(Path.Combine(cache, cached), Player.Shipped(bundles + shipped));
@@ -119,7 +123,7 @@ public class ShowTests
 			OpenShow(p, "13800000033", "森林之约", true);
 			Assert.True(Player.Until(() => CanvasSpaceOverlay.Instance.openScene.mCamera.GetComponents<Move>().Length > 0));
 			Assert.Subset(GameObject.Find("MainScene").GetComponentsInChildren<Transform>().Select(t => t.name).ToHashSet(), new[] { "prefab_hall(Clone)", "day(Clone)", "red(Clone)" }.ToHashSet());
-			Assert.Equal(new[] { "Light/spot", "Table/round" }, GameObject.FindGameObjectsWithTag(OpenScene.objTag).Select(g => g.name).Where(n => n.Contains('/')).Order());
+			Assert.Equal(new[] { "Light/spot", "Table/banquet", "Table/round" }, GameObject.FindGameObjectsWithTag(OpenScene.objTag).Select(g => g.name).Where(n => n.Contains('/')).Order());
 		}
 	}
 

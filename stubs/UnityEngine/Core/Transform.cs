@@ -8,6 +8,8 @@ namespace UnityEngine
 {
 	public enum Space { World, Self }
 
+	public class MissingReferenceException : Exception { public MissingReferenceException(string message) : base(message) { } }
+
 	public class Transform : Component, IEnumerable
 	{
 		internal Transform parentRef;
@@ -83,7 +85,8 @@ namespace UnityEngine
 		public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
 		public Vector3 position
 		{
-			get { return parentRef == null ? localPos : parentRef.TransformPoint(localPos); }
+			// As Unity: a destroyed transform is no longer read.
+			get { if (destroyed) throw new MissingReferenceException("The object of type 'Transform' has been destroyed but you are still trying to access it."); return parentRef == null ? localPos : parentRef.TransformPoint(localPos); }
 			set { localPos = parentRef == null ? value : parentRef.InverseTransformPoint(value); }
 		}
 		public Quaternion rotation
