@@ -50,11 +50,15 @@ public class PanelYaoQingHaiBao : APanelUniversal
         using (WWW www = new WWW(url))
         {
             yield return www;
+            if (!string.IsNullOrEmpty(www.error))
+                yield break;
 
             // A fixed file name in the temp cache means each download overwrites the previous
             // poster.
             string savePath = Application.temporaryCachePath + "/汇美邀请海报.png";
-            File.WriteAllBytes(savePath, www.texture.EncodeToPNG());
+            Texture2D haiBao = www.texture;
+            img._defaultTexture = haiBao;
+            File.WriteAllBytes(savePath, haiBao.EncodeToPNG());
 
             // Listeners are cleared before adding so repeated enables don't stack several save
             // handlers on one click.

@@ -115,6 +115,7 @@ public class ProfileTests
 			Texture2D made = new Texture2D(2, 2);
 			Assert.True(made.LoadImage(File.ReadAllBytes(poster)));
 			Assert.Equal((6, 4), (made.width, made.height));
+			Assert.Equal(6, Shown(CanvasSpaceOverlay.Instance.panelYaoQingHaiBao.img));
 			Player.Click("CanvasSpaceOverlay/panelYaoQingHaiBao/btnBaoCun");
 			Assert.Equal("保存成功！", TiShi());
 			Assert.Single(Directory.GetFiles(Path.Combine(Application.persistentDataPath, "Gallery"), "*.png", SearchOption.AllDirectories));
