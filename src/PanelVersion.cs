@@ -49,7 +49,7 @@ public class PanelVersion : APanelUniversalOnEnable
             var fs = System.IO.File.Create(savePath);
             while (true)
             {
-                if (length < _downloader.responseHeaders["Content-Length"].AsInt())
+                if (!_downloader.responseHeaders.ContainsKey("Content-Length") || length < _downloader.responseHeaders["Content-Length"].AsInt())
                 {
                     long current = _downloader.bytesDownloaded;
                     var speed = current - length;
@@ -67,6 +67,8 @@ public class PanelVersion : APanelUniversalOnEnable
                 else
                     break;
             }
+            yield return _downloader;
+            using (fs) fs.Write(_downloader.bytes, 0, _downloader.bytes.Length);
             yield return null;
         }
 
