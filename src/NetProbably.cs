@@ -458,7 +458,7 @@ public partial class NetProbably : ASingletonObject<NetProbably>
         string url = "http://test.backend.example/api/product/index";
         string method = Method.GET.ToString();
 
-        url += "?accessToken=" + accessToken + "&category=" + category+ "&page=" + page+ "&color=" + color + "&style=" + style + "&protuct_sur=" + protuct_sur + "&price=" + price + "&name=" + name + "&choice=" + choice
+        url += "?accessToken=" + accessToken + "&category=" + category+ "&page=" + page+ "&color=" + color + "&style=" + style + "&protuct_sur=" + protuct_sur + "&price=" + price + "&name=" + WWW.EscapeURL(name) + "&choice=" + choice
             + "&personal=" + personal +"&status="+status + "&Product_people=" + Product_people;
 
 
@@ -1288,9 +1288,16 @@ public partial class NetProbably : ASingletonObject<NetProbably>
 
 
 
-        var _data = JsonMapper.ToObject<OneFaQiZiFuData>(www.text);
+        if (ConnValidate.IsValidate(www))
+        {
+            var _data = JsonMapper.ToObject<OneFaQiZiFuData>(www.text);
 
-        action(_data);
+            action(_data);
+        }
+        else
+        {
+            action(default);
+        }
     }
 
     /// <summary>
