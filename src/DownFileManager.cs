@@ -21,7 +21,7 @@ public class DownFileManager : ASingletonObject<DownFileManager>
             if (!String.IsNullOrEmpty(oneImageOrVideoUrls[i].url) && oneImageOrVideoUrls[i].url != "https://storage.sample-files.example")
             {
                 // Downloads run one after another; the next starts only when this one finishes.
-                yield return DownloadImage(videoPlayer, urlTitle + oneImageOrVideoUrls[i].url, isGet, null);
+                yield return DownloadImage(videoPlayer, urlTitle + oneImageOrVideoUrls[i].url, isGet, oneImageOrVideoUrls[i].objImage.GetComponent<RawImage>());
             }
             if (action != null)
             {
