@@ -56,6 +56,7 @@ public class HotUpdate : ASingletonObject<HotUpdate>
                     }
                     else
                         Debug.LogError($"热更新失败1");
+                    luab.Unload(false);
                 }
                 else
                     Debug.LogError($"热更新失败2");

@@ -60,7 +60,7 @@ public class PanelLogin : APanelUniversalOnEnable
 			}
 		}
 
-		if (SimpleInput.GetKeyDown(KeyCode.Return) || SimpleInput.GetKeyDown(KeyCode.KeypadEnter))
+		if ((SimpleInput.GetKeyDown(KeyCode.Return) || SimpleInput.GetKeyDown(KeyCode.KeypadEnter)) && !ASingletonObject<CanvasShow>.Instance.panelWait.gameObject.activeSelf)
 		{
 			OnLogin();
 		}

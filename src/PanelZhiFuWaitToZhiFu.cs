@@ -162,6 +162,7 @@ public class PanelZhiFuWaitToZhiFu : APanelUniversal
             {
                 ASingletonObject<CanvasSpaceOverlay>.Instance.panelZhiFu.panelZhiFuGouMaiOk.Init("充值成功",
                     "您目前汇美币数量为" + ohmbldb.data.userCurrency, "查询汇美币数量可到个人中心哦");
+                Hide();
             }));
 
         }));

@@ -25,6 +25,8 @@ namespace UnityEngine
 			foreach (KeyValuePair<string, string> h in headers) request.SetRequestHeader(h.Key, h.Value);
 			return request;
 		}
+		/// <summary> As Unity's: UTF-8, a space as '+', null stays null. </summary>
+		public static string EscapeURL(string s) { return WebUtility.UrlEncode(s); }
 		/// <summary> No cache is kept here: the bundle is fetched each time. </summary>
 		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(UnityWebRequestAssetBundle.GetAssetBundle(url)); }
 
