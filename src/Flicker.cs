@@ -37,7 +37,7 @@ public class Flicker : MonoBehaviour {
     /// </summary>
     private void Shan1() {
         // Fades alpha up from imin to imax over intensitySpeed seconds, then hands off to Shan2.
-        LeanTween.value(imin, imax, intensitySpeed).setOnUpdate(//在值更新(过程)时调用。适用于匿名方法,&#8220;float f&#8221;这个是一个自变量。把当前的动态值赋值给f
+        LeanTween.value(gameObject, imin, imax, intensitySpeed).setOnUpdate(//在值更新(过程)时调用。适用于匿名方法,&#8220;float f&#8221;这个是一个自变量。把当前的动态值赋值给f
            (float f) =>   //Action实例 1个入参 表示生命周期内的当前值
            {
                // Accessing .material gives this renderer its own material instance, so other
@@ -73,7 +73,7 @@ public class Flicker : MonoBehaviour {
     private void Shan2() {
         // Mirror of Shan1, fading from imax back to imin; each completion starts the other, making
         // an endless loop.
-        LeanTween.value(imax, imin, intensitySpeed).setOnUpdate(
+        LeanTween.value(gameObject, imax, imin, intensitySpeed).setOnUpdate(
           (float f) =>
           { //方法，和刚刚一样
               var m = GetComponent<MeshRenderer>().material;   //获取MeshRenderer
@@ -104,7 +104,6 @@ public class Flicker : MonoBehaviour {
     /// 对象销毁时结束Tween协程
     /// </summary>
     public void OnDestroy() {
-        // cancelAll stops every LeanTween in the scene, not only this object's tweens.
-        LeanTween.cancelAll();
+        LeanTween.cancel(gameObject);
     }
 }

@@ -63,14 +63,14 @@ public class LiuGuangDo : ZiZhuan
 
     public void Shan1()
     {
-        LeanTween.value(imin, imax, intensitySpeed).setOnUpdate((f) =>
+        LeanTween.value(gameObject, imin, imax, intensitySpeed).setOnUpdate((f) =>
         {
             li.intensity = f;
         }).setOnComplete(Shan2);
     }
     public void Shan2()
     {
-        LeanTween.value(imax, imin, intensitySpeed).setOnUpdate((f) =>
+        LeanTween.value(gameObject, imax, imin, intensitySpeed).setOnUpdate((f) =>
         {
             li.intensity = f;
         }).setOnComplete(Shan1);
@@ -92,6 +92,6 @@ public class LiuGuangDo : ZiZhuan
 
     public void OnDestroy()
     {
-        LeanTween.cancelAll();
+        LeanTween.cancel(gameObject);
     }
 }

@@ -23,7 +23,8 @@ public class OutLineAnim : ShowHideObject, IPointerEnterHandler, IPointerExitHan
 
     public void OnPointerEnter(PointerEventData eventData)
     {
-        LeanTween.value(effectDistanceMin, effectDistanceMax, time).setOnUpdate((float f) =>
+        LeanTween.cancel(gameObject);
+        LeanTween.value(gameObject, effectDistanceMin, effectDistanceMax, time).setOnUpdate((float f) =>
         {
             // Y is negated so the shadow falls down and right; f = 8 gives (8, -8).
             uIShadow.effectDistance = new Vector2(f, -f);
@@ -32,8 +33,8 @@ public class OutLineAnim : ShowHideObject, IPointerEnterHandler, IPointerExitHan
 
     public void OnPointerExit(PointerEventData eventData)
     {
-        // Earlier tweens are not cancelled, so a quick exit can overlap an unfinished enter tween.
-        LeanTween.value(effectDistanceMax, effectDistanceMin, time).setOnUpdate((float f) =>
+        LeanTween.cancel(gameObject);
+        LeanTween.value(gameObject, effectDistanceMax, effectDistanceMin, time).setOnUpdate((float f) =>
         {
             uIShadow.effectDistance = new Vector2(f, -f);
         });

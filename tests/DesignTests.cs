@@ -1,5 +1,6 @@
 // Jobs J35–J39: the design experience (a trial for every user): enter and leave, templates, catalogue, one-click layout, editing tools.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -184,6 +185,25 @@ public class DesignTests
 			UnityEngine.Object.Destroy(model);
 			EngineLoop.Frame();
 			Assert.Equal(42f, RenderSettings.fogStartDistance);
+
+			// A flashing light and two flickering meshes: one taken away leaves the others running, as does the light taken away.
+			Light flash = new GameObject("flash").AddComponent<Light>();
+			flash.gameObject.AddComponent<LiuGuangDo>().colors = new List<Color> { new Color(1, 0, 0, 1), new Color(0, 0, 1, 1) };
+			GameObject[] meshes = { new GameObject("mesh1"), new GameObject("mesh2") };
+			foreach (GameObject mesh in meshes) mesh.AddComponent<MeshRenderer>().gameObject.AddComponent<Flicker>();
+			Material flicker = meshes[1].GetComponent<MeshRenderer>().material;
+			EngineLoop.Frame();
+			UnityEngine.Object.Destroy(meshes[0]);
+			EngineLoop.Frame();
+			float intensity = flash.intensity, alpha = flicker.color.a;
+			EngineLoop.RunFrames(2);
+			Assert.NotEqual(intensity, flash.intensity);
+			Assert.NotEqual(alpha, flicker.color.a);
+			UnityEngine.Object.Destroy(flash.gameObject);
+			EngineLoop.Frame();
+			alpha = flicker.color.a;
+			EngineLoop.RunFrames(2);
+			Assert.NotEqual(alpha, flicker.color.a);
 		}
 	}
 }

@@ -129,6 +129,7 @@ public static class LeanTween
 	}
 
 	public static LTDescr value(float from, float to, float time) { return Add(null, time, new Color(from, 0f, 0f, 0f), new Color(to, 0f, 0f, 0f), null, null); }
+	public static LTDescr value(GameObject gameObject, float from, float to, float time) { return Add(gameObject, time, new Color(from, 0f, 0f, 0f), new Color(to, 0f, 0f, 0f), null, null); }
 	public static LTDescr value(GameObject gameObject, Color from, Color to, float time) { return Add(gameObject, time, from, to, null, null); }
 
 	public static LTDescr move(GameObject gameObject, Vector3 to, float time) { Transform t = gameObject.transform; return Add(gameObject, time, default(Color), C(to), () => C(t.position), v => t.position = V(v)); }
