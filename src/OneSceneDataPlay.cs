@@ -221,6 +221,9 @@ public class OneSceneDataPlay : ShowHideObject
     public void StopTiYan()
     {
         StopDo();
+        // StopDo has cancelled any fade still running, so the overlay fades back out from where it
+        // stopped.
+        LeanTween.alpha(cam.GetComponentInChildren<MeshRenderer>().gameObject, 0, zhuanChangTime);
 
         // Rotation tweens from OneTiYan go through Rucrede.Tween rather than LeanTween, so they
         // are stopped here separately.
@@ -447,7 +450,8 @@ public class OneSceneDataPlay : ShowHideObject
                             for (int iii = 0; iii < mrs[ii].materials.Length; iii++)
                             {
                                 // Form is "mat,type,property,value", e.g. "mat,f,_Glossiness,0.5".
-                                // For tex the value is an index into oneSceneData.texs.
+                                // For tex the value is an index into oneSceneData.texs; v2o and v2s
+                                // take x,y, e.g. "mat,v2s,_MainTex,2,2".
                                 switch (str2[1])
                                 {
                                     case "i":
@@ -463,10 +467,10 @@ public class OneSceneDataPlay : ShowHideObject
                                         mrs[ii].materials[iii].SetTexture(str2[2], oneSceneData.texs[int.Parse(str2[3])]);
                                         break;
                                     case "v2o":
-                                        mrs[ii].materials[iii].SetTextureOffset(str2[2], (Vector2)ParseV3Color(str2[3]));
+                                        mrs[ii].materials[iii].SetTextureOffset(str2[2], new Vector2(float.Parse(str2[3]), float.Parse(str2[4])));
                                         break;
                                     case "v2s":
-                                        mrs[ii].materials[iii].SetTextureScale(str2[2], (Vector2)ParseV3Color(str2[3]));
+                                        mrs[ii].materials[iii].SetTextureScale(str2[2], new Vector2(float.Parse(str2[3]), float.Parse(str2[4])));
                                         break;
                                     default:
                                         Debug.LogError("!!!!!!!!!!");

@@ -1,4 +1,6 @@
 // Job J13: open a 3D show from its design XML, roam, light show, music, close.
+using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using RenderHeads.Media.AVProVideo;
 using UnityEngine;
@@ -88,6 +90,13 @@ public class ShowTests
 			// Stopping the light show gives the close button back; closing takes the design away and gives the main screen back.
 			Player.Click("CanvasSpaceOverlay/panelLiCheng/btnManYou");
 			EngineLoop.RunFrames(2);
+			// Stopped while its fade back from black runs, the light show still lets the picture back.
+			Material fade = cam.GetComponentInChildren<MeshRenderer>().material;
+			Player.Click("CanvasSpaceOverlay/panelLiCheng/btnHunLiTiYan");
+			Assert.True(Player.Until(() => Object.FindObjectOfType<OneSceneDataPlay>().IsHunLiTiYan));
+			EngineLoop.RunFrames(5);
+			Player.Click("CanvasSpaceOverlay/panelLiCheng/btnManYou");
+			Assert.True(Player.Until(() => fade.color.a == 0f), fade.color.ToString());
 			Player.Click("CanvasSpaceOverlay/panelLiCheng/btnClose");
 			EngineLoop.RunFrames(2);
 			Assert.Empty(GameObject.FindGameObjectsWithTag(OpenScene.objTag));
@@ -96,6 +105,24 @@ public class ShowTests
 			Assert.Equal(new Vector3(0, 0, -10), cam.position);
 			Assert.Equal(Vector3.one, CanvasSpaceOverlay.Instance.panelMain.transform.localScale);
 			Assert.Equal(Vector3.one, CanvasSpaceOverlay.Instance.panelKanTu2.transform.localScale);
+		}
+	}
+
+	[Fact]
+	public void TheVenuesSetupCommandTilesAMaterialsTexture()
+	{
+		using (Player p = new Player())
+		{
+			// The shipped venue with a floor whose setup command tiles its texture twice across and three times down.
+			string hall = "storage.example/AssetBundlesAndroid/Asset/Scenes/BackGround/prefab_hall.dat", file = Path.Combine(p.Backend.FilesDir, hall);
+			Directory.CreateDirectory(Path.GetDirectoryName(file));
+			using (ZipArchive zip = new ZipArchive(new MemoryStream(Player.Shipped(hall))))
+			using (ZipArchive own = ZipFile.Open(file, ZipArchiveMode.Create))
+			using (StreamWriter w = new StreamWriter(own.CreateEntry(zip.Entries[0].FullName).Open()))
+				w.Write(new StreamReader(zip.Entries[0].Open()).ReadToEnd().Replace("\"mapzz\": []", "\"mapzz\": [{\"value\": \"mat,v2s,_MainTex,2,3\", \"objs\": [\"Floor\"]}]")
+					.Replace("\"Lamp\": {", "\"Floor\": {\"MeshRenderer\": {}}, \"Lamp\": {"));
+			OpenShow(p, "13800000033", "森林之约", true);
+			Assert.True(Player.Until(() => GameObject.Find("Floor")?.GetComponent<MeshRenderer>().material.GetTextureScale("_MainTex") == new Vector2(2, 3)));
 		}
 	}
 
