@@ -84,9 +84,9 @@ public class MoveDesign : MonoBehaviour {
                 if (d.y < 150 && d.y > 30) {
                     vec_cam_R_y = Camera.main.transform.position;
                 } else {
-                    // Outside the band the camera snaps back to the last height seen inside it; if
-                    // that never happened, vec_cam_R_y stays zero.
-                    Camera.main.transform.position = new Vector3(Camera.main.transform.position.x, vec_cam_R_y.y, Camera.main.transform.position.z);
+                    // Outside the band the camera snaps back to the last height seen inside it, held
+                    // within the band (a height never seen, or saved in mode 1 or 2, may lie outside).
+                    Camera.main.transform.position = new Vector3(Camera.main.transform.position.x, Mathf.Clamp(vec_cam_R_y.y, mainScene_v.y + 30, mainScene_v.y + 150), Camera.main.transform.position.z);
                 }
             }
         }
@@ -106,7 +106,7 @@ public class MoveDesign : MonoBehaviour {
                 // height.
                 vec_cam_R_y = Camera.main.transform.position;
             } else {
-                Camera.main.transform.position = new Vector3(Camera.main.transform.position.x, vec_cam_R_y.y, Camera.main.transform.position.z);
+                Camera.main.transform.position = new Vector3(Camera.main.transform.position.x, Mathf.Clamp(vec_cam_R_y.y, mainScene_v.y + 10, mainScene_v.y + 300), Camera.main.transform.position.z);
             }
         }
     }

@@ -14,6 +14,7 @@ public class OneSceneDesignData
     public OneSceneDesignData()
     {
         this.SetScrollForTheParent = new Dictionary<GameObject, Vector3>();
+        this.list_OD = new List<OpenData>();
     }
 
     public void Dispose() {
@@ -28,8 +29,6 @@ public class OneSceneDesignData
         this.SetScrollForTheParent.Clear();
         // The ChuangWaiQu and QianDaoQu area switches are not reset here and keep their values.
         this.LightMove = (this.ifQiFen = (this.ifShadow = false));
-        // list_OD is never created in the constructor, so this throws unless a list has been
-        // assigned or deserialized first.
         list_OD.Clear();
         this.sceneColor = Color.black;
         // Names are reset to empty, not to the "Default" that SceneMatRecord starts with.
@@ -192,8 +191,8 @@ public class SceneEmissionRecord : ShowHideObject
     }
     private void Update() {
         if (value != 0f) {
-            // valuer only advances while a tour total is set; StopManYou resets value to 0 only
-            // when a finish callback was given, otherwise valuer keeps counting.
+            // valuer only advances while a tour total is set; StopManYou resets value to 0 at the
+            // closing fade's black moment.
             valuer += Time.deltaTime;
         }
     }
@@ -243,9 +242,9 @@ public class SceneEmissionRecord : ShowHideObject
     public void DoManYouStart(Action ac,Action action,int index) {
         int count = manYous[index].manYous.Count;
         // Total tour length for the progress bar: one move per segment plus one fade per segment
-        // and one more for the return. With 3 segments, 10s moves and 1.5s fades: 3*10 + 4*1.5 =
-        // 36 seconds.
-        this.value = this.moveTime * (float)count + this.zhuanChangTime * (float)(count + 1);
+        // after the first (which has none) and one more for the return. With 3 segments, 10s moves
+        // and 1.5s fades: 3*10 + 3*1.5 = 34.5 seconds.
+        this.value = this.moveTime * (float)count + this.zhuanChangTime * (float)count;
         this.valuer = 0f;
         base.StartCoroutine(DoManYou2(manYous[index], ac,action));
     }
@@ -300,8 +299,8 @@ public class SceneEmissionRecord : ShowHideObject
             if (action != null)
             {
                 action();
-                this.value = 0f;
             }
+            this.value = 0f;
         }));
     }
     public IEnumerator ZhuanChang(float zhuanChangTime,Action action=null) {

@@ -148,10 +148,15 @@ public class PreviewMove : MonoBehaviour
      }
 
      /// <summary>
-     /// Restores buttons and home pose so the preview never reopens stuck in walkthrough mode.
+     /// Stops a running walkthrough and a held direction, and restores buttons and home pose so the
+     /// preview never reopens stuck in walkthrough mode.
      /// </summary>
      void OnDisable ()
      {
+          // The venue may already be gone when the design scene unloads.
+          if (btnManYou.GetComponentInChildren<TextMeshProUGUI> ().text.Equals ("停止漫游") && FindObjectOfType<SceneEmissionRecord> ())
+               OnClickManYou ();
+          str = string.Empty;
           allBtns (true);
           BackOrigin ();
      }

@@ -55,6 +55,7 @@ namespace UnityEngine.UI.Extensions
 				VerticesDistances[i] = 1;
 			}
 			rotation = 0;
+			SetVerticesDirty();
 		}
 		public void DrawPolygon(int _sides, float[] _VerticesDistances)
 		{
@@ -62,12 +63,14 @@ namespace UnityEngine.UI.Extensions
 			// The array is kept by reference, so later edits by the caller reshape the polygon.
 			VerticesDistances = _VerticesDistances;
 			rotation = 0;
+			SetVerticesDirty();
 		}
 		public void DrawPolygon(int _sides, float[] _VerticesDistances, float _rotation)
 		{
 			sides = _sides;
 			VerticesDistances = _VerticesDistances;
 			rotation = _rotation;
+			SetVerticesDirty();
 		}
 
 		void Update()
