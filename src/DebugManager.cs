@@ -17,7 +17,7 @@ public class DebugManager : ShowHideObject
             // The (bool) casts print whether an object is assigned, not its contents.
             builder.Append("sun: ").Append((bool)RenderSettings.sun).Append("\n");
             builder.Append("skybox: ").Append((bool)RenderSettings.skybox).Append("\n");
-            builder.Append("skyboxName: ").Append(RenderSettings.skybox.name).Append("\n");
+            builder.Append("skyboxName: ").Append(RenderSettings.skybox ? RenderSettings.skybox.name : "").Append("\n");
             builder.Append("flareFadeSpeed: ").Append(RenderSettings.flareFadeSpeed).Append("\n");
             builder.Append("flareStrength: ").Append(RenderSettings.flareStrength).Append("\n");
             builder.Append("haloStrength: ").Append(RenderSettings.haloStrength).Append("\n");

@@ -34,14 +34,11 @@ public class LightAnimation_ : MonoBehaviour {
 		t+=Time.deltaTime;
 		if(t<=time)
 		{
+			c-=tt;
+			if(c<a_end)
+				c=a_end;
 			for(int i= 0 ;i<mat.Length;i++)
 			{
-				// The step is applied once per material, so with three materials alpha falls three
-				// times as fast per frame.
-				c-=tt;
-				if(c<a_end)
-					c=a_end;
-			
 				// Particle shaders keep their colour in _TintColor rather than the main colour.
 				if(mat[i].shader.name.Contains("Particles"))
 				{
@@ -58,12 +55,11 @@ public class LightAnimation_ : MonoBehaviour {
 		// Second half of the cycle raises alpha back toward a_start, clamped there.
 		if(t>time && t<=2*time)
 		{
+			c+=tt;
+			if(c>a_start)
+				c=a_start;
 			for(int i= 0 ;i<mat.Length;i++)
 			{
-				c+=tt;
-				if(c>a_start)
-					c=a_start;
-				
 				if(mat[i].shader.name.Contains("Particles"))
 				{
 					Color oldColor = mat[i].GetColor("_TintColor");

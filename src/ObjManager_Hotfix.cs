@@ -404,7 +404,10 @@ public partial class ObjManager{
         MeshRenderer[] render = go.GetComponentsInChildren<MeshRenderer>();
         for (int i = 0; i < render.Length; i++)
         {
-            render[i].gameObject.AddComponent<OldColor>().UpdateColor(false);
+            if (!render[i].GetComponent<OldColor>())
+            {
+                render[i].gameObject.AddComponent<OldColor>().UpdateColor(false);
+            }
         }
     }
 }
