@@ -145,8 +145,8 @@ public class PanelPageManager : ShowHideObject
     {
         int page = 0;
         // Slots 1 and 7 can hold "..." when there are more than 9 pages. Clicking an ellipsis
-        // jumps 7 pages from LastPage. If neither direction applies, page stays 0 and fails
-        // IsCanLook whenever the user is page-limited.
+        // jumps 7 pages from LastPage. A jump that would leave 1..CurrentAllPage stops at the
+        // nearer end, so page is never left at 0.
         if (index == 1 || index == 7)
         {
             string t = NineText[index].text;
@@ -166,6 +166,10 @@ public class PanelPageManager : ShowHideObject
                     if (index < LastIndex && LastPage - 7 >= 1)
                     {
                         page = LastPage - 7;
+                    }
+                    else
+                    {
+                        page = index > LastIndex ? CurrentAllPage : 1;
                     }
                 }
             }
