@@ -85,6 +85,33 @@ public class CatalogueTests
 	}
 
 	[Fact]
+	public void AnEllipsisWhoseSevenPageJumpPassesTheLastPageOpensTheLastPage()
+	{
+		using (Player p = new Player())
+		{
+			OpenLibrary(p, "btnHunLiZuoPin", "vip1");
+			Assert.True(Listed(FirstPage));
+			// Eighty works of the member's own: ten pages of eight in the 本地 view.
+			using (HttpClient http = new HttpClient())
+				for (int i = 0; i < 80; i++)
+				{
+					HttpRequestMessage add = new HttpRequestMessage(HttpMethod.Post, "http://127.0.0.1:" + p.Backend.Port + "/api/product/add?category=" + System.Uri.EscapeDataString("婚礼作品图库") + "&name=w" + i + "&accessToken=" + UserInfo.Instance.accessToken);
+					add.Headers.Host = "test.backend.example";
+					http.Send(add);
+				}
+			Player.Click(Library + "btnBenDi");
+			PanelPageManager pager = Player.At(Pager.TrimEnd('/')).GetComponent<PanelPageManager>();
+			Assert.True(Player.Until(() => pager.NineText[7].text == "..." && pager.NineText[8].text == "10"));
+			Player.Click(Pager + "NineBtn3");
+			Assert.True(Player.Until(() => CanvasSpaceOverlay.Instance.panelKanTu2.nowOneReturnedData.data.page == "4"));
+			// Seven pages on from page 4 would pass page 10: the ellipsis opens page 10.
+			Player.Click(Pager + "NineBtn7");
+			Assert.True(Player.Until(() => CanvasSpaceOverlay.Instance.panelKanTu2.nowOneReturnedData.data.page == "10"));
+			Assert.Equal(10, pager.AskPage);
+		}
+	}
+
+	[Fact]
 	public void AnOrdinaryUserPastTheFreeLoginsIsStoppedAtThePageLimit()
 	{
 		using (Player p = new Player())
@@ -213,6 +240,24 @@ public class CatalogueTests
 			Assert.False(player.gameObject.activeSelf);
 			Player.Press(Item("草坪誓言"));
 			Assert.True(Player.Until(() => player.media.m_VideoPath == cached));
+		}
+	}
+
+	[Fact]
+	public void AVideosFavouriteButtonIsBackAfterItsRelatedImagesAreClosed()
+	{
+		using (Player p = new Player())
+		{
+			OpenLibrary(p, "btnHunLiShiPin");
+			Assert.True(Listed("城堡童话", "草坪誓言"));
+			Player.Press(Item("草坪誓言"));
+			PanelkanTu3 viewer = CanvasSpaceOverlay.Instance.panelKanTu3;
+			Assert.True(Player.Until(() => viewer.btnXiangGuan.GetComponent<Text>().text == "相关图片" && viewer.btnShouCang.gameObject.activeSelf));
+			Player.Press(viewer.btnXiangGuan);
+			Assert.False(viewer.btnShouCang.gameObject.activeSelf);
+			// The close button leads back from the related images to the video.
+			Player.Click("CanvasSpaceOverlay/panelKanTu3/btnClose");
+			Assert.True(viewer.btnShouCang.gameObject.activeSelf && viewer.btnShouCang.targetGraphic.gameObject.activeSelf);
 		}
 	}
 
