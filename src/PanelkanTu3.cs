@@ -407,10 +407,10 @@ public class PanelkanTu3 : APanelUniversal
 
     public void PlayXiangGuanShiPin()
     {
-        // The local video path is used only for software version 0 with local content. Otherwise
-        // the first online video is played, so video must be non-empty. ShowImage shows this
-        // button only in that case.
-        ASingletonObject<CanvasSpaceOverlay>.Instance.panelBoFangQi.ShowVideo(PlayVideoMode.播放相关视频, (int)ASingletonObject<UserInfo>.Instance.softwareVersion == 0 && ASingletonObject<CanvasSpaceOverlay>.Instance.panelKanTu2.isBenDi ? localXiangGuanShiPin : nowDescriptionOfAProduct.video[0], true);
+        // The local video path is used for software version 0 with local content, and whenever
+        // ShowImage found a local video file. Otherwise the first online video is played, so video
+        // must be non-empty; ShowImage shows this button only in that case.
+        ASingletonObject<CanvasSpaceOverlay>.Instance.panelBoFangQi.ShowVideo(PlayVideoMode.播放相关视频, (int)ASingletonObject<UserInfo>.Instance.softwareVersion == 0 && ASingletonObject<CanvasSpaceOverlay>.Instance.panelKanTu2.isBenDi || !string.IsNullOrEmpty(localXiangGuanShiPin) ? localXiangGuanShiPin : nowDescriptionOfAProduct.video[0], true);
     }
 
     public void OnShowSmallImage(Action action = null, DescriptionOfAProduct aProduct = null)
@@ -874,6 +874,8 @@ public class PanelkanTu3 : APanelUniversal
     {
         btnDing.targetGraphic.gameObject.SetActive(true);
         btnDing.gameObject.SetActive(true);
+        btnShouCang.targetGraphic.gameObject.SetActive(isShowShouCang);
+        btnShouCang.gameObject.SetActive(isShowShouCang);
         btnGoHome.gameObject.SetActive(true);
 
         // Destroys every thumbnail so the next ShowImage starts building children from index 0.

@@ -108,9 +108,10 @@ namespace StartProgram
 					body.transform.SetAsFirstSibling();
 					v.scrollButtom.transform.SetParent(body.transform, false);
 				}
-				// The player's controls and its media events, wired in the scene.
+				// The player's controls and its media events, wired in the scene; the video's name bar holds its back mark.
 				if (c is PanelBoFangQi b)
 				{
+					Child(b.objTextVideoName.transform, "imgFanHui").SetActive(false);
 					b.btnPlay.onClick.AddListener(b.OnClickBtnPlay);
 					b.btnQuanPing.onClick.AddListener(b.OnClickBtnQuanPing);
 					b.media.Events.AddListener(b.OnEventsMedia);
