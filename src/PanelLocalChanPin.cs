@@ -293,7 +293,7 @@ public class PanelLocalChanPin : APanelUniversal
 			}
 			break;
 		case "婚礼视频库":
-			if (shiPinParent.GetComponentInChildren<HorizontalLayoutGroup>().transform.childCount == 0)
+			if (shiPinParent.GetComponentInChildren<HorizontalLayoutGroup>(true).transform.childCount == 0)
 			{
 				ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("请至少上传一段视频");
 				return;
@@ -323,11 +323,11 @@ public class PanelLocalChanPin : APanelUniversal
 		// When an edited entry is renamed, the old folder is deleted only after the new folder is
 		// complete. A failure part way through therefore leaves the old entry on disk.
 		Action deleteOld = null;
-		// An existing folder is an error for a new entry. For an edit it means the same name was
-		// kept, and the files are overwritten in place.
+		// An existing folder is an error for a new entry, and for an edit renamed to another entry's
+		// name. For an edit that kept its name, the files are overwritten in place.
 		if (Directory.Exists(path))
 		{
-			if (!isBiaJi)
+			if (!isBiaJi || Path.GetFullPath(path) != Path.GetFullPath(strBianJiOldFullName))
 			{
 				ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("已存在相同名称的作品");
 				return;
@@ -753,7 +753,7 @@ public class PanelLocalChanPin : APanelUniversal
 		}
 		else
 		{
-			btnOk.interactable = yulantuContent.childCount != 0 || shiPinParent.GetComponentInChildren<HorizontalLayoutGroup>().transform.childCount != 0;
+			btnOk.interactable = yulantuContent.childCount != 0 || shiPinParent.GetComponentInChildren<HorizontalLayoutGroup>(true).transform.childCount != 0;
 		}
 		SetShiPinParentAndShiPinParentYiQiKaiGuanActive();
 	}
@@ -1120,7 +1120,7 @@ public class PanelLocalChanPin : APanelUniversal
 		// Only the first video is shown, which matches OnOkPay keeping one.
 		if (pppo.video != null && pppo.video.Count != 0)
 		{
-			GameObject gameObject7 = UnityEngine.Object.Instantiate(prefabYulantu, shiPinParent.GetComponentInChildren<HorizontalLayoutGroup>().transform);
+			GameObject gameObject7 = UnityEngine.Object.Instantiate(prefabYulantu, shiPinParent.GetComponentInChildren<HorizontalLayoutGroup>(true).transform);
 			SetShiPinParentAndShiPinParentYiQiKaiGuanActive();
 			OneLocalImageOrVideoItem component7 = gameObject7.GetComponent<OneLocalImageOrVideoItem>();
 			component7.oneImageOrVideoUrl.fileUrl = pppo.video[0];
@@ -1220,7 +1220,7 @@ public class PanelLocalChanPin : APanelUniversal
 
 	public void SetShiPinParentAndShiPinParentYiQiKaiGuanActive()
 	{
-		bool flag = shiPinParent.GetComponentInChildren<HorizontalLayoutGroup>().transform.childCount != 0;
+		bool flag = shiPinParent.GetComponentInChildren<HorizontalLayoutGroup>(true).transform.childCount != 0;
 		shiPinParent.gameObject.SetActive(flag);
 		shiPinParentYiQiKaiGuan.gameObject.SetActive(flag);
 	}
@@ -1249,6 +1249,7 @@ public class PanelLocalChanPin : APanelUniversal
 		fengMianUrl = null;
 		nowDescriptionOfAProduct = null;
 		isBiaJi = false;
+		vids.Clear();
 		string empty;
 		strBianJiOldFullName = (empty = string.Empty);
 		inputName.text = empty;
@@ -1263,7 +1264,7 @@ public class PanelLocalChanPin : APanelUniversal
 		musicInsItem.DestroyChinds();
 		ceHuaParent.DestroyChinds();
 		baoJiaParent.DestroyChinds();
-		shiPinParent.GetComponentInChildren<HorizontalLayoutGroup>().transform.DestroyChinds();
+		shiPinParent.GetComponentInChildren<HorizontalLayoutGroup>(true).transform.DestroyChinds();
 		yulantuContent.DestroyChinds();
 		if (ASingletonObject<CanvasSpaceOverlay>.Instance.panelKanTu2.nowOneReturnedData.data.color[0] == "无")
 		{

@@ -220,6 +220,43 @@ public class FilesTests
 		}
 	}
 
+	[Fact]
+	public void APlanRemovedFromAWorkLeftUnsavedStaysWhenAnotherWorkIsSaved()
+	{
+		using (Player p = new Player())
+		{
+			string[] pictures = Pictures(p);
+			LogIn(p, "vip1");
+			// A work of the member's own with one plan file linked to it.
+			using (HttpClient http = new HttpClient())
+			{
+				Func<string, JsonNode> post = call =>
+				{
+					HttpRequestMessage rq = new HttpRequestMessage(HttpMethod.Post, "http://127.0.0.1:" + p.Backend.Port + "/api/" + call + "&accessToken=" + UserInfo.Instance.accessToken);
+					rq.Headers.Host = "test.backend.example";
+					return JsonNode.Parse(http.Send(rq).Content.ReadAsStringAsync().Result)["data"];
+				};
+				post("material/add?type=1&name=plan.pdf&url=/sync/plan.pdf&id=" + post("product/add?name=old&category=" + Uri.EscapeDataString("婚礼作品图库"))["id"]);
+			}
+			Player.Click("CanvasSpaceOverlay/panelMain/panelCenter/btnHunLiZuoPin");
+			Player.Click("CanvasSpaceOverlay/panelKanTu2/btnBenDi");
+			Func<OneLocalMuLuItem> listed = () => UnityEngine.Object.FindObjectsOfType<OneLocalMuLuItem>().FirstOrDefault(i => i.textName.text == "old");
+			Assert.True(Player.Until(() => listed() != null));
+			Player.Press(listed().btnEdit);
+			Func<OneUpWenDangItem> plan = () => CanvasSpaceOverlay.Instance.panelLocalChanPin.ceHuaParent.GetComponentsInChildren<OneUpWenDangItem>().FirstOrDefault();
+			Assert.True(Player.Until(() => plan() != null));
+			EngineLoop.Frame();
+			// The plan is removed, then the edit is closed without saving.
+			Player.Press(plan().btnDelete);
+			Player.Click("CanvasSpaceOverlay/panelSelectDown/btnYes");
+			Player.Click("CanvasSpaceOverlay/panelLocalChanPin/btnClose");
+			Player.Click("CanvasSpaceOverlay/panelKanTu2/btnGoHome");
+			NewWork(pictures, "new");
+			Assert.True(Player.Until(() => MyWorks(p).Count == 2 && GameObject.Find("CanvasSpaceOverlay/panelLocalChanPin") == null));
+			Assert.Single(MyWorks(p).Single(w => w["name"].GetValue<string>() == "old")["fang_an"].AsArray());
+		}
+	}
+
 	/// <summary> A work saved locally before the user became a super VIP, who then logs in and is asked what to do with it. </summary>
 	static string[] LocalWorkThenVipLogIn(Player p)
 	{
