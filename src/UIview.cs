@@ -75,10 +75,12 @@ public class UIView : MonoBehaviour
             }
             ASingletonObject<CanvasSpaceOverlay>.Instance.panelDesignGuide.SetKuangXuan("点击布置" + ASingletonObject<CanvasDesign>.Instance.panelZhiNengSheJi.GetSelectBtnName());
             // The frame ends before the fit target is set, so the layout has already placed the
-            // item that was moved to the front. The content must hold at least one child at this
-            // point, or GetChild(0) throws.
+            // item that was moved to the front. An empty list leaves the fit target as it was.
             yield return new WaitForEndOfFrame();
-            ASingletonObject<CanvasDesign>.Instance.panelZhiNengSheJi.unmask.fitTarget = content_.GetChild(0).GetComponent<RectTransform>();
+            if (content_.childCount != 0)
+            {
+                ASingletonObject<CanvasDesign>.Instance.panelZhiNengSheJi.unmask.fitTarget = content_.GetChild(0).GetComponent<RectTransform>();
+            }
 
             break;
         }
@@ -368,8 +370,9 @@ public class UIView : MonoBehaviour
                         int a = ss.IndexOf("-");
                         int b = ss.Length;
                         // The key starts at the first "-" of the product type. For example, with
-                        // type "X-7", a=1 and b=3, so Substring(1, 2) gives "-7".
-                        string cc = ss.Substring(a, b - 1);
+                        // type "X-7", a=1 and b=3, so Substring(1, 2) gives "-7". A type without
+                        // "-" is its own key.
+                        string cc = a < 0 ? ss : ss.Substring(a, b - a);
                         for (int ii = 0; ii < oneChanPins.Count; ii++)
                         {
                             // Every product whose objName contains the key is checked. If several
@@ -500,7 +503,7 @@ public class UIView : MonoBehaviour
                         string ss = oneChanPins[i].type;
                         int a = ss.IndexOf("-");
                         int b = ss.Length;
-                        string cc = ss.Substring(a, b - 1);
+                        string cc = a < 0 ? ss : ss.Substring(a, b - a);
                         for (int ii = 0; ii < oneChanPins.Count; ii++)
                         {
                             if ((oneChanPins[ii]).ChanPinRemark.objName.Contains(cc))
