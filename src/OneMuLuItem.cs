@@ -135,7 +135,7 @@ public partial class OneMuLuItem : ShowHideObject, IPointerClickHandler, IPointe
                                     return;
                                 }
                             }
-                            else
+                            if (!isNoPack)
                             {
                                 if (d.file_url_android_2.Count == 0)
                                 {

@@ -304,7 +304,7 @@ public class PanelBoFangQi : APanelUniversal
         // This re-fits the rect to the new parent, because SetParent keeps the old offsets
         // otherwise.
         GetComponent<RectTransform> ().offsetMin = Vector2.zero;
-        GetComponent<RectTransform> ().offsetMax = Vector2.one;
+        GetComponent<RectTransform> ().offsetMax = Vector2.zero;
     }
 
     /// <summary> 退出全屏 </summary>

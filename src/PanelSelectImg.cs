@@ -35,9 +35,8 @@ public class PanelSelectImg : APanelUniversal
     /// </summary>
     public void SetGridLayoutGroup()
     {
-        // Landscape-left uses 6 columns. Every other orientation, including landscape-right, uses
-        // 4.
-        int celCount = Screen.orientation == ScreenOrientation.LandscapeLeft ? 6 : 4;
+        // Either landscape orientation uses 6 columns, portrait 4.
+        int celCount = Screen.orientation == ScreenOrientation.LandscapeLeft || Screen.orientation == ScreenOrientation.LandscapeRight ? 6 : 4;
         // 65 is taken as the outer margin and 10 as each gap. Example: a 1080-wide screen with 4
         // columns gives (1080 - 65 - 30) / 4 = 246 with integer division.
         gridLayoutGroup.cellSize = Vector2.one * ((Screen.width - 65 - 10 * (celCount - 1)) / celCount);

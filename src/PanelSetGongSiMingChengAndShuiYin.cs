@@ -134,8 +134,7 @@ public class PanelSetGongSiMingChengAndShuiYin : APanelUniversal
         // duplicates.
         dropFonts.AddOptions(m);
         dropFonts.value = j;
-        // A new listener is added on every enable and never removed here, so listeners accumulate
-        // after repeated showings.
+        // A new listener is added on every enable; OnDisable removes it.
         dropFonts.onValueChanged.AddListener(i => 
         {
             ASingletonObject<ShuiYinStyleManager>.Instance.SetFont(i, new Text[] { inputShuiYin.textComponent, textShuiYin });
@@ -157,5 +156,6 @@ public class PanelSetGongSiMingChengAndShuiYin : APanelUniversal
     public void OnDisable()
     {
         dropFonts.ClearOptions();
+        dropFonts.onValueChanged.RemoveAllListeners();
     }
 }

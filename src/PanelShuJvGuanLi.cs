@@ -126,9 +126,15 @@ public class PanelShuJvGuanLi : APanelUniversal
         ZipOutputStream zipOutputStream = new ZipOutputStream(File.Create(destinationZipFilePath));
         // Level 0 stores files without compression.
         zipOutputStream.SetLevel(0);
-        PanelShuJvGuanLi.CreateZipFiles(sourceFilePath, zipOutputStream, sourceFilePath.Length);
-        zipOutputStream.Finish();
-        zipOutputStream.Close();
+        try
+        {
+            PanelShuJvGuanLi.CreateZipFiles(sourceFilePath, zipOutputStream, sourceFilePath.Length);
+            zipOutputStream.Finish();
+        }
+        finally
+        {
+            zipOutputStream.Close();
+        }
     }
 
     /// <summary>
@@ -176,9 +182,11 @@ public class PanelShuJvGuanLi : APanelUniversal
     {
         string rootFile = string.Empty;
         string result;
+        ZipInputStream zipInputStream = null;
+        FileStream fileStream = null;
         try
         {
-            ZipInputStream zipInputStream = new ZipInputStream(File.OpenRead(TargetFile.Trim()));
+            zipInputStream = new ZipInputStream(File.OpenRead(TargetFile.Trim()));
             string directory = fileDir;
             string rootDir = string.Empty;
             ZipEntry zipEntry;
@@ -223,7 +231,7 @@ public class PanelShuJvGuanLi : APanelUniversal
                     {
                         continue;
                     }
-                    FileStream fileStream = File.Create(directory + "/" + fileName);
+                    fileStream = File.Create(directory + "/" + fileName);
                     byte[] data = new byte[2048];
                     int size;
                     // The entry is copied in 2048-byte chunks instead of being loaded whole.
@@ -240,6 +248,8 @@ public class PanelShuJvGuanLi : APanelUniversal
         }
         catch (Exception ex)
         {
+            fileStream?.Close();
+            zipInputStream?.Close();
             msg = "解压失败，原因：" + ex.Message;
             result = "1;" + ex.Message;
         }

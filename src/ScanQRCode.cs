@@ -14,11 +14,16 @@ public class ScanQRCode : ShowHideObject
 
     public void OnEnable()
     {
+        // A result from an earlier showing is not a new scan.
+        resultText = null;
         // Asks for a third of screen size; the camera may deliver another resolution.
         webCamTexture = new WebCamTexture(Screen.width / 3, Screen.height / 3);
         WebCamDevice[] devices = WebCamTexture.devices;
-        // Always uses the first camera in the device list.
-        webCamTexture.deviceName = devices[0].name;
+        // Uses the first camera in the device list, if there is one.
+        if (devices.Length != 0)
+        {
+            webCamTexture.deviceName = devices[0].name;
+        }
         GetComponent<RenderHeads.Media.AVProVideo.DisplayUGUI>()._defaultTexture = webCamTexture;
         webCamTexture.Play();
 
@@ -77,6 +82,7 @@ public class ScanQRCode : ShowHideObject
     public void OnDisable()
     {
         webCamTexture.Stop();
+        Destroy(webCamTexture);
         webCamTexture = null;
     }
 }

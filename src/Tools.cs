@@ -275,7 +275,7 @@ public class Tools
                 if (File.Exists(savePath))
                     File.Delete(savePath);
                 {
-                    FileStream stream = new FileStream(savePath, FileMode.Create);
+                    using FileStream stream = new FileStream(savePath, FileMode.Create);
                     stream.Write(www.bytes, 0, www.bytes.Length);
                     stream.GetAccessControl().ToString();
                     stream.Dispose();
@@ -312,7 +312,7 @@ public class Tools
         {
             for (int y = 0; y < w; y++)
             {
-                if (bitMatrix[x, y])
+                if (bitMatrix[y, x])
                 {
                     tex.SetPixel(y, x, Color.black);
                 }

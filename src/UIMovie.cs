@@ -18,8 +18,8 @@ public class UIMovie : ShowHideObject {
     }
         public System.Collections.IEnumerator Load()
     {
-        // A relative movieFile resolves against the process working directory.
-        string url = new FileInfo(movieFile).FullName;
+        // A relative movieFile resolves against the process working directory; the request takes a file URL.
+        string url = "file://" + new FileInfo(movieFile).FullName;
 
         using (WWW www = new WWW(url))
         {
