@@ -1944,52 +1944,54 @@ public class OpenScene : ShowHideObject
             {
                 Debug.Log("找到创建场景物体资源本地路径:" + p1);
             }
-            if (!ww1.isDone)
             {
-                ASingletonObject<CanvasShow>.Instance.panelTiShi.MoveToCenter();
-                ASingletonObject<CanvasShow>.Instance.panelTiShi.Show();
-                ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("资源读取中...", actionOk: ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide);
-                yield return ww1;
-                ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide();
-            }
-            // A cached venue (file URL) and a downloaded one are both instantiated below.
-            AssetBundle up = ww1.assetBundle;
-            if (up == null)
-            {
-                // When WWW cannot hand back a bundle, it is built from the raw bytes. The
-                // bytes are also written to the asset cache if they are not already there.
-                up = AssetBundle.LoadFromMemory(ww1.bytes);
-                ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("创建场景物品");
-                if (!File.Exists(ASingletonObject<ToUpLoad.AssetBundle.AssetsPath>.Instance.Path(path)))
+                if (!ww1.isDone)
                 {
-                    if (!Directory.Exists(path6))
-                    {
-                        Directory.CreateDirectory(path6);
-                    }
-                    List<byte> list = new List<byte>();
-                    for (int i = 0; i < ww1.bytes.Length; i++)
-                    {
-                        list.Add(ww1.bytes[i]);
-                    }
-                    File.WriteAllBytes(ASingletonObject<ToUpLoad.AssetBundle.AssetsPath>.Instance.Path(path), list.ToArray());
+                    ASingletonObject<CanvasShow>.Instance.panelTiShi.MoveToCenter();
+                    ASingletonObject<CanvasShow>.Instance.panelTiShi.Show();
+                    ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("资源读取中...", actionOk: ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide);
+                    yield return ww1;
+                    ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide();
                 }
-            }
-
-            string name = ("Assets/AssetBundles/" + path + ".prefab").Replace("\\", "/");
-
-            UnityEngine.Object o = up.LoadAssetAsync(name).asset;
-
-            if (o != null)
-            {
-                if (p1.Contains("BackGround") || p1.Contains("file://"))
+                // A cached venue (file URL) and a downloaded one are both instantiated here.
+                AssetBundle up = ww1.assetBundle;
+                if (up == null)
                 {
-                    ShowScene.OpenSceneTransform(o, GameObject.Find("MainScene"));
-                    ChangeOldSceneShader(GameObject.Find("MainScene"));
+                    // When WWW cannot hand back a bundle, it is built from the raw bytes. The
+                    // bytes are also written to the asset cache if they are not already there.
+                    up = AssetBundle.LoadFromMemory(ww1.bytes);
+                    ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("创建场景物品");
+                    if (!File.Exists(ASingletonObject<ToUpLoad.AssetBundle.AssetsPath>.Instance.Path(path)))
+                    {
+                        if (!Directory.Exists(path6))
+                        {
+                            Directory.CreateDirectory(path6);
+                        }
+                        List<byte> list = new List<byte>();
+                        for (int i = 0; i < ww1.bytes.Length; i++)
+                        {
+                            list.Add(ww1.bytes[i]);
+                        }
+                        File.WriteAllBytes(ASingletonObject<ToUpLoad.AssetBundle.AssetsPath>.Instance.Path(path), list.ToArray());
+                    }
                 }
-            }
-            else
-            {
-                Debug.LogError("场景资源出现错误,name:" + name);
+
+                string name = ("Assets/AssetBundles/" + path + ".prefab").Replace("\\", "/");
+
+                UnityEngine.Object o = up.LoadAssetAsync(name).asset;
+
+                if (o != null)
+                {
+                    if (p1.Contains("BackGround") || p1.Contains("file://"))
+                    {
+                        ShowScene.OpenSceneTransform(o, GameObject.Find("MainScene"));
+                        ChangeOldSceneShader(GameObject.Find("MainScene"));
+                    }
+                }
+                else
+                {
+                    Debug.LogError("场景资源出现错误,name:" + name);
+                }
             }
         }
         #endregion
@@ -2060,76 +2062,78 @@ public class OpenScene : ShowHideObject
                     {
                         Debug.Log("找到创建场景物体资源本地路径:" + p4);
                     }
-                    if (!ww2.isDone)
                     {
-                        ASingletonObject<CanvasShow>.Instance.panelTiShi.MoveToCenter();
-                        ASingletonObject<CanvasShow>.Instance.panelTiShi.Show();
-                        ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("资源读取中...", actionOk: ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide);
-                        yield return ww2;
-                        ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide();
-                    }
-                    AssetBundle up = ww2.assetBundle;
-                    if (up == null)
-                    {
-                        up = AssetBundle.LoadFromMemory(ww2.bytes);
-                        ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("创建场景物品");
-                        // Cached under the sky part's own path, beside the venue's.
-                        if (!File.Exists(ASingletonObject<ToUpLoad.AssetBundle.AssetsPath>.Instance.Path(path + skys[t_for])))
+                        if (!ww2.isDone)
                         {
-                            if (!Directory.Exists(path6))
-                            {
-                                Directory.CreateDirectory(path6);
-                            }
-                            List<byte> list = new List<byte>();
-                            for (int i = 0; i < ww2.bytes.Length; i++)
-                            {
-                                list.Add(ww2.bytes[i]);
-                            }
-                            File.WriteAllBytes(ASingletonObject<ToUpLoad.AssetBundle.AssetsPath>.Instance.Path(path + skys[t_for]), list.ToArray());
+                            ASingletonObject<CanvasShow>.Instance.panelTiShi.MoveToCenter();
+                            ASingletonObject<CanvasShow>.Instance.panelTiShi.Show();
+                            ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("资源读取中...", actionOk: ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide);
+                            yield return ww2;
+                            ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide();
                         }
-                    }
-
-                    string name = ("Assets/AssetBundles/" + path + skys[t_for] + ".prefab").Replace("\\", "/");
-
-                    UnityEngine.Object o = up.LoadAssetAsync(name).asset;
-
-                    if (o != null)
-                    {
-                        if (p4.Contains("BackGround") || p4.Contains("file://"))
+                        AssetBundle up = ww2.assetBundle;
+                        if (up == null)
                         {
-                            var ss = ShowScene.OpenSceneTransform(o, GameObject.Find("MainScene"));
-                            foreach (Transform item in ss.transform)
+                            up = AssetBundle.LoadFromMemory(ww2.bytes);
+                            ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("创建场景物品");
+                            // Cached under the sky part's own path, beside the venue's.
+                            if (!File.Exists(ASingletonObject<ToUpLoad.AssetBundle.AssetsPath>.Instance.Path(path + skys[t_for])))
                             {
-                                item.name = item.name.Replace("(Clone)", null);
-
-                                // In each time-of-day bundle, only the sphere "Sphere016" is
-                                // kept. Its index selects night (3), day (4) or transition
-                                // (5), and all other children are hidden.
-                                if (item.name == "Sphere016")
+                                if (!Directory.Exists(path6))
                                 {
-                                    if (t_for == 3)
-                                    {
-                                        lov.DayTime = SoftSky.DayTimeType.Night;
-                                    }
-                                    else if (t_for == 4)
-                                    {
-                                        lov.DayTime = SoftSky.DayTimeType.Day;
-                                    }
-                                    else if (t_for == 5)
-                                    {
-                                        lov.DayTime = SoftSky.DayTimeType.Transition;
-                                    }
+                                    Directory.CreateDirectory(path6);
                                 }
-                                else
+                                List<byte> list = new List<byte>();
+                                for (int i = 0; i < ww2.bytes.Length; i++)
                                 {
-                                    item.gameObject.SetActive(false);
+                                    list.Add(ww2.bytes[i]);
                                 }
+                                File.WriteAllBytes(ASingletonObject<ToUpLoad.AssetBundle.AssetsPath>.Instance.Path(path + skys[t_for]), list.ToArray());
                             }
                         }
-                    }
-                    else
-                    {
-                        Debug.LogError("场景资源出现错误,name:" + name);
+
+                        string name = ("Assets/AssetBundles/" + path + skys[t_for] + ".prefab").Replace("\\", "/");
+
+                        UnityEngine.Object o = up.LoadAssetAsync(name).asset;
+
+                        if (o != null)
+                        {
+                            if (p4.Contains("BackGround") || p4.Contains("file://"))
+                            {
+                                var ss = ShowScene.OpenSceneTransform(o, GameObject.Find("MainScene"));
+                                foreach (Transform item in ss.transform)
+                                {
+                                    item.name = item.name.Replace("(Clone)", null);
+
+                                    // In each time-of-day bundle, only the sphere "Sphere016" is
+                                    // kept. Its index selects night (3), day (4) or transition
+                                    // (5), and all other children are hidden.
+                                    if (item.name == "Sphere016")
+                                    {
+                                        if (t_for == 3)
+                                        {
+                                            lov.DayTime = SoftSky.DayTimeType.Night;
+                                        }
+                                        else if (t_for == 4)
+                                        {
+                                            lov.DayTime = SoftSky.DayTimeType.Day;
+                                        }
+                                        else if (t_for == 5)
+                                        {
+                                            lov.DayTime = SoftSky.DayTimeType.Transition;
+                                        }
+                                    }
+                                    else
+                                    {
+                                        item.gameObject.SetActive(false);
+                                    }
+                                }
+                            }
+                        }
+                        else
+                        {
+                            Debug.LogError("场景资源出现错误,name:" + name);
+                        }
                     }
                 }
                 // Only remote or "Local" requests are disposed. Others stay alive until they are
@@ -2176,124 +2180,126 @@ public class OpenScene : ShowHideObject
             {
                 Debug.Log("找到天空盒或者地毯资源本地路径:" + go_n);
             }
-            if (!www.isDone)
             {
-                ASingletonObject<CanvasShow>.Instance.panelTiShi.MoveToCenter();
-                ASingletonObject<CanvasShow>.Instance.panelTiShi.Show();
-                ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("资源读取中...", actionOk: ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide);
-                yield return www;
-                ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide();
-            }
-            AssetBundle up = www.assetBundle;
-            // The bundle's asset is assumed to be named after the file, without ".dat".
-            string zu = Path.GetFileName(go_n).Replace(".dat", null);
-            if (up == null)
-            {
-                up = AssetBundle.LoadFromMemory(www.bytes);
-                ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("创建场景物品");
-                CodeQiniuManager.StartSaveCDNFileFromByte(ASingletonObject<AddressData>.Instance.streamingAssetsPath, "AssetBundles/Scene",zu + ".dat",www.bytes);
-            }
-
-            string name = ("Assets/AssetBundles/" + zu + ".prefab").Replace("\\", "/");
-
-            UnityEngine.Object o = up.LoadAssetAsync(name).asset;
-
-            if (o != null)
-            {
-                if (if_sky)
+                if (!www.isDone)
                 {
-                    GameObject go = ShowScene.OpenSceneTransform(o, GameObject.Find("MainScene"));
-                    if(isLover)
+                    ASingletonObject<CanvasShow>.Instance.panelTiShi.MoveToCenter();
+                    ASingletonObject<CanvasShow>.Instance.panelTiShi.Show();
+                    ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("资源读取中...", actionOk: ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide);
+                    yield return www;
+                    ASingletonObject<CanvasShow>.Instance.panelTiShi.Hide();
+                }
+                AssetBundle up = www.assetBundle;
+                // The bundle's asset is assumed to be named after the file, without ".dat".
+                string zu = Path.GetFileName(go_n).Replace(".dat", null);
+                if (up == null)
+                {
+                    up = AssetBundle.LoadFromMemory(www.bytes);
+                    ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("创建场景物品");
+                    CodeQiniuManager.StartSaveCDNFileFromByte(ASingletonObject<AddressData>.Instance.streamingAssetsPath, "AssetBundles/Scene",zu + ".dat",www.bytes);
+                }
+
+                string name = ("Assets/AssetBundles/" + zu + ".prefab").Replace("\\", "/");
+
+                UnityEngine.Object o = up.LoadAssetAsync(name).asset;
+
+                if (o != null)
+                {
+                    if (if_sky)
                     {
-                        foreach (Transform item in go.transform)
+                        GameObject go = ShowScene.OpenSceneTransform(o, GameObject.Find("MainScene"));
+                        if(isLover)
                         {
-                            item.name = item.name.Replace("(Clone)", null);
-                            // For a "♣" style sky loaded here, only the children whose names
-                            // appear in the sky name are shown, and only if the sky name also
-                            // contains "default".
-                            item.gameObject.SetActive(sceneDesignData.skyname.Contains(item.name) && sceneDesignData.skyname.Contains("default"));
+                            foreach (Transform item in go.transform)
+                            {
+                                item.name = item.name.Replace("(Clone)", null);
+                                // For a "♣" style sky loaded here, only the children whose names
+                                // appear in the sky name are shown, and only if the sky name also
+                                // contains "default".
+                                item.gameObject.SetActive(sceneDesignData.skyname.Contains(item.name) && sceneDesignData.skyname.Contains("default"));
+                            }
+                        }
+                        else
+                        {
+                            float v;
+
+                            // A sky name made of digits plus "♤" is a plain colour sky: the number
+                            // is its brightness. "♧" picks the second child instead of the first.
+                            // That child is dimmed by the number × 2.5 × LightSceneLD.
+                            if (float.TryParse(sceneDesignData.skyname.Replace("♤", null), out v))
+                            {
+                                int t = 0;
+                                for (int i = 0; i < go.transform.childCount; i++)
+                                {
+                                    go.transform.GetChild(i).gameObject.SetActive(false);
+                                }
+                                if (sceneDesignData.skyname.Contains("♧"))
+                                {
+                                    t = 1;
+                                }
+                                go.transform.GetChild(t).gameObject.SetActive(true);
+                                SetColorLuminance(go.transform.GetChild(t).name, v, 2.5f * sceneDesignData.LightSceneLD);
+                            }
+                            else
+                            {
+                                if (!string.IsNullOrEmpty(sceneDesignData.skyname))
+                                {
+                                    for (int i = 0; i < go.transform.childCount; i++)
+                                    {
+                                        go.transform.GetChild(i).gameObject.SetActive(false);
+                                        if (go.transform.GetChild(i).name.ToLower().Contains((sceneDesignData.skyname.ToLower())))
+                                        {
+                                            go.transform.GetChild(i).gameObject.SetActive(true);
+                                        }
+                                    }
+                                }
+                                else
+                                {
+                                    for (int i = 0; i < go.transform.childCount; i++)
+                                    {
+                                        go.transform.GetChild(i).gameObject.SetActive(false);
+                                        if (go.transform.GetChild(i).name.ToLower().Contains("default"))
+                                        {
+                                            go.transform.GetChild(i).gameObject.SetActive(true);
+                                        }
+                                    }
+                                }
+                                for (int i = 0; i < go.transform.childCount; i++)
+                                {
+                                    if (go.transform.GetChild(i).name.Contains("Sphere003"))//////天空透射材质
+                                    {
+                                        Material mat = go.transform.GetChild(i).GetComponent<MeshRenderer>().material;
+                                        // The sky's transmission sphere glows at 90% of the way
+                                        // from the scene colour to white.
+                                        mat.SetColor("_EmissionColor", Color.Lerp(sceneDesignData.sceneColor, Color.white, .9f));
+                                    }
+                                    else if (go.transform.GetChild(i).name.Contains("Sphere"))//////蓝天云彩材质
+                                    {
+                                        Material mat = go.transform.GetChild(i).GetComponent<MeshRenderer>().material;
+                                        MaterialSetWaterResult MSW = sceneDesignData.matSetWaterResult;
+                                        mat.SetTextureOffset("_MainTex", new Vector2(MSW.MainTexLos.x, MSW.MainTexLos.y));
+                                        mat.SetTextureScale("_MainTex", new Vector2(MSW.MainTexSca.x, MSW.MainTexSca.y));
+                                        mat.SetTextureOffset("_BumpMap", new Vector2(MSW.BumpMapLos.x, MSW.BumpMapLos.y));
+                                        mat.SetTextureScale("_BumpMap", new Vector2(MSW.BumpMapSca.x, MSW.BumpMapSca.y));
+                                    }
+                                }
+                                SetColorLuminance("MainScene/MainSky", 1f, 2.5f * sceneDesignData.LightSceneLD);
+                            }
                         }
                     }
                     else
                     {
-                        float v;
-
-                        // A sky name made of digits plus "♤" is a plain colour sky: the number
-                        // is its brightness. "♧" picks the second child instead of the first.
-                        // That child is dimmed by the number × 2.5 × LightSceneLD.
-                        if (float.TryParse(sceneDesignData.skyname.Replace("♤", null), out v))
-                        {
-                            int t = 0;
-                            for (int i = 0; i < go.transform.childCount; i++)
-                            {
-                                go.transform.GetChild(i).gameObject.SetActive(false);
-                            }
-                            if (sceneDesignData.skyname.Contains("♧"))
-                            {
-                                t = 1;
-                            }
-                            go.transform.GetChild(t).gameObject.SetActive(true);
-                            SetColorLuminance(go.transform.GetChild(t).name, v, 2.5f * sceneDesignData.LightSceneLD);
-                        }
-                        else
-                        {
-                            if (!string.IsNullOrEmpty(sceneDesignData.skyname))
-                            {
-                                for (int i = 0; i < go.transform.childCount; i++)
-                                {
-                                    go.transform.GetChild(i).gameObject.SetActive(false);
-                                    if (go.transform.GetChild(i).name.ToLower().Contains((sceneDesignData.skyname.ToLower())))
-                                    {
-                                        go.transform.GetChild(i).gameObject.SetActive(true);
-                                    }
-                                }
-                            }
-                            else
-                            {
-                                for (int i = 0; i < go.transform.childCount; i++)
-                                {
-                                    go.transform.GetChild(i).gameObject.SetActive(false);
-                                    if (go.transform.GetChild(i).name.ToLower().Contains("default"))
-                                    {
-                                        go.transform.GetChild(i).gameObject.SetActive(true);
-                                    }
-                                }
-                            }
-                            for (int i = 0; i < go.transform.childCount; i++)
-                            {
-                                if (go.transform.GetChild(i).name.Contains("Sphere003"))//////天空透射材质
-                                {
-                                    Material mat = go.transform.GetChild(i).GetComponent<MeshRenderer>().material;
-                                    // The sky's transmission sphere glows at 90% of the way
-                                    // from the scene colour to white.
-                                    mat.SetColor("_EmissionColor", Color.Lerp(sceneDesignData.sceneColor, Color.white, .9f));
-                                }
-                                else if (go.transform.GetChild(i).name.Contains("Sphere"))//////蓝天云彩材质
-                                {
-                                    Material mat = go.transform.GetChild(i).GetComponent<MeshRenderer>().material;
-                                    MaterialSetWaterResult MSW = sceneDesignData.matSetWaterResult;
-                                    mat.SetTextureOffset("_MainTex", new Vector2(MSW.MainTexLos.x, MSW.MainTexLos.y));
-                                    mat.SetTextureScale("_MainTex", new Vector2(MSW.MainTexSca.x, MSW.MainTexSca.y));
-                                    mat.SetTextureOffset("_BumpMap", new Vector2(MSW.BumpMapLos.x, MSW.BumpMapLos.y));
-                                    mat.SetTextureScale("_BumpMap", new Vector2(MSW.BumpMapSca.x, MSW.BumpMapSca.y));
-                                }
-                            }
-                            SetColorLuminance("MainScene/MainSky", 1f, 2.5f * sceneDesignData.LightSceneLD);
-                        }
+                        GameObject go = ShowScene.OpenSceneTransform(o, GameObject.Find("MainScene"));
+                        // The carpet takes the atmosphere colour as its tint, then is dimmed by
+                        // the floor brightness, so it matches the floor.
+                        go.GetComponent<MeshRenderer>().material.SetColor("_TintColor", sceneDesignData.carpetFenWeiColor);
+                        SetColorLuminance(go.name, sceneDesignData.BlackSceneLD);
                     }
                 }
                 else
                 {
-                    GameObject go = ShowScene.OpenSceneTransform(o, GameObject.Find("MainScene"));
-                    // The carpet takes the atmosphere colour as its tint, then is dimmed by
-                    // the floor brightness, so it matches the floor.
-                    go.GetComponent<MeshRenderer>().material.SetColor("_TintColor", sceneDesignData.carpetFenWeiColor);
-                    SetColorLuminance(go.name, sceneDesignData.BlackSceneLD);
+                    Debug.LogError("场景资源出现错误,name:" + name);
                 }
-            }
-            else
-            {
-                Debug.LogError("场景资源出现错误,name:" + name);
             }
         }
     }
