@@ -240,22 +240,11 @@ public class CatalogueTests
 			Assert.False(player.gameObject.activeSelf);
 			Player.Press(Item("草坪誓言"));
 			Assert.True(Player.Until(() => player.media.m_VideoPath == cached));
-		}
-	}
-
-	[Fact]
-	public void AVideosFavouriteButtonIsBackAfterItsRelatedImagesAreClosed()
-	{
-		using (Player p = new Player())
-		{
-			OpenLibrary(p, "btnHunLiShiPin");
-			Assert.True(Listed("城堡童话", "草坪誓言"));
-			Player.Press(Item("草坪誓言"));
+			// Its related images hide the favourite button; the close button leads back to the video, and the button is back.
 			PanelkanTu3 viewer = CanvasSpaceOverlay.Instance.panelKanTu3;
 			Assert.True(Player.Until(() => viewer.btnXiangGuan.GetComponent<Text>().text == "相关图片" && viewer.btnShouCang.gameObject.activeSelf));
 			Player.Press(viewer.btnXiangGuan);
 			Assert.False(viewer.btnShouCang.gameObject.activeSelf);
-			// The close button leads back from the related images to the video.
 			Player.Click("CanvasSpaceOverlay/panelKanTu3/btnClose");
 			Assert.True(viewer.btnShouCang.gameObject.activeSelf && viewer.btnShouCang.targetGraphic.gameObject.activeSelf);
 		}
