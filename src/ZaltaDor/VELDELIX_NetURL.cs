@@ -1,4 +1,4 @@
-// The backend URL constants that src/ names but does not hold; the paths are served by the backend stand-in (stubs/Backend).
+// 后端接口地址：用户相关与通用两组
 namespace ZaltaDor.NetFrame
 {
 	public static class VELDELIX_NetURL_USER
