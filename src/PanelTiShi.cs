@@ -56,7 +56,7 @@ public class PanelTiShi : APanelUniversal
         this.btnDoSomeThing.onClick.RemoveAllListeners();
         this.btnClose.onClick.RemoveAllListeners();
         // Restores Hide as the only close action after the per-call listeners are cleared.
-        this.btnClose.onClick.AddListener(new UnityAction(this.Hide));
+        this.btnClose.onClick.AddListener(this.Hide);
         this.tishi.text = (this.btnDoSomeThing.GetComponent<Text>().text = string.Empty);
         this.SetSlideLeftAndRightToTurnPages();
     }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 public class PanelTiShiOpenVIP : APanelUniversal
@@ -21,7 +20,7 @@ public class PanelTiShiOpenVIP : APanelUniversal
         // btnLook may be unassigned, in which case no listener is added.
         if (this.btnLook)
         {
-            this.btnLook.onClick.AddListener(new UnityAction(this.OnClickBtnLook));
+            this.btnLook.onClick.AddListener(this.OnClickBtnLook);
         }
     }
 
