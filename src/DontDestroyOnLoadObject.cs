@@ -7,8 +7,6 @@ using UnityEngine.EventSystems;
 /// </summary>
 public class DontDestroyOnLoadObject : ShowHideObject
 {
-    public DontDestroyOnLoadObject() { }
-
     public void Awake()
     {
         // Instances match by GameObject name, so differently named objects carrying this script
