@@ -1,4 +1,4 @@
-// Jobs J1–J7: privacy consent, log in, register, password recovery and change, the main screen's start-up, leaving.
+// Privacy consent, log in, register, password recovery and change, the main screen's start-up, leaving.
 using System;
 using System.IO;
 using System.Linq;
@@ -84,7 +84,7 @@ public class AccountTests
 			Assert.True(Player.At("CanvasSpaceOverlay/panelWelcome").activeSelf);
 			Assert.True(Player.At("CanvasSpaceOverlay/panelTanChuYaoQing").activeSelf);
 			Assert.Equal("2", Player.At("CanvasSpaceOverlay/panelMain/panelMainMenu/panelTongZhi/imgTongZhi").GetComponent<Text>().text);
-			// The APK self-update (another job) is the only step allowed to fail here.
+			// The APK self-update (HousekeepingTests) is the only step allowed to fail here.
 			EngineLoop.RunFrames(5);
 			Assert.All(EngineLoop.Errors, e => Assert.Contains("PanelVersion", e));
 		}

@@ -1,4 +1,4 @@
-// Jobs J8–J12, J14, J15: browse a library page by page, search, filter, view an image set, play a video, favourites and albums.
+// Browse a library page by page, search, filter, view an image set, play a video, favourites and albums.
 using System.IO;
 using System.Linq;
 using System.Net.Http;

@@ -1,4 +1,4 @@
-// Jobs J35–J39: the design experience (a trial for every user): enter and leave, templates, catalogue, one-click layout, editing tools.
+// The design experience (a trial for every user): enter and leave, templates, catalogue, one-click layout, editing tools.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-// Jobs J16–J22: downloads and sharing, source files, file libraries, local works, backup and restore.
+// Downloads and sharing, source files, file libraries, local works, backup and restore.
 using System;
 using System.Collections.Generic;
 using System.IO;

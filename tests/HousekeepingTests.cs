@@ -1,4 +1,4 @@
-// Jobs J40–J43: hot update (Lua), the APK self-update, scanning a QR code, housekeeping (memory, reminders, low storage).
+// Hot update (Lua), the APK self-update, scanning a QR code, housekeeping (memory, reminders, low storage).
 using System;
 using System.IO;
 using System.IO.Compression;

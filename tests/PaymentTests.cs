@@ -1,4 +1,4 @@
-// Jobs J23–J26: VIP offers and contact prompts, buying a membership or topping up, buying one product, coupons.
+// VIP offers and contact prompts, buying a membership or topping up, buying one product, coupons.
 // The backend stand-in leaves every order unpaid; only a test's own MarkPaid pays one.
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Jobs J27–J34: check-in, notices, invitations, customer service, feedback, profile, company name and watermark, resolution.
+// Check-in, notices, invitations, customer service, feedback, profile, company name and watermark, resolution.
 using System;
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Job J13: open a 3D show from its design XML, roam, light show, music, close.
+// Open a 3D show from its design XML, roam, light show, music, close.
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
