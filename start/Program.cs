@@ -72,36 +72,34 @@ namespace StartProgram
 		{
 			string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
 			if (parts.Length == 0) return;
+			switch (parts[0])
 			{
-				switch (parts[0])
-				{
-					case "show": Console.Write(Show()); break;
-					case "click": Find(parts[1]).GetComponent<Button>().onClick.Invoke(); break;
-					case "type":
-						InputField input = Find(parts[1]).GetComponent<InputField>();
-						input.text = parts.Length > 2 ? parts[2] : "";
-						input.onEndEdit.Invoke(input.text);
-						break;
-					case "toggle": Find(parts[1]).GetComponent<Toggle>().isOn = parts[2] == "on"; break;
-					case "select": Find(parts[1]).GetComponent<Dropdown>().value = int.Parse(parts[2]); break;
-					case "slide":
-						GameObject slider = Find(parts[1]);
-						PointerEventData drag = new PointerEventData(EventSystem.current);
-						Send<IPointerDownHandler>(slider, h => h.OnPointerDown(drag));
-						slider.GetComponent<Slider>().value = float.Parse(parts[2], CultureInfo.InvariantCulture);
-						Send<IPointerUpHandler>(slider, h => h.OnPointerUp(drag));
-						break;
-					case "pointer": Gesture(Find(parts[1]), parts[2].Split(new[] { ' ' }, 2)); break;
-					case "key":
-						int frames = parts.Length > 2 ? int.Parse(parts[2]) : 1;
-						Input.PressKey(Enum.Parse<KeyCode>(parts[1], true), frames);
-						EngineLoop.RunFrames(frames);
-						break;
-					case "wait": EngineLoop.RunFrames(int.Parse(parts[1])); break;
-					case "log": lock (log) { foreach (string l in log) Console.WriteLine(l); log.Clear(); } break;
-					case "quit": Application.Quit(); break;
-					default: Console.WriteLine("unknown command: " + parts[0]); break;
-				}
+				case "show": Console.Write(Show()); break;
+				case "click": Find(parts[1]).GetComponent<Button>().onClick.Invoke(); break;
+				case "type":
+					InputField input = Find(parts[1]).GetComponent<InputField>();
+					input.text = parts.Length > 2 ? parts[2] : "";
+					input.onEndEdit.Invoke(input.text);
+					break;
+				case "toggle": Find(parts[1]).GetComponent<Toggle>().isOn = parts[2] == "on"; break;
+				case "select": Find(parts[1]).GetComponent<Dropdown>().value = int.Parse(parts[2]); break;
+				case "slide":
+					GameObject slider = Find(parts[1]);
+					PointerEventData drag = new PointerEventData(EventSystem.current);
+					Send<IPointerDownHandler>(slider, h => h.OnPointerDown(drag));
+					slider.GetComponent<Slider>().value = float.Parse(parts[2], CultureInfo.InvariantCulture);
+					Send<IPointerUpHandler>(slider, h => h.OnPointerUp(drag));
+					break;
+				case "pointer": Gesture(Find(parts[1]), parts[2].Split(new[] { ' ' }, 2)); break;
+				case "key":
+					int frames = parts.Length > 2 ? int.Parse(parts[2]) : 1;
+					Input.PressKey(Enum.Parse<KeyCode>(parts[1], true), frames);
+					EngineLoop.RunFrames(frames);
+					break;
+				case "wait": EngineLoop.RunFrames(int.Parse(parts[1])); break;
+				case "log": lock (log) { foreach (string l in log) Console.WriteLine(l); log.Clear(); } break;
+				case "quit": Application.Quit(); break;
+				default: Console.WriteLine("unknown command: " + parts[0]); break;
 			}
 		}
 
