@@ -25,7 +25,6 @@ public sealed class Player : IDisposable
 		EngineLoop.Reset();
 		before?.Invoke(this);
 		Scenes.Declare();
-		before?.Invoke(this);
 		Restart();
 	}
 
