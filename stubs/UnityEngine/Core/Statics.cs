@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	/// <summary> Where the stand-in sends requests for the hosts the code names: the setting UNITY_STANDIN_BACKEND. </summary>
+	/// <summary> The web requests still on their way (the frame loop gives them time while any is). </summary>
 	public static class HttpStandIn
 	{
 		internal static int Pending;
