@@ -552,7 +552,7 @@ public class OneSceneDataPlay : ShowHideObject
                 for (int i = 0; i < one.objs.Count; i++)
                 {
                     GameObject o = one.objs[i];
-                    Rucrede.Tween.to((Quaternion)o.transform.localRotation, (Quaternion)Quaternion.Euler((Vector3)ParseV3Color(one.endValve)), one.endTime - one.startTime, one.leanType, tween =>
+                    Rucrede.Tween.to(o.transform.localRotation, Quaternion.Euler((Vector3)ParseV3Color(one.endValve)), one.endTime - one.startTime, one.leanType, tween =>
                     {
                         o.transform.localRotation = (Quaternion)tween.Value;
                     }, null);
@@ -596,7 +596,7 @@ public class OneSceneDataPlay : ShowHideObject
     public object ParseV3Color(string str)
     {
         Color c;
-        if (ColorUtility.TryParseHtmlString("#" + str, out c)) return (Color)c;
+        if (ColorUtility.TryParseHtmlString("#" + str, out c)) return c;
 
         var ss = str.Split(',');
         if (ss.Length == 3)

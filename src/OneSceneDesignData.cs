@@ -244,7 +244,7 @@ public class SceneEmissionRecord : ShowHideObject
         // Total tour length for the progress bar: one move per segment plus one fade per segment
         // after the first (which has none) and one more for the return. With 3 segments, 10s moves
         // and 1.5s fades: 3*10 + 3*1.5 = 34.5 seconds.
-        this.value = this.moveTime * (float)count + this.zhuanChangTime * (float)count;
+        this.value = this.moveTime * count + this.zhuanChangTime * count;
         this.valuer = 0f;
         base.StartCoroutine(DoManYou2(manYous[index], ac,action));
     }
