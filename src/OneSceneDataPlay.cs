@@ -520,8 +520,7 @@ public class OneSceneDataPlay : ShowHideObject
     /// </summary>
     public IEnumerator ZhuanChang(Action action = null)
     {
-        var g = LeanTween.alpha(cam.GetComponentInChildren<MeshRenderer>().gameObject, 1f, zhuanChangTime);
-        g.setOnComplete(() =>
+        LeanTween.alpha(cam.GetComponentInChildren<MeshRenderer>().gameObject, 1f, zhuanChangTime).setOnComplete(() =>
         {
             if (action != null) action();
 

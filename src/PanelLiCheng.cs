@@ -631,9 +631,7 @@ public class PanelLiCheng : APanelUniversal
     /// </summary>
     public IEnumerator LoadOneScene3D(string url,bool isLoad3DShow = true)
     {
-        CanvasSpaceOverlay cso = ASingletonObject<CanvasSpaceOverlay>.Instance;
-
-        cso.panelKanTu2.ResetGaiWuPin();
+        ASingletonObject<CanvasSpaceOverlay>.Instance.panelKanTu2.ResetGaiWuPin();
 
         string nameURl = Path.GetFileNameWithoutExtension(url);
 
