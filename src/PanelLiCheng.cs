@@ -174,8 +174,8 @@ public class PanelLiCheng : APanelUniversal
     /// 保存方案请求
     /// </summary>
     /// <param name="dir">保存的文件夹</param>
-    /// <param name="ogadb">要下载的文件列表</param>
-    public IEnumerator DownBtnBaoCunFangAn(string dir, List<OneSyncFileData> ogadb)
+    /// <param name="files">要下载的文件列表</param>
+    public IEnumerator DownBtnBaoCunFangAn(string dir, List<OneSyncFileData> files)
     {
 #if UNITY_EDITOR
         string dir2 = dir + "/一键布置婚礼/";
@@ -185,13 +185,13 @@ public class PanelLiCheng : APanelUniversal
 
         ASingletonObject<AddressData>.Instance.CreateDirectory(dir2);
 
-        for (int j = 0; j < ogadb.Count; j++)
+        for (int j = 0; j < files.Count; j++)
         {
-            yield return StartCoroutine(ASingletonObject<DownFileManager>.Instance.DownAFile(ogadb[j].url, dir2 + ogadb[j].key, (ff) =>
+            yield return StartCoroutine(ASingletonObject<DownFileManager>.Instance.DownAFile(files[j].url, dir2 + files[j].key, (ff) =>
               {
               }));
 
-            ASingletonObject<CanvasSpaceOverlay>.Instance.panelDownImageOrVideo.allValue = ogadb.Count;
+            ASingletonObject<CanvasSpaceOverlay>.Instance.panelDownImageOrVideo.allValue = files.Count;
             ASingletonObject<CanvasSpaceOverlay>.Instance.panelDownImageOrVideo.oneOKValue = j + 1;
 
             yield return new WaitForEndOfFrame();
@@ -439,25 +439,25 @@ public class PanelLiCheng : APanelUniversal
         {
             if (ms.manYous.Count > 0)
             {
-                int nnn;
+                int manYouIndex;
                 if (ASingletonObject<CanvasSpaceOverlay>.Instance.openScene.sceneDesignData.ChuangWaiQu && ASingletonObject<CanvasSpaceOverlay>.Instance.openScene.sceneDesignData.QianDaoQu)
                 {
-                    nnn = 0;
+                    manYouIndex = 0;
                 }
                 else if (ASingletonObject<CanvasSpaceOverlay>.Instance.openScene.sceneDesignData.ChuangWaiQu)
                 {
-                    nnn = 2;
+                    manYouIndex = 2;
                 }
                 else if (ASingletonObject<CanvasSpaceOverlay>.Instance.openScene.sceneDesignData.QianDaoQu)
                 {
-                    nnn = 3;
+                    manYouIndex = 3;
                 }
                 else
                 {
-                    nnn = 1;
+                    manYouIndex = 1;
                 }
 
-                ms.DoManYou1(ms.manYous[nnn], () =>
+                ms.DoManYou1(ms.manYous[manYouIndex], () =>
                     {
                         OnManYou(false);
                     }, () =>
