@@ -22,6 +22,5 @@ public class ViewSet : MonoBehaviour
 		{
 			componentsInChildren[i].enabled = true;
 		}
-		yield break; ;
 	}
 }
