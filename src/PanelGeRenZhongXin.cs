@@ -106,10 +106,8 @@ public class PanelGeRenZhongXin : APanelUniversalOnEnable
 
 	public void OnClickBtnChangeMiMa() //修改密码
     {
-		GameObject gameObject = Instantiate(CanvasSpaceOverlay.Instance.panelInput, CanvasSpaceOverlay.Instance.canvasMatch1);
-		PanelInput component = gameObject.GetComponent<PanelInput>();
 		// Opens a fresh input panel that is destroyed on close; true masks the text as a password.
-		component.Show("修改密码", OnXiuGaiMiMa, inputMiMa.text, true);
+		Instantiate(CanvasSpaceOverlay.Instance.panelInput, CanvasSpaceOverlay.Instance.canvasMatch1).GetComponent<PanelInput>().Show("修改密码", OnXiuGaiMiMa, inputMiMa.text, true);
     }
 
 	/// <summary>
@@ -146,9 +144,7 @@ public class PanelGeRenZhongXin : APanelUniversalOnEnable
 
 	public void OnClickBtnGongSiDianHua() //修改公司电话
     {
-		GameObject gameObject = Instantiate(CanvasSpaceOverlay.Instance.panelInput, CanvasSpaceOverlay.Instance.canvasMatch1);
-		PanelInput component = gameObject.GetComponent<PanelInput>();
-		component.Show("修改公司电话", OnXiuGaiGongSiDianHua, textGongSiDianHua.text);
+		Instantiate(CanvasSpaceOverlay.Instance.panelInput, CanvasSpaceOverlay.Instance.canvasMatch1).GetComponent<PanelInput>().Show("修改公司电话", OnXiuGaiGongSiDianHua, textGongSiDianHua.text);
     }
 
 	/// <summary>
@@ -235,7 +231,6 @@ public class PanelGeRenZhongXin : APanelUniversalOnEnable
 	/// </summary>
 	public void OnDisable()
 	{
-		Text text = textFenBianLv;
-		textGongSiDianHua.text = (inputMiMa.text = (textGongSiMingCheng.text = (text.text = string.Empty)));
+		textGongSiDianHua.text = (inputMiMa.text = (textGongSiMingCheng.text = (textFenBianLv.text = string.Empty)));
 	}
 }
