@@ -171,11 +171,10 @@ public class PanelQianDao : APanelUniversal {
                 // on Saturday (6), cells 6 to 35 are filled and 36 to 41 are stripped.
                 if (dt.Month == monthFirstDay.Month)
                 {
-                    int n = i;
                     _dateItems[i].GetComponentInChildren<Text>().text = (++index).ToString();
                     // Only cells for real days are collected, in day order, so the list index
                     // equals day minus one.
-                    _realDateItems.Add(_dateItems[n]);
+                    _realDateItems.Add(_dateItems[i]);
                 }
                 else
                 {
@@ -218,7 +217,4 @@ public class PanelQianDao : APanelUniversal {
         _realDateItems.Clear();
         _itemParent.DestroyChinds();
     }
-
-    public PanelQianDao(){
-	}
 }
