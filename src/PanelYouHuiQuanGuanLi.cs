@@ -35,22 +35,19 @@ public class PanelYouHuiQuanGuanLi : APanelUniversal
         // coupons; the early return keeps a single listener.
         for (int i = 0; i < o.data.Count; i++)
         {
-            int paih = i;
-            bool is头次具有 = false; 
+            bool isYiLingQu = false; 
             //检测领取的是否具有
 
             for (int j = 0; j < ogyhqldb.data.Count; j++)
             {
-                OnGetYouHuiQuanListData ogyhqld = o.data[paih];
-
-                if (ogyhqld.id== ogyhqldb.data[j].id)
+                if (o.data[i].id== ogyhqldb.data[j].id)
                 {
-                    is头次具有 = true;
+                    isYiLingQu = true;
                     break;
                 }
             }
 
-            if (!is头次具有)
+            if (!isYiLingQu)
             {
                 //允许领取
                 btnLingQuan.gameObject.SetActive(true);
