@@ -160,7 +160,7 @@ public partial class NetProbably : ASingletonObject<NetProbably>
         form_post.AddField("password", password);
         
         form_post.AddField("version", Application.version);
-        form_post.AddField("fromwhere", "1");
+        form_post.AddField("fromwhere", fromwhere);
         form_post.AddField("device", "pc");
 
         if (form_post != null)
@@ -1283,8 +1283,7 @@ public partial class NetProbably : ASingletonObject<NetProbably>
         WWW www = CreatWWW(url, method_, form_post, null);
         yield return www;
 
-        string s= www.text;
-        Debug.Log(s);
+        Debug.Log(www.text);
 
 
 
