@@ -285,7 +285,7 @@ public class PanelSettingGeRenZhongXin : APanelUniversal
             // The used amount is divided by 1024 three times, but the total only once, so the two
             // are on different scales. For example, used 2147483648 gives 2 and total 2048 gives
             // 2.
-            textLiuLiang.text = string.Format("已使用流量：{0}G/{1}G", Math.Round((double)(a1 / 1024f / 1024f / 1024f), 2), Math.Round((double)(b1 / 1024f), 2));
+            textLiuLiang.text = string.Format("已使用流量：{0}G/{1}G", Math.Round(a1 / 1024f / 1024f / 1024f, 2), Math.Round(b1 / 1024f, 2));
         }
     }
     /// <summary>
