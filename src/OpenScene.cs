@@ -1643,23 +1643,23 @@ public class OpenScene : ShowHideObject
 
                     if (ele1.HasAttribute("FaceDilate"))
                     {
-                        if (float.TryParse(ele1.GetAttribute("FaceDilate"), out float j4))
+                        if (float.TryParse(ele1.GetAttribute("FaceDilate"), out float faceDilate))
                         {
-                            cd.itemAttributesOpenXml.FaceDilate = j4;
+                            cd.itemAttributesOpenXml.FaceDilate = faceDilate;
                         }
                     }
                     if (ele1.HasAttribute("bend"))
                     {
-                        if (float.TryParse(ele1.GetAttribute("bend"), out float j1))
+                        if (float.TryParse(ele1.GetAttribute("bend"), out float bend))
                         {
-                            cd.itemAttributesOpenXml.bend = j1;
+                            cd.itemAttributesOpenXml.bend = bend;
                         }
                     }
                     if (ele1.HasAttribute("depth"))
                     {
-                        if (float.TryParse(ele1.GetAttribute("depth"), out float j2))
+                        if (float.TryParse(ele1.GetAttribute("depth"), out float depth))
                         {
-                            cd.itemAttributesOpenXml.depth = j2;
+                            cd.itemAttributesOpenXml.depth = depth;
                         }
                     }
                     if (ele1.HasAttribute("FontAsset"))
@@ -1750,9 +1750,9 @@ public class OpenScene : ShowHideObject
                         if (ele1.HasAttribute("Metallic" + j2))
                         {
                             cd.dict_MetallicKey.Add(key);
-                            if (float.TryParse(ele1.GetAttribute("Metallic" + j2), out float j3))
+                            if (float.TryParse(ele1.GetAttribute("Metallic" + j2), out float metallic))
                             {
-                                cd.dict_MetallicValue.Add(j3);
+                                cd.dict_MetallicValue.Add(metallic);
                             }
                         }
                         if (ele1.HasAttribute("Smoothness" + j2))
@@ -2851,7 +2851,7 @@ public class OpenScene : ShowHideObject
         float _los = 2f;
         Vector3 _rotation = Vector3.zero;
         List<Material> _materils =new List<Material>();
-        bool _if = true;
+        bool _useDefaultMaterial = true;
         // On integrated graphics the cheaper material is used for both generated text and
         // primitives.
         if (ASingletonObject<GraphicsDevice>.Instance.type == GraphicsDeviceType.Integrated)
@@ -2929,7 +2929,7 @@ public class OpenScene : ShowHideObject
             StartCoroutine(SetTwoDTextAddBend(go,reset2DText));
             _materils = go.GetComponent<MeshRenderer>().materials.ToList();
             // Text keeps its own materials, so the default material is not assigned to it below.
-            _if = false;
+            _useDefaultMaterial = false;
             _position = new Vector3(0, 1.2f, 0);
             _rotation = new Vector3(0, 180, 0);
             _los = 1.0f;
@@ -2945,7 +2945,7 @@ public class OpenScene : ShowHideObject
             FlyingText.defaultDepth = 0.5f;
             go = FlyingText.GetObject("立体文字");
             go.name = "立体文字";
-            _if = false;
+            _useDefaultMaterial = false;
             _materils = GetMeshRenderer(go);
             _rotation = new Vector3(0, 180, 0);
             _los = 1.0f;
@@ -2963,7 +2963,7 @@ public class OpenScene : ShowHideObject
             // The child's offset lifts it onto the floor: for example, a cube is raised 1.5 above
             // its parent.
             GameObject theParent = new GameObject(go.name + "(parent)");
-            if (_if)
+            if (_useDefaultMaterial)
             {
                 if (go.GetComponent<MeshRenderer>())
                 {
