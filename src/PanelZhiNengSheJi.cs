@@ -282,7 +282,7 @@ public class PanelZhiNengSheJi : APanelUniversal
         }
         btn.transform.GetChild(0).gameObject.SetActive(true);
 
-        NewMethod();
+        SetBtnColorAndBtnSelectNum();
     }
 
     //展示界面    //隐藏界面
@@ -301,7 +301,7 @@ public class PanelZhiNengSheJi : APanelUniversal
         dengguangfenlei.SetActive(false);
     }
 
-    public void NewMethod()
+    public void SetBtnColorAndBtnSelectNum()
     {
         List<GameObject> listObj = GetObject();
         if (listObj != null)
@@ -335,8 +335,8 @@ public class PanelZhiNengSheJi : APanelUniversal
 
     public IEnumerator SetTuAndBtnColorAndBtnShuLiang()
     {
-        // Runs one frame later so it sees the active states set by NewMethod. The shared parent is
-        // shown if either option button is visible.
+        // Runs one frame later so it sees the active states set by SetBtnColorAndBtnSelectNum. The
+        // shared parent is shown if either option button is visible.
         yield return new WaitForEndOfFrame();
         btnColor.transform.parent.gameObject.SetActive(btnColor.gameObject.activeSelf || btnSelectNum.gameObject.activeSelf);
     }
@@ -406,8 +406,8 @@ public class PanelZhiNengSheJi : APanelUniversal
                 return DealWithTheQuickSet.Self.listRoadFlower;
             }
         }
-        // Null when no step marker is active, or when only the handover-area marker is. NewMethod
-        // then leaves both option buttons as they were.
+        // Null when no step marker is active, or when only the handover-area marker is.
+        // SetBtnColorAndBtnSelectNum then leaves both option buttons as they were.
         return null;
     }
 

@@ -65,7 +65,7 @@ public class UIItem : MonoBehaviour
 
         if (btn_showWhenQuickSet1)
         {
-            btn_showWhenQuickSet1.onClick.AddListener(SetTheBool1);
+            btn_showWhenQuickSet1.onClick.AddListener(OnClickBtnShowWhenQuickSet);
         }
     }
 
@@ -162,7 +162,7 @@ public class UIItem : MonoBehaviour
         Init(chanPin);
     }
 
-    private void SetTheBool1()
+    private void OnClickBtnShowWhenQuickSet()
     {
         if(!IsVipFunc())
         {
@@ -236,7 +236,7 @@ public class UIItem : MonoBehaviour
         // The panel refresh and guide step run even when no type matched and nothing was changed.
         if (ASingletonObject<CanvasDesign>.Instance.panelZhiNengSheJi)
         {
-            ASingletonObject<CanvasDesign>.Instance.panelZhiNengSheJi.NewMethod();
+            ASingletonObject<CanvasDesign>.Instance.panelZhiNengSheJi.SetBtnColorAndBtnSelectNum();
         }
         ASingletonObject<CanvasSpaceOverlay>.Instance.panelDesignGuide.OnClickOneItem();
     }
