@@ -7,7 +7,7 @@ public class UIPriceTag : MonoBehaviour
 
 	public GameObject item_1;
 
-	public static int c;
+	public static int lastObjectCount;
 
 	private void Awake()
 	{

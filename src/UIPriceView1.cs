@@ -16,7 +16,7 @@ public class UIPriceView1 : MonoBehaviour {
 
 	void OnEnable () {
 		// Seeds the shared count so UIPriceView2.Update does not reload at once.
-		UIPriceTag.c = TopUI.allGameObjects.Count;
+		UIPriceTag.lastObjectCount = TopUI.allGameObjects.Count;
 	}
 	
 	

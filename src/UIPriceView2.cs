@@ -32,10 +32,10 @@ public class UIPriceView2 : MonoBehaviour
 	{
 		// Reloads only when the object count changes, then records the new count so the next frame
 		// does not reload again.
-		if (UIPriceTag.c != TopUI.allGameObjects.Count)
+		if (UIPriceTag.lastObjectCount != TopUI.allGameObjects.Count)
 		{
 			LoadView2();
-			UIPriceTag.c = TopUI.allGameObjects.Count;
+			UIPriceTag.lastObjectCount = TopUI.allGameObjects.Count;
 		}
 	}
 }
