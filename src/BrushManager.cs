@@ -25,14 +25,14 @@ public class BrushManager : MonoBehaviour
     public bool bool_CanContinue = true;//可以进行下一步骤
     public bool _bool = true;
 
-    public int selectingObj { get; private set; }
+    public int raycastMask { get; private set; }
     
     void Start()
     {
         bool_CanContinue = true;
         cam = GetComponent<Camera>();
         // Mask of every layer except "Selecting", so the ray ignores the object being dragged.
-        selectingObj = ~(1 << LayerMask.NameToLayer("Selecting"));
+        raycastMask = ~(1 << LayerMask.NameToLayer("Selecting"));
     }
 
     void Update()
@@ -57,7 +57,7 @@ public class BrushManager : MonoBehaviour
             Over(target);
             Ray ray = cam.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit;
-            if (Physics.Raycast(ray, out hit, float.MaxValue, selectingObj))
+            if (Physics.Raycast(ray, out hit, float.MaxValue, raycastMask))
             {
                 target.transform.position = hit.point;
             }
