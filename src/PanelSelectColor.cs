@@ -5,13 +5,13 @@ public class PanelSelectColor : MonoBehaviour
 {
     private void OnEnable()
     {
-        List<GameObject> @object = ASingletonObject<CanvasDesign>.Instance.panelZhiNengSheJi.GetObject();
+        List<GameObject> objects = ASingletonObject<CanvasDesign>.Instance.panelZhiNengSheJi.GetObject();
         // Only null is guarded; at least one object is assumed present.
-        if (@object != null)
+        if (objects != null)
         {
             List<ColorTag> list = new List<ColorTag>();
             // Searches the first object and its descendants, skipping inactive ones by default.
-            ColorTag[] componentsInChildren = @object[0].GetComponentsInChildren<ColorTag>();
+            ColorTag[] componentsInChildren = objects[0].GetComponentsInChildren<ColorTag>();
             for (int i = 0; i < componentsInChildren.Length; i++)
             {
                 list.Add(componentsInChildren[i]);
