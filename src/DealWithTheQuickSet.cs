@@ -63,8 +63,7 @@ public class DealWithTheQuickSet : MonoBehaviour
             Debug.LogError(ex);
         }
   
-        var obj = GameObject.Find("MainScene");
-        sceneEmissionRecord = obj.GetComponent<SceneEmissionRecord>();
+        sceneEmissionRecord = GameObject.Find("MainScene").GetComponent<SceneEmissionRecord>();
         CanvasShow.Instance.panelWait.Show();
         switch (type)
         {
@@ -278,7 +277,7 @@ public class DealWithTheQuickSet : MonoBehaviour
         GameObject[] goArr = null;
         if (_path != null)
         {
-            goArr = ResourceManager.GetInstance().LoadGameObjectAll(_path + "");
+            goArr = ResourceManager.GetInstance().LoadGameObjectAll(_path);
         }
 
         AssetBundle bundle = null;
@@ -305,7 +304,7 @@ public class DealWithTheQuickSet : MonoBehaviour
         {
             // Every GameObject in the bundle is placed at the same anchor, so a bundle with
             // several models stacks them all.
-            GameObject _go = Instantiate(goArr[i]) as GameObject;
+            GameObject _go = Instantiate(goArr[i]);
             if (_go)
             {
                 _go.name = _name;

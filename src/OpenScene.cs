@@ -918,7 +918,7 @@ public class OpenScene : ShowHideObject
             yield return CreateObjsWhenOpen(sceneDesignData.list_OD[i].type, sceneDesignData.list_OD[i].name, CreateObjsWhenOpenIEnumeratorGameObject, true, i, null, string.IsNullOrEmpty(sceneDesignData.list_OD[i].iconName) ? sceneDesignData.list_OD[i].meshName : sceneDesignData.list_OD[i].iconName);
             // The progress shown is the share of items started. With 4 items it shows 0%, 25%,
             // 50%, 75%, so it never reaches 100% here.
-            ASingletonObject<CanvasSpaceCamera>.Instance.panelLoad3DShow.textLoading.text = string.Format("{0}%", (int)((float)i / (float)sceneDesignData.list_OD.Count * 100f));
+            ASingletonObject<CanvasSpaceCamera>.Instance.panelLoad3DShow.textLoading.text = string.Format("{0}%", (int)((float)i / sceneDesignData.list_OD.Count * 100f));
         }
     }
 
