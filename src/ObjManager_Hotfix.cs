@@ -13,9 +13,9 @@ public partial class ObjManager{
     private static ObjManager _Self;
 
     /// <summary>
-    /// Lazily creates one shared instance; "new" hides an inherited member with the same name.
+    /// Lazily creates one shared instance.
     /// </summary>
-    public static new ObjManager Instance()
+    public static ObjManager Instance()
     {
         if (_Self == null)
         {
