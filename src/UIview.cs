@@ -134,18 +134,18 @@ public class UIView : MonoBehaviour
         };
         for (int i = 0; i < oneChanPins.Count; i++)
         {
-            if ((oneChanPins[i]).ChanPinRemark.lightClass == lightC)
+            if (oneChanPins[i].ChanPinRemark.lightClass == lightC)
             {
                 if (TopUI.Self.isQuickSet)
                 {
                     // In quick-setup mode only products whose ifQuickSet is false are listed.
                     // bool.Parse accepts only "true" or "false" in any letter case and throws
                     // FormatException on anything else, including null or an empty string.
-                    if (!bool.Parse((oneChanPins[i]).ChanPinRemark.ifQuickSet))
+                    if (!bool.Parse(oneChanPins[i].ChanPinRemark.ifQuickSet))
                     {
                         var go = Instantiate(itemPrefab, viewNowOn.GetComponent<ScrollRect>().content);
                         var item = go.GetComponent<UIItem>();
-                        item.InitItemi((oneChanPins[i]));
+                        item.InitItemi(oneChanPins[i]);
                         // The name is the index in the source list, not the display position.
                         // After filtering the names can have gaps, for example "0", "2", "5".
                         go.name = i + "";
@@ -153,18 +153,18 @@ public class UIView : MonoBehaviour
                         // The collection tag carries the numeric MeshType as text, so reordering
                         // the enum changes the stored value.
                         ifDo.type = ((int)type).ToString();
-                        ifDo.daojuName = (oneChanPins[i]).ChanPinRemark.iconname;
+                        ifDo.daojuName = oneChanPins[i].ChanPinRemark.iconname;
                     }
                 }
                 else
                 {
                     var go = Instantiate(itemPrefab, viewNowOn.GetComponent<ScrollRect>().content);
                     var item = go.GetComponent<UIItem>();
-                    item.InitItemi((oneChanPins[i]));
+                    item.InitItemi(oneChanPins[i]);
                     go.name = i + "";
                     var ifDo = go.GetComponentInChildren<IfDoCollection>();
                     ifDo.type = ((int)type).ToString();
-                    ifDo.daojuName = (oneChanPins[i]).ChanPinRemark.iconname;
+                    ifDo.daojuName = oneChanPins[i].ChanPinRemark.iconname;
                     // The collect button is hidden only outside quick-setup mode; quick-setup
                     // items keep it.
                     item.go_btn_collect.SetActive(false);
@@ -197,28 +197,28 @@ public class UIView : MonoBehaviour
         {
             if (TopUI.Self.isQuickSet)
             {
-                if (!bool.Parse((oneChanPins[i]).ChanPinRemark.ifQuickSet))
+                if (!bool.Parse(oneChanPins[i].ChanPinRemark.ifQuickSet))
                 {
                     var go = Instantiate(itemPrefab, viewNowOn.GetComponent<ScrollRect>().content);
                     var item = go.GetComponent<UIItem>();
-                    item.InitItemi((oneChanPins[i]));
+                    item.InitItemi(oneChanPins[i]);
                     go.name = i + "";
                     var ifDo = go.GetComponentInChildren<IfDoCollection>();
                     // The collection type is written as the fixed text "6", not derived from the
                     // type field.
                     ifDo.type = 6 + "";
-                    ifDo.daojuName = (oneChanPins[i]).ChanPinRemark.iconname;
+                    ifDo.daojuName = oneChanPins[i].ChanPinRemark.iconname;
                 }
             }
             else
             {
                 var go = Instantiate(itemPrefab, viewNowOn.GetComponent<ScrollRect>().content);
                 var item = go.GetComponent<UIItem>();
-                item.InitItemi((oneChanPins[i]));
+                item.InitItemi(oneChanPins[i]);
                 go.name = i + "";
                 var ifDo = go.GetComponentInChildren<IfDoCollection>();
                 ifDo.type = 6 + "";
-                ifDo.daojuName = (oneChanPins[i]).ChanPinRemark.iconname;
+                ifDo.daojuName = oneChanPins[i].ChanPinRemark.iconname;
             }
         }
         StartCoroutine(SetShowVip());
@@ -243,26 +243,26 @@ public class UIView : MonoBehaviour
         {
             if (TopUI.Self.isQuickSet)
             {
-                if (!bool.Parse((oneChanPins[i]).ChanPinRemark.ifQuickSet))
+                if (!bool.Parse(oneChanPins[i].ChanPinRemark.ifQuickSet))
                 {
                     var go = Instantiate(itemPrefab, viewNowOn.GetComponent<ScrollRect>().content);
                     var item = go.GetComponent<UIItem>();
-                    item.InitItemi((oneChanPins[i]));
+                    item.InitItemi(oneChanPins[i]);
                     go.name = i + "";
                     var ifDo = go.GetComponentInChildren<IfDoCollection>();
                     ifDo.type = 5 + "";
-                    ifDo.daojuName = (oneChanPins[i]).ChanPinRemark.iconname;
+                    ifDo.daojuName = oneChanPins[i].ChanPinRemark.iconname;
                 }
             }
             else
             {
                 var go = Instantiate(itemPrefab, viewNowOn.GetComponent<ScrollRect>().content);
                 var item = go.GetComponent<UIItem>();
-                item.InitItemi((oneChanPins[i]));
+                item.InitItemi(oneChanPins[i]);
                 go.name = i + "";
                 var ifDo = go.GetComponentInChildren<IfDoCollection>();
                 ifDo.type = 5 + "";
-                ifDo.daojuName = (oneChanPins[i]).ChanPinRemark.iconname;
+                ifDo.daojuName = oneChanPins[i].ChanPinRemark.iconname;
             }
         }
         StartCoroutine(SetShowVip());
@@ -288,26 +288,26 @@ public class UIView : MonoBehaviour
         {
             if (TopUI.Self.isQuickSet)
             {
-                if (!bool.Parse((oneChanPins[i]).ChanPinRemark.ifQuickSet))
+                if (!bool.Parse(oneChanPins[i].ChanPinRemark.ifQuickSet))
                 {
                     var go = Instantiate(itemPrefab, viewNowOn.GetComponent<ScrollRect>().content);
                     var item = go.GetComponent<UIItem>();
-                    item.InitItemi((oneChanPins[i]));
+                    item.InitItemi(oneChanPins[i]);
                     go.name = i + "";
                     var ifDo = go.GetComponentInChildren<IfDoCollection>();
                     ifDo.type = 12 + "";
-                    ifDo.daojuName = (oneChanPins[i]).ChanPinRemark.iconname;
+                    ifDo.daojuName = oneChanPins[i].ChanPinRemark.iconname;
                 }
             }
             else
             {
                 var go = Instantiate(itemPrefab, viewNowOn.GetComponent<ScrollRect>().content);
                 var item = go.GetComponent<UIItem>();
-                item.InitItemi((oneChanPins[i]));
+                item.InitItemi(oneChanPins[i]);
                 go.name = i + "";
                 var ifDo = go.GetComponentInChildren<IfDoCollection>();
                 ifDo.type = 12 + "";
-                ifDo.daojuName = (oneChanPins[i]).ChanPinRemark.iconname;
+                ifDo.daojuName = oneChanPins[i].ChanPinRemark.iconname;
             }
         }
         StartCoroutine(SetShowVip());
@@ -347,7 +347,7 @@ public class UIView : MonoBehaviour
                 go.name = i + "";
                 var ifDo = go.GetComponentInChildren<IfDoCollection>();
                 ifDo.type = ((int)type).ToString();
-                ifDo.daojuName = (oneChanPins[i]).ChanPinRemark.iconname;
+                ifDo.daojuName = oneChanPins[i].ChanPinRemark.iconname;
             }
 
         }
@@ -360,7 +360,7 @@ public class UIView : MonoBehaviour
                     // In quick-setup mode only main backdrops get an entry. Their secondary and
                     // outside-area parts are attached to that entry rather than listed on their
                     // own.
-                    if ((oneChanPins[i]).ChanPinRemark.backGroundClass == ObjectData.BGClass.BGMain)
+                    if (oneChanPins[i].ChanPinRemark.backGroundClass == ObjectData.BGClass.BGMain)
                     {
                         var go = Instantiate(itemPrefab, viewNowOn.GetComponent<ScrollRect>().content);
                         var item = go.GetComponent<UIItem>();
@@ -378,13 +378,13 @@ public class UIView : MonoBehaviour
                             // Every product whose objName contains the key is checked. If several
                             // match, the last secondary and the last outside-area match are the
                             // ones kept.
-                            if ((oneChanPins[ii]).ChanPinRemark.objName.Contains(cc))
+                            if (oneChanPins[ii].ChanPinRemark.objName.Contains(cc))
                             {
-                                if ((oneChanPins[ii]).ChanPinRemark.backGroundClass == ObjectData.BGClass.BGSecond)
+                                if (oneChanPins[ii].ChanPinRemark.backGroundClass == ObjectData.BGClass.BGSecond)
                                 {
                                     item.qiandaoqu = oneChanPins[ii];
                                 }
-                                else if ((oneChanPins[ii]).ChanPinRemark.backGroundClass == ObjectData.BGClass.BGOutScene)
+                                else if (oneChanPins[ii].ChanPinRemark.backGroundClass == ObjectData.BGClass.BGOutScene)
                                 {
                                     item.changwaiqu = oneChanPins[ii];
                                 }
@@ -398,7 +398,7 @@ public class UIView : MonoBehaviour
                         go.name = i + "";
                         var ifDo = go.GetComponentInChildren<IfDoCollection>();
                         ifDo.type = ((int)type).ToString();
-                        ifDo.daojuName = (oneChanPins[i]).ChanPinRemark.iconname;
+                        ifDo.daojuName = oneChanPins[i].ChanPinRemark.iconname;
                     }
                 }
                 else
@@ -409,7 +409,7 @@ public class UIView : MonoBehaviour
                     go.name = i + "";
                     var ifDo = go.GetComponentInChildren<IfDoCollection>();
                     ifDo.type = ((int)type).ToString();
-                    ifDo.daojuName = (oneChanPins[i]).ChanPinRemark.iconname;
+                    ifDo.daojuName = oneChanPins[i].ChanPinRemark.iconname;
                 }
             }
         }
@@ -494,7 +494,7 @@ public class UIView : MonoBehaviour
             {
                 if (TopUI.Self.isQuickSet)
                 {
-                    if ((oneChanPins[i]).ChanPinRemark.backGroundClass == ObjectData.BGClass.BGMain)
+                    if (oneChanPins[i].ChanPinRemark.backGroundClass == ObjectData.BGClass.BGMain)
                     {
                         var go = Instantiate(itemPrefab, viewNowOn.GetComponent<ScrollRect>().content);
                         var item = go.GetComponent<UIItem>();
@@ -506,13 +506,13 @@ public class UIView : MonoBehaviour
                         string cc = a < 0 ? ss : ss.Substring(a, b - a);
                         for (int ii = 0; ii < oneChanPins.Count; ii++)
                         {
-                            if ((oneChanPins[ii]).ChanPinRemark.objName.Contains(cc))
+                            if (oneChanPins[ii].ChanPinRemark.objName.Contains(cc))
                             {
-                                if ((oneChanPins[ii]).ChanPinRemark.backGroundClass == ObjectData.BGClass.BGSecond)
+                                if (oneChanPins[ii].ChanPinRemark.backGroundClass == ObjectData.BGClass.BGSecond)
                                 {
                                     item.qiandaoqu = oneChanPins[ii];
                                 }
-                                else if ((oneChanPins[ii]).ChanPinRemark.backGroundClass == ObjectData.BGClass.BGOutScene)
+                                else if (oneChanPins[ii].ChanPinRemark.backGroundClass == ObjectData.BGClass.BGOutScene)
                                 {
                                     item.changwaiqu = oneChanPins[ii];
                                 }
@@ -523,7 +523,7 @@ public class UIView : MonoBehaviour
                         go.name = i + "";
                         var ifDo = go.GetComponentInChildren<IfDoCollection>();
                         ifDo.type = ((int)type).ToString();
-                        ifDo.daojuName = (oneChanPins[i]).ChanPinRemark.iconname;
+                        ifDo.daojuName = oneChanPins[i].ChanPinRemark.iconname;
                     }
                 }
                 else
@@ -534,7 +534,7 @@ public class UIView : MonoBehaviour
                     go.name = i + "";
                     var ifDo = go.GetComponentInChildren<IfDoCollection>();
                     ifDo.type = ((int)type).ToString();
-                    ifDo.daojuName = (oneChanPins[i]).ChanPinRemark.iconname;
+                    ifDo.daojuName = oneChanPins[i].ChanPinRemark.iconname;
                 }
             }
         }
@@ -554,12 +554,12 @@ public class UIView : MonoBehaviour
                 var item = go.GetComponent<UIItem>();
                 // For scenes, the quick-setup flag is stored on the item instead of being used as
                 // a filter, so every scene is listed. Each entry must still parse as a bool.
-                item.isSceneCanQuickSet = bool.Parse((oneChanPins[i]).ChanPinRemark.ifQuickSet);
-                item.InitScenei((oneChanPins[i]));
+                item.isSceneCanQuickSet = bool.Parse(oneChanPins[i].ChanPinRemark.ifQuickSet);
+                item.InitScenei(oneChanPins[i]);
                 go.name = i + "";
                 var ifDo = go.GetComponentInChildren<IfDoCollection>();
                 ifDo.type = ((int)type).ToString();
-                ifDo.daojuName = (oneChanPins[i]).ChanPinRemark.iconname;
+                ifDo.daojuName = oneChanPins[i].ChanPinRemark.iconname;
                 item.go_btn_collect.SetActive(false);
             }
 
@@ -586,11 +586,11 @@ public class UIView : MonoBehaviour
             {
                 var go = Instantiate(itemPrefab, viewNowOn.GetComponent<ScrollRect>().content);
                 var item = go.GetComponent<UIItem>();
-                item.InitItemi((oneChanPins[i]));
+                item.InitItemi(oneChanPins[i]);
                 go.name = i + "";
                 var ifDo = go.GetComponentInChildren<IfDoCollection>();
                 ifDo.type = ((int)type).ToString();
-                ifDo.daojuName = (oneChanPins[i]).ChanPinRemark.iconname;
+                ifDo.daojuName = oneChanPins[i].ChanPinRemark.iconname;
                 item.go_btn_collect.SetActive(false);
             }
         }
@@ -621,26 +621,26 @@ public class UIView : MonoBehaviour
             {
                 if (TopUI.Self.isQuickSet)
                 {
-                    if (!bool.Parse((oneChanPins[i]).ChanPinRemark.ifQuickSet))
+                    if (!bool.Parse(oneChanPins[i].ChanPinRemark.ifQuickSet))
                     {
                         var go = Instantiate(itemPrefab, viewNowOn.GetComponent<ScrollRect>().content);
                         var item = go.GetComponent<UIItem>();
-                        item.InitItemi((oneChanPins[i]));
+                        item.InitItemi(oneChanPins[i]);
                         go.name = i + "";
                         var ifDo = go.GetComponentInChildren<IfDoCollection>();
                         ifDo.type = ((int)type).ToString();
-                        ifDo.daojuName = (oneChanPins[i]).ChanPinRemark.iconname;
+                        ifDo.daojuName = oneChanPins[i].ChanPinRemark.iconname;
                     }
                 }
                 else
                 {
                     var go = Instantiate(itemPrefab, viewNowOn.GetComponent<ScrollRect>().content);
                     var item = go.GetComponent<UIItem>();
-                    item.InitItemi((oneChanPins[i]));
+                    item.InitItemi(oneChanPins[i]);
                     go.name = i + "";
                     var ifDo = go.GetComponentInChildren<IfDoCollection>();
                     ifDo.type = ((int)type).ToString();
-                    ifDo.daojuName = (oneChanPins[i]).ChanPinRemark.iconname;
+                    ifDo.daojuName = oneChanPins[i].ChanPinRemark.iconname;
                 }
 
             }
@@ -659,26 +659,26 @@ public class UIView : MonoBehaviour
             {
                 if (TopUI.Self.isQuickSet)
                 {
-                    if (!bool.Parse((oneChanPins[i]).ChanPinRemark.ifQuickSet))
+                    if (!bool.Parse(oneChanPins[i].ChanPinRemark.ifQuickSet))
                     {
                         var go = Instantiate(itemPrefab, viewNowOn.GetComponent<ScrollRect>().content);
                         var item = go.GetComponent<UIItem>();
-                        item.InitItemi((oneChanPins[i]));
+                        item.InitItemi(oneChanPins[i]);
                         go.name = i + "";
                         var ifDo = go.GetComponentInChildren<IfDoCollection>();
                         ifDo.type = ((int)type).ToString();
-                        ifDo.daojuName = (oneChanPins[i]).ChanPinRemark.iconname;
+                        ifDo.daojuName = oneChanPins[i].ChanPinRemark.iconname;
                     }
                 }
                 else
                 {
                     var go = Instantiate(itemPrefab, viewNowOn.GetComponent<ScrollRect>().content);
                     var item = go.GetComponent<UIItem>();
-                    item.InitItemi((oneChanPins[i]));
+                    item.InitItemi(oneChanPins[i]);
                     go.name = i + "";
                     var ifDo = go.GetComponentInChildren<IfDoCollection>();
                     ifDo.type = ((int)type).ToString();
-                    ifDo.daojuName = (oneChanPins[i]).ChanPinRemark.iconname;
+                    ifDo.daojuName = oneChanPins[i].ChanPinRemark.iconname;
                     item.go_btn_collect.SetActive(false);
                 }
             }
@@ -696,11 +696,11 @@ public class UIView : MonoBehaviour
             {
                 var go = Instantiate(itemPrefab, viewNowOn.GetComponent<ScrollRect>().content);
                 var item = go.GetComponent<UIItem>();
-                item.InitItemi((oneChanPins[i]));
+                item.InitItemi(oneChanPins[i]);
                 go.name = i + "";
                 var ifDo = go.GetComponentInChildren<IfDoCollection>();
                 ifDo.type = ((int)type).ToString();
-                ifDo.daojuName = (oneChanPins[i]).ChanPinRemark.iconname;
+                ifDo.daojuName = oneChanPins[i].ChanPinRemark.iconname;
             }
         }
         else if (type == ObjectData.MeshType.Flower_Road || type == ObjectData.MeshType.Flower_Bg || type == ObjectData.MeshType.Flower_Top || type == ObjectData.MeshType.Flower_Table || type == ObjectData.MeshType.Flower_Other || type == ObjectData.MeshType.Flower_GreenPlants || type == ObjectData.MeshType.Flower_Petal)
@@ -725,11 +725,11 @@ public class UIView : MonoBehaviour
             {
                 var go = Instantiate(itemPrefab, viewNowOn.GetComponent<ScrollRect>().content);
                 var item = go.GetComponent<UIItem>();
-                item.InitItemi((oneChanPins[i]));
+                item.InitItemi(oneChanPins[i]);
                 go.name = i + "";
                 var ifDo = go.GetComponentInChildren<IfDoCollection>();
                 ifDo.type = ((int)type).ToString();
-                ifDo.daojuName = (oneChanPins[i]).ChanPinRemark.iconname;
+                ifDo.daojuName = oneChanPins[i].ChanPinRemark.iconname;
             }
         }
         else if (type == ObjectData.MeshType.People || type == ObjectData.MeshType.Table || type == ObjectData.MeshType.Props_Atmosphere || type == ObjectData.MeshType.ChairFlower)
@@ -745,26 +745,26 @@ public class UIView : MonoBehaviour
             {
                 if (TopUI.Self.isQuickSet)
                 {
-                    if (!bool.Parse((oneChanPins[i]).ChanPinRemark.ifQuickSet))
+                    if (!bool.Parse(oneChanPins[i].ChanPinRemark.ifQuickSet))
                     {
                         var go = Instantiate(itemPrefab, viewNowOn.GetComponent<ScrollRect>().content);
                         var item = go.GetComponent<UIItem>();
-                        item.InitItemi((oneChanPins[i]));
+                        item.InitItemi(oneChanPins[i]);
                         go.name = i + "";
                         var ifDo = go.GetComponentInChildren<IfDoCollection>();
                         ifDo.type = ((int)type).ToString();
-                        ifDo.daojuName = (oneChanPins[i]).ChanPinRemark.iconname;
+                        ifDo.daojuName = oneChanPins[i].ChanPinRemark.iconname;
                     }
                 }
                 else
                 {
                     var go = Instantiate(itemPrefab, viewNowOn.GetComponent<ScrollRect>().content);
                     var item = go.GetComponent<UIItem>();
-                    item.InitItemi((oneChanPins[i]));
+                    item.InitItemi(oneChanPins[i]);
                     go.name = i + "";
                     var ifDo = go.GetComponentInChildren<IfDoCollection>();
                     ifDo.type = ((int)type).ToString();
-                    ifDo.daojuName = (oneChanPins[i]).ChanPinRemark.iconname;
+                    ifDo.daojuName = oneChanPins[i].ChanPinRemark.iconname;
                     item.go_btn_collect.SetActive(false);
                 }
 
@@ -786,26 +786,26 @@ public class UIView : MonoBehaviour
             {
                 if (TopUI.Self.isQuickSet)
                 {
-                    if (!bool.Parse((oneChanPins[i]).ChanPinRemark.ifQuickSet))
+                    if (!bool.Parse(oneChanPins[i].ChanPinRemark.ifQuickSet))
                     {
                         var go = Instantiate(itemPrefab, viewNowOn.GetComponent<ScrollRect>().content);
                         var item = go.GetComponent<UIItem>();
-                        item.InitItemi((oneChanPins[i]));
+                        item.InitItemi(oneChanPins[i]);
                         go.name = i + "";
                         var ifDo = go.GetComponentInChildren<IfDoCollection>();
                         ifDo.type = ((int)type).ToString();
-                        ifDo.daojuName = (oneChanPins[i]).ChanPinRemark.iconname;
+                        ifDo.daojuName = oneChanPins[i].ChanPinRemark.iconname;
                     }
                 }
                 else
                 {
                     var go = Instantiate(itemPrefab, viewNowOn.GetComponent<ScrollRect>().content);
                     var item = go.GetComponent<UIItem>();
-                    item.InitItemi((oneChanPins[i]));
+                    item.InitItemi(oneChanPins[i]);
                     go.name = i + "";
                     var ifDo = go.GetComponentInChildren<IfDoCollection>();
                     ifDo.type = ((int)type).ToString();
-                    ifDo.daojuName = (oneChanPins[i]).ChanPinRemark.iconname;
+                    ifDo.daojuName = oneChanPins[i].ChanPinRemark.iconname;
                 }
 
             }
