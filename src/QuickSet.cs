@@ -47,9 +47,9 @@ public class QuickSet : MonoBehaviour
      public IEnumerator ChangeItem (UIItem _item, QuickSetItem _setItem)
      {
           if (CanvasDesign.Instance.panelZhiNengSheJi) {
-               CanvasDesign.Instance.panelZhiNengSheJi.texSelect._defaultTexture = (_item.texture.mainTexture);
+               CanvasDesign.Instance.panelZhiNengSheJi.texSelect._defaultTexture = _item.texture.mainTexture;
           }
-          _setItem.texture._defaultTexture = (_item.texture.mainTexture);
+          _setItem.texture._defaultTexture = _item.texture.mainTexture;
           _setItem.label.text = _item.label.text;
 
           _setItem.chanpin = _item.chanPin;
