@@ -2018,17 +2018,17 @@ public class OpenScene : ShowHideObject
             string[] skys = sceneDesignData.skyname.Split('/');
 
             ////把天空盒数组替换为：96/0/0/夜1/白天1/过渡1
-            var temp_num = skys.ToList();
+            var skyList = skys.ToList();
             for (int i = 0; i < skys.Length; i++)
             {
                 if (skys[i].Contains("♣"))
                 {
-                    temp_num.RemoveAt(i);
-                    temp_num.Insert(i, lov.divineValue[i]);////这一步就是赋值，把夜白天过度的图片赋值过来
+                    skyList.RemoveAt(i);
+                    skyList.Insert(i, lov.divineValue[i]);////这一步就是赋值，把夜白天过度的图片赋值过来
 
                 }
             }
-            skys = temp_num.ToArray();
+            skys = skyList.ToArray();
 
             int t_for = 0;
             // The number of time-of-day bundles to load: normally 1, 2 when divine slot 3 contains
