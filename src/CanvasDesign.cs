@@ -49,8 +49,6 @@ public class CanvasDesign : ASingletonObject<CanvasDesign>
             {
                 if (oneGetDatsButton[j].key.Equals(data[i]["name"].ToString()))
                 {
-                    oneGetDatsButton[j].key = oneGetDatsButton[j].key;
-                    oneGetDatsButton[j].smallKey = oneGetDatsButton[j].smallKey;
                     string id = data[i]["value"].ToString();
                     // A value that does not parse as an int leaves oneId unchanged instead of
                     // failing.
