@@ -751,7 +751,7 @@ public class OpenScene : ShowHideObject
             // download URL.
             if (CodeQiniuManager.GetFileHashLocal(path1) == CodeQiniuManager.GetFileHash("asset-bucket", path.Replace("https://storage.example" + '/', null)))
             {
-                return "file://" + path1; ;
+                return "file://" + path1;
             }
             else
             {
@@ -2343,7 +2343,7 @@ public class OpenScene : ShowHideObject
                 string zu = Path.GetFileName(url).Replace(".dat", null).Replace("_", "/");
                 // The label drops the first five characters of the file name, which is assumed to
                 // start with "prefab_"-style text. A name shorter than five characters throws.
-                ASingletonObject<CanvasSpaceCamera>.Instance.panelLoad3DShow.textLoadTile.text = "创建大物品：" + Path.GetFileName(url).Substring(5).Replace(".dat", null); ;
+                ASingletonObject<CanvasSpaceCamera>.Instance.panelLoad3DShow.textLoadTile.text = "创建大物品：" + Path.GetFileName(url).Substring(5).Replace(".dat", null);
                 if (!File.Exists(ASingletonObject<ToUpLoad.AssetBundle.AssetsPath>.Instance.Path(zu)))
                 {
                     if (!Directory.Exists(path2))

@@ -83,7 +83,7 @@ public class PanelDesignGuide : APanelUniversalOnEnable
 						// The offsets are in unscaled canvas units and are multiplied by the
 						// canvas scale to become world positions. For example, at scale 0.5 the
 						// frame sits (-6, 6) from the button.
-						this.kuangXuan.transform.position = ASingletonObject<CanvasDesign>.Instance.panelZhiNengSheJi.btnTTai.transform.position + new Vector3(-12f, 12f) * ASingletonObject<CanvasDesign>.Instance.transform.localScale.x; ;
+						this.kuangXuan.transform.position = ASingletonObject<CanvasDesign>.Instance.panelZhiNengSheJi.btnTTai.transform.position + new Vector3(-12f, 12f) * ASingletonObject<CanvasDesign>.Instance.transform.localScale.x;
 						this.kuangXuan.sizeDelta = new Vector2(80, 60);
 						shouZhiTou.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
 
@@ -102,7 +102,7 @@ public class PanelDesignGuide : APanelUniversalOnEnable
 
 						break;
 					case "背景":
-						this.kuangXuan.transform.position = ASingletonObject<CanvasDesign>.Instance.panelZhiNengSheJi.btnZhuBeiJing.transform.position + new Vector3(-12f, 12f) * ASingletonObject<CanvasDesign>.Instance.transform.localScale.x; ;
+						this.kuangXuan.transform.position = ASingletonObject<CanvasDesign>.Instance.panelZhiNengSheJi.btnZhuBeiJing.transform.position + new Vector3(-12f, 12f) * ASingletonObject<CanvasDesign>.Instance.transform.localScale.x;
 						this.kuangXuan.sizeDelta = new Vector2(94, 60);
 						shouZhiTou.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
 

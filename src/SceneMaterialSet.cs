@@ -44,7 +44,7 @@ public class SceneMaterialSet : MonoBehaviour
 		}
 		ASingletonObject<CanvasShow>.Instance.panelWait.OnShow("资源加载中，请稍后...");
 		ASingletonObject<CanvasShow>.Instance.panelWait.Hide();
-		yield break; ;
+		yield break;
 	}
 
 	private void InitCarpet()
