@@ -2130,7 +2130,7 @@ public partial class NetProbably : ASingletonObject<NetProbably>
         string method_ = Method.POST.ToString();
 
         Dictionary<string, string> dic_headers = null;
-        WWWForm form_post = new WWWForm(); ;
+        WWWForm form_post = new WWWForm();
 
 
         product.id = 0;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 public class PanelTanChuYaoQing : APanelUniversalOnEnable
@@ -12,7 +11,7 @@ public class PanelTanChuYaoQing : APanelUniversalOnEnable
         // The button pulses to 1.2x and back every 0.18 s. The click listener is added on every
         // enable and removed in OnDisable, so only one is ever attached.
         LeanTween.scale(this.btnLing.GetComponent<RectTransform>(), Vector3.one * 1.2f, 0.18f).setLoopPingPong().setEase(LeanTweenType.easeInOutCirc);
-        this.btnLing.onClick.AddListener(new UnityAction(this.OnClickBtnLing));
+        this.btnLing.onClick.AddListener(this.OnClickBtnLing);
     }
 
     public void OnClickBtnLing()

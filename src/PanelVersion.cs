@@ -45,7 +45,7 @@ public class PanelVersion : APanelUniversalOnEnable
         using (WWW _downloader = new WWW(url))
         {
             long length = 0;
-            var savePath = System.IO.Path.Combine(Application.persistentDataPath, "zaltador.apk").Replace("\\", "/"); ;
+            var savePath = System.IO.Path.Combine(Application.persistentDataPath, "zaltador.apk").Replace("\\", "/");
             var fs = System.IO.File.Create(savePath);
             while (true)
             {
