@@ -353,8 +353,7 @@ public class PanelLocalChanPin : APanelUniversal
 			// from .png to .jpg does not leave two covers.
 			if (fengMianUrl.Replace('\\', '/') != text)
 			{
-				DirectoryInfo directoryInfo = new DirectoryInfo(path);
-				FileInfo[] files = directoryInfo.GetFiles();
+				FileInfo[] files = new DirectoryInfo(path).GetFiles();
 				for (int i = 0; i < files.Length; i++)
 				{
 					if (files[i].Name.Contains("FengMian"))
@@ -424,8 +423,7 @@ public class PanelLocalChanPin : APanelUniversal
 			}
 		}
 		List<OneImageOrVideoUrl> list = componentsInChildren.Select((OneLocalImageOrVideoItem it) => it.oneImageOrVideoUrl).ToList();
-		List<OneImageOrVideoUrl> collection = componentsInChildren2.Select((OneLocalImageOrVideoItem it) => it.oneImageOrVideoUrl).ToList();
-		list.AddRange(collection);
+		list.AddRange(componentsInChildren2.Select((OneLocalImageOrVideoItem it) => it.oneImageOrVideoUrl).ToList());
 		for (int l = 0; l < list.Count; l++)
 		{
 			// The GameObject reference is cleared so that it is not serialized into JSON.
@@ -522,7 +520,7 @@ public class PanelLocalChanPin : APanelUniversal
 		// The Dat row from the upload button is read after the preview items, so it wins over any
 		// Dat taken from them.
 		OneUpWenDangItem componentInChildren = datInsItem.GetComponentInChildren<OneUpWenDangItem>();
-		if ((bool)componentInChildren && !string.IsNullOrEmpty(componentInChildren.url) && File.Exists(componentInChildren.url))
+		if (componentInChildren && !string.IsNullOrEmpty(componentInChildren.url) && File.Exists(componentInChildren.url))
 		{
 			Debug.Log($"本地Dat：{componentInChildren.url}");
 			if (descriptionOfAProduct.file_url == null)
@@ -537,7 +535,7 @@ public class PanelLocalChanPin : APanelUniversal
 			descriptionOfAProduct.load_price = "666";
 		}
 		OneUpWenDangItem componentInChildren2 = musicInsItem.GetComponentInChildren<OneUpWenDangItem>();
-		if ((bool)componentInChildren2 && !string.IsNullOrEmpty(componentInChildren2.url) && File.Exists(componentInChildren2.url))
+		if (componentInChildren2 && !string.IsNullOrEmpty(componentInChildren2.url) && File.Exists(componentInChildren2.url))
 		{
 			Debug.Log($"本地音乐：{componentInChildren2.url}");
 			if (descriptionOfAProduct.mp3_url == null)
@@ -657,8 +655,7 @@ public class PanelLocalChanPin : APanelUniversal
 				}
 				GameObject gameObject = UnityEngine.Object.Instantiate(prefabYulantu, shiPinParent.GetComponentInChildren<HorizontalLayoutGroup>().transform);
 				AddVideoShowImage(gameObject, array[i]);
-				OneLocalImageOrVideoItem component = gameObject.GetComponent<OneLocalImageOrVideoItem>();
-				component.oneImageOrVideoUrl.fileUrl = array[i];
+				gameObject.GetComponent<OneLocalImageOrVideoItem>().oneImageOrVideoUrl.fileUrl = array[i];
 				IsNotShangChuanBuXianShi();
 			}
 		}
@@ -936,8 +933,7 @@ public class PanelLocalChanPin : APanelUniversal
 
 	public void ChickedAndDelete(string p, List<OneImageOrVideoUrl> loo)
 	{
-		DirectoryInfo directoryInfo = new DirectoryInfo(p);
-		FileInfo[] files = directoryInfo.GetFiles();
+		FileInfo[] files = new DirectoryInfo(p).GetFiles();
 		for (int i = 0; i < files.Length; i++)
 		{
 			if (Path.GetFileNameWithoutExtension(files[i].Name) == "FengMian")
@@ -988,8 +984,7 @@ public class PanelLocalChanPin : APanelUniversal
 				gameObject.GetComponent<DisplayUGUI>()._defaultTexture = ASingletonObject<CanvasSpaceOverlay>.Instance.panelFileList.texDat;
 			}
 			ones[i].objImage = gameObject;
-			OneLocalImageOrVideoItem component = gameObject.GetComponent<OneLocalImageOrVideoItem>();
-			component.oneImageOrVideoUrl = ones[i];
+			gameObject.GetComponent<OneLocalImageOrVideoItem>().oneImageOrVideoUrl = ones[i];
 		}
 		StartCoroutine(ASingletonObject<DownFileManager>.Instance.DownImgs(ones, false, null, "file://"));
 	}
@@ -1069,12 +1064,8 @@ public class PanelLocalChanPin : APanelUniversal
 				if (!string.IsNullOrEmpty(oneSyncFileData.url))
 				{
 					GameObject gameObject4 = UnityEngine.Object.Instantiate(prefabCeHuaWuLiaoItem, ceHuaParent);
-					OneUpWenDangItem component2 = gameObject4.GetComponent<OneUpWenDangItem>();
-					OneSyncFileData oneSyncFileData2 = pppo.fang_an[n];
-					component2.url = oneSyncFileData2.url;
-					Text component3 = gameObject4.GetComponentInChildren<Text>();
-					OneSyncFileData oneSyncFileData3 = pppo.fang_an[n];
-					component3.text = oneSyncFileData3.name;
+					gameObject4.GetComponent<OneUpWenDangItem>().url = oneSyncFileData.url;
+					gameObject4.GetComponentInChildren<Text>().text = oneSyncFileData.name;
 				}
 			}
 			RefreshTheInterface();
@@ -1087,12 +1078,8 @@ public class PanelLocalChanPin : APanelUniversal
 				if (!string.IsNullOrEmpty(oneSyncFileData4.url))
 				{
 					GameObject gameObject5 = UnityEngine.Object.Instantiate(prefabCeHuaWuLiaoItem, baoJiaParent);
-					OneUpWenDangItem component4 = gameObject5.GetComponent<OneUpWenDangItem>();
-					OneSyncFileData oneSyncFileData5 = pppo.wu_liao[p];
-					component4.url = oneSyncFileData5.url;
-					Text component5 = gameObject5.GetComponentInChildren<Text>();
-					OneSyncFileData oneSyncFileData6 = pppo.wu_liao[p];
-					component5.text = oneSyncFileData6.name;
+					gameObject5.GetComponent<OneUpWenDangItem>().url = oneSyncFileData4.url;
+					gameObject5.GetComponentInChildren<Text>().text = oneSyncFileData4.name;
 				}
 			}
 			RefreshTheInterface();
@@ -1107,13 +1094,8 @@ public class PanelLocalChanPin : APanelUniversal
 					shiPinParent.gameObject.SetActive(value: true);
 					shiPinParentYiQiKaiGuan.gameObject.SetActive(value: true);
 					GameObject gameObject6 = UnityEngine.Object.Instantiate(prefabYulantu, shiPinParent.GetComponentInChildren<HorizontalLayoutGroup>().transform);
-					GameObject obj = gameObject6;
-					OneSyncFileData oneSyncFileData8 = pppo.shipin[q];
-					AddVideoShowImage(obj, oneSyncFileData8.url);
-					OneLocalImageOrVideoItem component6 = gameObject6.GetComponent<OneLocalImageOrVideoItem>();
-					OneImageOrVideoUrl oneImageOrVideoUrl = component6.oneImageOrVideoUrl;
-					OneSyncFileData oneSyncFileData9 = pppo.shipin[q];
-					oneImageOrVideoUrl.fileUrl = oneSyncFileData9.url;
+					AddVideoShowImage(gameObject6, oneSyncFileData7.url);
+					gameObject6.GetComponent<OneLocalImageOrVideoItem>().oneImageOrVideoUrl.fileUrl = oneSyncFileData7.url;
 				}
 			}
 		}
@@ -1122,8 +1104,7 @@ public class PanelLocalChanPin : APanelUniversal
 		{
 			GameObject gameObject7 = UnityEngine.Object.Instantiate(prefabYulantu, shiPinParent.GetComponentInChildren<HorizontalLayoutGroup>(true).transform);
 			SetShiPinParentAndShiPinParentYiQiKaiGuanActive();
-			OneLocalImageOrVideoItem component7 = gameObject7.GetComponent<OneLocalImageOrVideoItem>();
-			component7.oneImageOrVideoUrl.fileUrl = pppo.video[0];
+			gameObject7.GetComponent<OneLocalImageOrVideoItem>().oneImageOrVideoUrl.fileUrl = pppo.video[0];
 			AddVideoShowImage(gameObject7, pppo.video[0]);
 		}
 	}
@@ -1149,9 +1130,7 @@ public class PanelLocalChanPin : APanelUniversal
 						OneSyncFileData oneSyncFileData = nowDescriptionOfAProduct.shipin[i];
 						if (oneSyncFileData.url == one.fileUrl)
 						{
-							List<int> list = vids;
-							OneSyncFileData oneSyncFileData2 = nowDescriptionOfAProduct.shipin[i];
-							list.Add(oneSyncFileData2.id);
+							vids.Add(oneSyncFileData.id);
 							nowDescriptionOfAProduct.shipin.Remove(nowDescriptionOfAProduct.shipin[i]);
 							break;
 						}
@@ -1183,9 +1162,7 @@ public class PanelLocalChanPin : APanelUniversal
 				OneSyncFileData oneSyncFileData = nowDescriptionOfAProduct.fang_an[i];
 				if (oneSyncFileData.url == de.url)
 				{
-					List<int> list = vids;
-					OneSyncFileData oneSyncFileData2 = nowDescriptionOfAProduct.fang_an[i];
-					list.Add(oneSyncFileData2.id);
+					vids.Add(oneSyncFileData.id);
 					nowDescriptionOfAProduct.fang_an.Remove(nowDescriptionOfAProduct.fang_an[i]);
 					return;
 				}
@@ -1198,9 +1175,7 @@ public class PanelLocalChanPin : APanelUniversal
 				OneSyncFileData oneSyncFileData3 = nowDescriptionOfAProduct.wu_liao[j];
 				if (oneSyncFileData3.url == de.url)
 				{
-					List<int> list2 = vids;
-					OneSyncFileData oneSyncFileData4 = nowDescriptionOfAProduct.wu_liao[j];
-					list2.Add(oneSyncFileData4.id);
+					vids.Add(oneSyncFileData3.id);
 					nowDescriptionOfAProduct.wu_liao.Remove(nowDescriptionOfAProduct.wu_liao[j]);
 					return;
 				}
@@ -1250,9 +1225,8 @@ public class PanelLocalChanPin : APanelUniversal
 		nowDescriptionOfAProduct = null;
 		isBiaJi = false;
 		vids.Clear();
-		string empty;
-		strBianJiOldFullName = (empty = string.Empty);
-		inputName.text = empty;
+		strBianJiOldFullName = string.Empty;
+		inputName.text = string.Empty;
 		imgFengMian._defaultTexture = null;
 		shiPinParent.gameObject.SetActive(value: false);
 		shiPinParentYiQiKaiGuan.gameObject.SetActive(value: false);
