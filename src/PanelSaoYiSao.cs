@@ -23,7 +23,4 @@ public class PanelSaoYiSao : APanelUniversal {
         LeanTween.cancel(lTDescr.id);
         saoHeng.anchoredPosition = new Vector2(0, -80);
     }
-
-    public PanelSaoYiSao(){
-	}
 }

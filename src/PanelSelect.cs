@@ -76,7 +76,4 @@ public class PanelSelect : APanelUniversalOnEnable
          btnNo.GetComponentInChildren<Text>().text = "否";
         
     }
-
-	public PanelSelect(){
-	}
 }

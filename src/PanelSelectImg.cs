@@ -142,7 +142,4 @@ public class PanelSelectImg : APanelUniversal
         btnOK.onClick.RemoveAllListeners();
         btnQuanXuan.onClick.RemoveAllListeners();
     }
-
-    public PanelSelectImg(){
-	}
 }

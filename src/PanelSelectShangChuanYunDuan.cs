@@ -26,7 +26,4 @@ public class PanelSelectShangChuanYunDuan : APanelUniversal
         CanvasSpaceOverlay.Instance.panelKanTu2.OnenLocalShangChuanPanel();
         Hide();
     }
-
-    public PanelSelectShangChuanYunDuan(){
-	}
 }
