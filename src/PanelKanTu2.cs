@@ -731,7 +731,7 @@ public class PanelKanTu2 : APanelUniversalOnEnable
         }
         // The long-press favourite hint keeps showing after every load until something else sets
         // this PlayerPrefs key.
-        if (!PlayerPrefs.HasKey("PanelTiShiChangAnShouCang"))
+        if (!PlayerPrefs.HasKey(PanelTiShiChangAnShouCang.key))
         {
             ASingletonObject<CanvasSpaceOverlay>.Instance.panelTiShiChangAnShouCang.Show();
         }
