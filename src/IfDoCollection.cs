@@ -15,7 +15,7 @@ public class IfDoCollection : MonoBehaviour
 	private void Start()
 	{
 		Button component = GetComponent<Button>();
-		if ((bool)(Object)component)
+		if (component)
 		{
 			component.onClick.AddListener(ASingletonObject<CanvasDesign>.Instance.IsVipFunction);
 		}

@@ -74,9 +74,8 @@ public class PanelSetGongSiMingChengAndShuiYin : APanelUniversal
             StartCoroutine(ASingletonObject<NetProbably>.Instance.XiuGaiGeRenXinXi(ASingletonObject<UserInfo>.Instance.accessToken, ASingletonObject<UserInfo>.Instance.userId, null, null, s, null, (v) => {
                 ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi(v);
                 Text t = ASingletonObject<CanvasSpaceOverlay>.Instance.panelSettingGeRenZhongXin.panelGeRenZhongXin.textGongSiMingCheng;
-                string s1 = s;
-                ASingletonObject<CanvasSpaceOverlay>.Instance.panelMain.panelMainTitle.textGongSiXinXi.text = s1;
-                t.text = s1;
+                ASingletonObject<CanvasSpaceOverlay>.Instance.panelMain.panelMainTitle.textGongSiXinXi.text = s;
+                t.text = s;
                 SaveShuiYinStyle();
                 Hide();
             }));

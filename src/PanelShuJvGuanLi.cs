@@ -20,8 +20,8 @@ public class PanelShuJvGuanLi : APanelUniversal
         // backPath starts out relative and is prefixed here once; running Start a second time
         // would prefix it twice.
         this.backPath = ASingletonObject<AddressData>.Instance.streamingAssetsPath + this.backPath;
-        this.btnBeiFen.onClick.AddListener(new UnityAction(this.OnClickBtnBeiFen));
-        this.btnHuiFu.onClick.AddListener(new UnityAction(this.OnClickBtnHuiFu));
+        this.btnBeiFen.onClick.AddListener(this.OnClickBtnBeiFen);
+        this.btnHuiFu.onClick.AddListener(this.OnClickBtnHuiFu);
     }
 
     public void OnClickBtnHuiFu()
@@ -79,10 +79,9 @@ public class PanelShuJvGuanLi : APanelUniversal
         Debug.Log(string.Format("恢复备份：{0}", text));
         ASingletonObject<CanvasShow>.Instance.panelWait.Show();
         ASingletonObject<CanvasShow>.Instance.panelWait.text.text = "正在恢复数据中...";
-        Encoding encoding = Encoding.GetEncoding("gb2312");
         // This sets a process-wide default, so entry names with Chinese characters are encoded as
         // GB2312 in every later zip operation, not just this one.
-        ZipConstants.DefaultCodePage = encoding.CodePage;
+        ZipConstants.DefaultCodePage = Encoding.GetEncoding("gb2312").CodePage;
         string msg = string.Empty;
         UnZipFile(text, this.backPath, ref msg);
         Debug.Log(msg);
@@ -100,8 +99,7 @@ public class PanelShuJvGuanLi : APanelUniversal
         Debug.Log(string.Format("备份保存位置：{0}", text));
         ASingletonObject<CanvasShow>.Instance.panelWait.Show();
         ASingletonObject<CanvasShow>.Instance.panelWait.text.text = "正在备份数据中...";
-        Encoding encoding = Encoding.GetEncoding("gb2312");
-        ZipConstants.DefaultCodePage = encoding.CodePage;
+        ZipConstants.DefaultCodePage = Encoding.GetEncoding("gb2312").CodePage;
         // CreateZip runs synchronously before the first yield, so the wait text is only drawn
         // after the whole archive has been written.
         PanelShuJvGuanLi.CreateZip(this.backPath, text);
@@ -156,8 +154,7 @@ public class PanelShuJvGuanLi : APanelUniversal
                 FileStream fileStream = File.OpenRead(text);
                 byte[] array = new byte[fileStream.Length];
                 fileStream.Read(array, 0, array.Length);
-                string text2 = text.Substring(subIndex);
-                ZipEntry zipEntry = new ZipEntry(text2)
+                ZipEntry zipEntry = new ZipEntry(text.Substring(subIndex))
                 {
                     DateTime = DateTime.Now,
                     Size = fileStream.Length

@@ -15,7 +15,7 @@ public class PanelTiShiChangAnShouCang : APanelUniversal
     public override void Start()
     {
         base.Start();
-        this.btnClose.onClick.AddListener(new UnityAction(this.OnClickBtnClose));
+        this.btnClose.onClick.AddListener(this.OnClickBtnClose);
     }
 
     public override void Show()

@@ -30,10 +30,8 @@ public class ShuiYinStyleManager : ASingletonObject<ShuiYinStyleManager>
     {
         for (int i = 0; i < texts.Length; i++)
         {
-            Text tex = texts[i];
             // Every text gets the same font; index must be within fonts.
-            OneFont oneFont = fonts[index];
-            tex.font = oneFont.font;
+            texts[i].font = fonts[index].font;
         }
     }
 
@@ -46,8 +44,7 @@ public class ShuiYinStyleManager : ASingletonObject<ShuiYinStyleManager>
             {
                 for (int j = 0; j < texts.Length; j++)
                 {
-                    Text tex = texts[j];
-                    tex.font = fonts[i].font;
+                    texts[j].font = fonts[i].font;
                 }
 
                 break;
