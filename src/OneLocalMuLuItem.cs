@@ -77,7 +77,6 @@ public class OneLocalMuLuItem : OneMuLuItem
         }));
     }
 
-    static Action bim;
     public void OnClickFreeBtnDelete()
     {
         ASingletonObject<CanvasSpaceOverlay>.Instance.panelSelectDown.OnShow("确定要删除吗？", delegate
@@ -179,23 +178,23 @@ public class OneLocalMuLuItem : OneMuLuItem
 
         // Relative entries from description.json are prefixed with the item folder and a
         // backslash, e.g. "a.png" in folder "D:\x\1_y" becomes "D:\x\1_y\a.png".
-        string str112 = path + '\\';
+        string folderPrefix = path + '\\';
 
         for (int i = 0; i < myOneImageOrVideoUrls.Count; i++)
         {
             if (!string.IsNullOrEmpty(myOneImageOrVideoUrls[i].url))
             {
-                myOneImageOrVideoUrls[i].url = str112 + myOneImageOrVideoUrls[i].url;
+                myOneImageOrVideoUrls[i].url = folderPrefix + myOneImageOrVideoUrls[i].url;
             }
 
             if (!string.IsNullOrEmpty(myOneImageOrVideoUrls[i].fileUrl))
             {
-                myOneImageOrVideoUrls[i].fileUrl = str112 + myOneImageOrVideoUrls[i].fileUrl;
+                myOneImageOrVideoUrls[i].fileUrl = folderPrefix + myOneImageOrVideoUrls[i].fileUrl;
             }
 
             if (!string.IsNullOrEmpty(myOneImageOrVideoUrls[i].xmlUrl))
             {
-                myOneImageOrVideoUrls[i].xmlUrl = str112 + myOneImageOrVideoUrls[i].xmlUrl;
+                myOneImageOrVideoUrls[i].xmlUrl = folderPrefix + myOneImageOrVideoUrls[i].xmlUrl;
             }
         }
     }

@@ -118,7 +118,7 @@ public partial class OneMuLuItem : ShowHideObject, IPointerClickHandler, IPointe
                             // only stays in that mode when zan_men_bai_and is null or empty. A
                             // missing or unparsable price falls through to the file_url_android_2
                             // path.
-                            if (float.TryParse(d.load_price, out float alsf) && alsf == 666f)
+                            if (float.TryParse(d.load_price, out float loadPrice) && loadPrice == 666f)
                             {
                                 isNoPack = true;
                             }

@@ -124,9 +124,9 @@ public class PanelPageManager : ShowHideObject
             }
             else
             {
-                string Strrr = $"当前最大的页码为{CurrentAllPage}";
-                Debug.Log(Strrr);
-                ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi(Strrr);
+                string msg = $"当前最大的页码为{CurrentAllPage}";
+                Debug.Log(msg);
+                ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi(msg);
                 return;
             }
             RefreshAgain();

@@ -300,8 +300,8 @@ public class Tools
             EncodeHintType.MARGIN, 1 },{ ZXing.EncodeHintType.ERROR_CORRECTION,
             ErrorCorrectionLevel.M} };
 
-        var barcodeWriter2 = new ZXing.MultiFormatWriter();
-        var bitMatrix = barcodeWriter2.encode(
+        var barcodeWriter = new ZXing.MultiFormatWriter();
+        var bitMatrix = barcodeWriter.encode(
                 content, BarcodeFormat.QR_CODE, width, height, hints
             );
         // The writer scales the code to the requested size, or larger if the code cannot fit.
