@@ -347,11 +347,11 @@ public class PanelLocalChanPin : APanelUniversal
 		if (!string.IsNullOrEmpty(fengMianUrl) && File.Exists(fengMianUrl))
 		{
 			Debug.Log($"封面：{fengMianUrl}");
-			string text = path + "/FengMian" + Path.GetExtension(fengMianUrl);
+			string fengMianPath = path + "/FengMian" + Path.GetExtension(fengMianUrl);
 			// Skips the copy when the cover is already the saved file, which happens when an entry
 			// is edited without a new cover. Old FengMian files are deleted first, so a change
 			// from .png to .jpg does not leave two covers.
-			if (fengMianUrl.Replace('\\', '/') != text)
+			if (fengMianUrl.Replace('\\', '/') != fengMianPath)
 			{
 				FileInfo[] files = new DirectoryInfo(path).GetFiles();
 				for (int i = 0; i < files.Length; i++)
@@ -361,69 +361,69 @@ public class PanelLocalChanPin : APanelUniversal
 						files[i].Delete();
 					}
 				}
-				File.Copy(fengMianUrl, text, overwrite: true);
+				File.Copy(fengMianUrl, fengMianPath, overwrite: true);
 			}
 		}
-		OneLocalImageOrVideoItem[] componentsInChildren = yulantuContent.GetComponentsInChildren<OneLocalImageOrVideoItem>();
-		for (int j = 0; j < componentsInChildren.Length; j++)
+		OneLocalImageOrVideoItem[] yulantuItems = yulantuContent.GetComponentsInChildren<OneLocalImageOrVideoItem>();
+		for (int j = 0; j < yulantuItems.Length; j++)
 		{
-			if (!string.IsNullOrEmpty(componentsInChildren[j].oneImageOrVideoUrl.url) && File.Exists(componentsInChildren[j].oneImageOrVideoUrl.url))
+			if (!string.IsNullOrEmpty(yulantuItems[j].oneImageOrVideoUrl.url) && File.Exists(yulantuItems[j].oneImageOrVideoUrl.url))
 			{
-				Debug.Log($"本地图片或视频封面：{componentsInChildren[j].oneImageOrVideoUrl.url}");
+				Debug.Log($"本地图片或视频封面：{yulantuItems[j].oneImageOrVideoUrl.url}");
 				// Saved media are named by list position, for example item 2 with a .jpg becomes
 				// "2_Image.jpg". The comparison uses backslashes because the chooser returns
 				// Windows paths, so a file that is already in place is not copied onto itself.
-				string text2 = path + "/" + j + "_Image" + Path.GetExtension(componentsInChildren[j].oneImageOrVideoUrl.url);
-				if (componentsInChildren[j].oneImageOrVideoUrl.url != text2.Replace('/', '\\'))
+				string imagePath = path + "/" + j + "_Image" + Path.GetExtension(yulantuItems[j].oneImageOrVideoUrl.url);
+				if (yulantuItems[j].oneImageOrVideoUrl.url != imagePath.Replace('/', '\\'))
 				{
-					File.Copy(componentsInChildren[j].oneImageOrVideoUrl.url, text2, overwrite: true);
+					File.Copy(yulantuItems[j].oneImageOrVideoUrl.url, imagePath, overwrite: true);
 				}
 				// From here on the item holds only the bare file name. description.json is read
 				// relative to the entry folder.
-				componentsInChildren[j].oneImageOrVideoUrl.url = Path.GetFileName(text2);
+				yulantuItems[j].oneImageOrVideoUrl.url = Path.GetFileName(imagePath);
 			}
-			if (!string.IsNullOrEmpty(componentsInChildren[j].oneImageOrVideoUrl.fileUrl) && File.Exists(componentsInChildren[j].oneImageOrVideoUrl.fileUrl))
+			if (!string.IsNullOrEmpty(yulantuItems[j].oneImageOrVideoUrl.fileUrl) && File.Exists(yulantuItems[j].oneImageOrVideoUrl.fileUrl))
 			{
-				Debug.Log($"本地视频：{componentsInChildren[j].oneImageOrVideoUrl.fileUrl}");
-				string text3 = path + "/" + j + "_Video" + Path.GetExtension(componentsInChildren[j].oneImageOrVideoUrl.fileUrl);
-				if (componentsInChildren[j].oneImageOrVideoUrl.fileUrl != text3.Replace('/', '\\'))
+				Debug.Log($"本地视频：{yulantuItems[j].oneImageOrVideoUrl.fileUrl}");
+				string videoPath = path + "/" + j + "_Video" + Path.GetExtension(yulantuItems[j].oneImageOrVideoUrl.fileUrl);
+				if (yulantuItems[j].oneImageOrVideoUrl.fileUrl != videoPath.Replace('/', '\\'))
 				{
-					File.Copy(componentsInChildren[j].oneImageOrVideoUrl.fileUrl, text3, overwrite: true);
+					File.Copy(yulantuItems[j].oneImageOrVideoUrl.fileUrl, videoPath, overwrite: true);
 				}
-				componentsInChildren[j].oneImageOrVideoUrl.fileUrl = Path.GetFileName(text3);
+				yulantuItems[j].oneImageOrVideoUrl.fileUrl = Path.GetFileName(videoPath);
 			}
-			if (!string.IsNullOrEmpty(componentsInChildren[j].oneImageOrVideoUrl.xmlUrl) && File.Exists(componentsInChildren[j].oneImageOrVideoUrl.xmlUrl))
+			if (!string.IsNullOrEmpty(yulantuItems[j].oneImageOrVideoUrl.xmlUrl) && File.Exists(yulantuItems[j].oneImageOrVideoUrl.xmlUrl))
 			{
-				Debug.Log($"本地Dat：{componentsInChildren[j].oneImageOrVideoUrl.xmlUrl}");
-				string text4 = path + "/" + j + "_Dat" + Path.GetExtension(componentsInChildren[j].oneImageOrVideoUrl.xmlUrl);
-				if (componentsInChildren[j].oneImageOrVideoUrl.xmlUrl != text4.Replace('/', '\\'))
+				Debug.Log($"本地Dat：{yulantuItems[j].oneImageOrVideoUrl.xmlUrl}");
+				string datPath = path + "/" + j + "_Dat" + Path.GetExtension(yulantuItems[j].oneImageOrVideoUrl.xmlUrl);
+				if (yulantuItems[j].oneImageOrVideoUrl.xmlUrl != datPath.Replace('/', '\\'))
 				{
-					File.Copy(componentsInChildren[j].oneImageOrVideoUrl.xmlUrl, text4, overwrite: true);
+					File.Copy(yulantuItems[j].oneImageOrVideoUrl.xmlUrl, datPath, overwrite: true);
 				}
-				componentsInChildren[j].oneImageOrVideoUrl.xmlUrl = Path.GetFileName(text4);
+				yulantuItems[j].oneImageOrVideoUrl.xmlUrl = Path.GetFileName(datPath);
 			}
 		}
-		OneLocalImageOrVideoItem[] componentsInChildren2 = shiPinParent.GetComponentsInChildren<OneLocalImageOrVideoItem>();
-		if (componentsInChildren2 != null)
+		OneLocalImageOrVideoItem[] shiPinItems = shiPinParent.GetComponentsInChildren<OneLocalImageOrVideoItem>();
+		if (shiPinItems != null)
 		{
-			for (int k = 0; k < componentsInChildren2.Length; k++)
+			for (int k = 0; k < shiPinItems.Length; k++)
 			{
-				if (!string.IsNullOrEmpty(componentsInChildren2[k].oneImageOrVideoUrl.fileUrl) && File.Exists(componentsInChildren2[k].oneImageOrVideoUrl.fileUrl))
+				if (!string.IsNullOrEmpty(shiPinItems[k].oneImageOrVideoUrl.fileUrl) && File.Exists(shiPinItems[k].oneImageOrVideoUrl.fileUrl))
 				{
-					Debug.Log($"本地视频：{componentsInChildren2[k].oneImageOrVideoUrl.fileUrl}");
+					Debug.Log($"本地视频：{shiPinItems[k].oneImageOrVideoUrl.fileUrl}");
 					// This index restarts at 0 for the video row, so the names can only stay apart
 					// from the preview row's "_Video" files while that row has none.
-					string text5 = path + "/" + k + "_Video" + Path.GetExtension(componentsInChildren2[k].oneImageOrVideoUrl.fileUrl);
-					if (componentsInChildren2[k].oneImageOrVideoUrl.fileUrl != text5.Replace('/', '\\'))
+					string videoPath = path + "/" + k + "_Video" + Path.GetExtension(shiPinItems[k].oneImageOrVideoUrl.fileUrl);
+					if (shiPinItems[k].oneImageOrVideoUrl.fileUrl != videoPath.Replace('/', '\\'))
 					{
-						File.Copy(componentsInChildren2[k].oneImageOrVideoUrl.fileUrl, text5, overwrite: true);
+						File.Copy(shiPinItems[k].oneImageOrVideoUrl.fileUrl, videoPath, overwrite: true);
 					}
-					componentsInChildren2[k].oneImageOrVideoUrl.fileUrl = Path.GetFileName(text5);
+					shiPinItems[k].oneImageOrVideoUrl.fileUrl = Path.GetFileName(videoPath);
 				}
 			}
 		}
-		List<OneImageOrVideoUrl> list = componentsInChildren.Select((OneLocalImageOrVideoItem it) => it.oneImageOrVideoUrl).ToList();
-		list.AddRange(componentsInChildren2.Select((OneLocalImageOrVideoItem it) => it.oneImageOrVideoUrl).ToList());
+		List<OneImageOrVideoUrl> list = yulantuItems.Select((OneLocalImageOrVideoItem it) => it.oneImageOrVideoUrl).ToList();
+		list.AddRange(shiPinItems.Select((OneLocalImageOrVideoItem it) => it.oneImageOrVideoUrl).ToList());
 		for (int l = 0; l < list.Count; l++)
 		{
 			// The GameObject reference is cleared so that it is not serialized into JSON.
@@ -435,12 +435,12 @@ public class PanelLocalChanPin : APanelUniversal
 		// This must run after the names are reduced to file names. ChickedAndDelete compares
 		// against bare names.
 		ChickedAndDelete(path, list);
-		string text6 = JsonMapper.ToJson(list);
+		string json = JsonMapper.ToJson(list);
 		// The JSON goes through Tools.ToSolveTheCode before it is written, so description.json
 		// holds that function's output, not raw LitJson text.
-		text6 = Tools.ToSolveTheCode(text6);
-		Debug.Log(text6);
-		File.WriteAllText(path + "/description.json", text6);
+		json = Tools.ToSolveTheCode(json);
+		Debug.Log(json);
+		File.WriteAllText(path + "/description.json", json);
 		if (deleteOld != null)
 		{
 			deleteOld();
@@ -477,21 +477,21 @@ public class PanelLocalChanPin : APanelUniversal
 			Debug.Log($"封面：{fengMianUrl}");
 			descriptionOfAProduct.image = fengMianUrl;
 		}
-		OneLocalImageOrVideoItem[] componentsInChildren = yulantuContent.GetComponentsInChildren<OneLocalImageOrVideoItem>();
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		OneLocalImageOrVideoItem[] yulantuItems = yulantuContent.GetComponentsInChildren<OneLocalImageOrVideoItem>();
+		for (int i = 0; i < yulantuItems.Length; i++)
 		{
-			if (!string.IsNullOrEmpty(componentsInChildren[i].oneImageOrVideoUrl.url) && File.Exists(componentsInChildren[i].oneImageOrVideoUrl.url))
+			if (!string.IsNullOrEmpty(yulantuItems[i].oneImageOrVideoUrl.url) && File.Exists(yulantuItems[i].oneImageOrVideoUrl.url))
 			{
-				Debug.Log($"本地图片或视频封面：{componentsInChildren[i].oneImageOrVideoUrl.url}");
+				Debug.Log($"本地图片或视频封面：{yulantuItems[i].oneImageOrVideoUrl.url}");
 				if (descriptionOfAProduct.images == null)
 				{
 					descriptionOfAProduct.images = new List<string>();
 				}
-				descriptionOfAProduct.images.Add(componentsInChildren[i].oneImageOrVideoUrl.url);
+				descriptionOfAProduct.images.Add(yulantuItems[i].oneImageOrVideoUrl.url);
 			}
-			if (!string.IsNullOrEmpty(componentsInChildren[i].oneImageOrVideoUrl.fileUrl) && File.Exists(componentsInChildren[i].oneImageOrVideoUrl.fileUrl))
+			if (!string.IsNullOrEmpty(yulantuItems[i].oneImageOrVideoUrl.fileUrl) && File.Exists(yulantuItems[i].oneImageOrVideoUrl.fileUrl))
 			{
-				Debug.Log($"本地视频：{componentsInChildren[i].oneImageOrVideoUrl.fileUrl}");
+				Debug.Log($"本地视频：{yulantuItems[i].oneImageOrVideoUrl.fileUrl}");
 				if (descriptionOfAProduct.video == null)
 				{
 					descriptionOfAProduct.video = new List<string>();
@@ -500,11 +500,11 @@ public class PanelLocalChanPin : APanelUniversal
 				{
 					descriptionOfAProduct.video.Clear();
 				}
-				descriptionOfAProduct.video.Add(componentsInChildren[i].oneImageOrVideoUrl.fileUrl);
+				descriptionOfAProduct.video.Add(yulantuItems[i].oneImageOrVideoUrl.fileUrl);
 			}
-			if (!string.IsNullOrEmpty(componentsInChildren[i].oneImageOrVideoUrl.xmlUrl) && File.Exists(componentsInChildren[i].oneImageOrVideoUrl.xmlUrl))
+			if (!string.IsNullOrEmpty(yulantuItems[i].oneImageOrVideoUrl.xmlUrl) && File.Exists(yulantuItems[i].oneImageOrVideoUrl.xmlUrl))
 			{
-				Debug.Log($"本地Dat：{componentsInChildren[i].oneImageOrVideoUrl.xmlUrl}");
+				Debug.Log($"本地Dat：{yulantuItems[i].oneImageOrVideoUrl.xmlUrl}");
 				if (descriptionOfAProduct.file_url == null)
 				{
 					descriptionOfAProduct.file_url = new List<string>();
@@ -513,16 +513,16 @@ public class PanelLocalChanPin : APanelUniversal
 				{
 					descriptionOfAProduct.file_url.Clear();
 				}
-				descriptionOfAProduct.file_url.Add(componentsInChildren[i].oneImageOrVideoUrl.xmlUrl);
+				descriptionOfAProduct.file_url.Add(yulantuItems[i].oneImageOrVideoUrl.xmlUrl);
 				descriptionOfAProduct.load_price = "666";
 			}
 		}
 		// The Dat row from the upload button is read after the preview items, so it wins over any
 		// Dat taken from them.
-		OneUpWenDangItem componentInChildren = datInsItem.GetComponentInChildren<OneUpWenDangItem>();
-		if (componentInChildren && !string.IsNullOrEmpty(componentInChildren.url) && File.Exists(componentInChildren.url))
+		OneUpWenDangItem datItem = datInsItem.GetComponentInChildren<OneUpWenDangItem>();
+		if (datItem && !string.IsNullOrEmpty(datItem.url) && File.Exists(datItem.url))
 		{
-			Debug.Log($"本地Dat：{componentInChildren.url}");
+			Debug.Log($"本地Dat：{datItem.url}");
 			if (descriptionOfAProduct.file_url == null)
 			{
 				descriptionOfAProduct.file_url = new List<string>();
@@ -531,13 +531,13 @@ public class PanelLocalChanPin : APanelUniversal
 			{
 				descriptionOfAProduct.file_url.Clear();
 			}
-			descriptionOfAProduct.file_url.Add(componentInChildren.url);
+			descriptionOfAProduct.file_url.Add(datItem.url);
 			descriptionOfAProduct.load_price = "666";
 		}
-		OneUpWenDangItem componentInChildren2 = musicInsItem.GetComponentInChildren<OneUpWenDangItem>();
-		if (componentInChildren2 && !string.IsNullOrEmpty(componentInChildren2.url) && File.Exists(componentInChildren2.url))
+		OneUpWenDangItem musicItem = musicInsItem.GetComponentInChildren<OneUpWenDangItem>();
+		if (musicItem && !string.IsNullOrEmpty(musicItem.url) && File.Exists(musicItem.url))
 		{
-			Debug.Log($"本地音乐：{componentInChildren2.url}");
+			Debug.Log($"本地音乐：{musicItem.url}");
 			if (descriptionOfAProduct.mp3_url == null)
 			{
 				descriptionOfAProduct.mp3_url = new List<string>();
@@ -546,14 +546,14 @@ public class PanelLocalChanPin : APanelUniversal
 			{
 				descriptionOfAProduct.mp3_url.Clear();
 			}
-			descriptionOfAProduct.mp3_url.Add(componentInChildren2.url);
+			descriptionOfAProduct.mp3_url.Add(musicItem.url);
 		}
-		OneUpWenDangItem[] componentsInChildren2 = ceHuaParent.GetComponentsInChildren<OneUpWenDangItem>();
-		if (componentsInChildren2 != null)
+		OneUpWenDangItem[] ceHuaItems = ceHuaParent.GetComponentsInChildren<OneUpWenDangItem>();
+		if (ceHuaItems != null)
 		{
-			for (int j = 0; j < componentsInChildren2.Length; j++)
+			for (int j = 0; j < ceHuaItems.Length; j++)
 			{
-				if (!string.IsNullOrEmpty(componentsInChildren2[j].url) && File.Exists(componentsInChildren2[j].url))
+				if (!string.IsNullOrEmpty(ceHuaItems[j].url) && File.Exists(ceHuaItems[j].url))
 				{
 					if (descriptionOfAProduct.fang_an == null)
 					{
@@ -561,18 +561,18 @@ public class PanelLocalChanPin : APanelUniversal
 					}
 					descriptionOfAProduct.fang_an.Add(new OneSyncFileData
 					{
-						name = componentsInChildren2[j].GetComponentInChildren<Text>().text,
-						url = componentsInChildren2[j].url
+						name = ceHuaItems[j].GetComponentInChildren<Text>().text,
+						url = ceHuaItems[j].url
 					});
 				}
 			}
 		}
-		OneUpWenDangItem[] componentsInChildren3 = baoJiaParent.GetComponentsInChildren<OneUpWenDangItem>();
-		if (componentsInChildren3 != null)
+		OneUpWenDangItem[] baoJiaItems = baoJiaParent.GetComponentsInChildren<OneUpWenDangItem>();
+		if (baoJiaItems != null)
 		{
-			for (int k = 0; k < componentsInChildren3.Length; k++)
+			for (int k = 0; k < baoJiaItems.Length; k++)
 			{
-				if (!string.IsNullOrEmpty(componentsInChildren3[k].url) && File.Exists(componentsInChildren3[k].url))
+				if (!string.IsNullOrEmpty(baoJiaItems[k].url) && File.Exists(baoJiaItems[k].url))
 				{
 					if (descriptionOfAProduct.wu_liao == null)
 					{
@@ -580,37 +580,37 @@ public class PanelLocalChanPin : APanelUniversal
 					}
 					descriptionOfAProduct.wu_liao.Add(new OneSyncFileData
 					{
-						name = componentsInChildren3[k].GetComponentInChildren<Text>().text,
-						url = componentsInChildren3[k].url
+						name = baoJiaItems[k].GetComponentInChildren<Text>().text,
+						url = baoJiaItems[k].url
 					});
 				}
 			}
 		}
-		OneLocalImageOrVideoItem[] componentsInChildren4 = shiPinParent.GetComponentsInChildren<OneLocalImageOrVideoItem>();
-		if (componentsInChildren4 != null)
+		OneLocalImageOrVideoItem[] shiPinItems = shiPinParent.GetComponentsInChildren<OneLocalImageOrVideoItem>();
+		if (shiPinItems != null)
 		{
-			for (int l = 0; l < componentsInChildren4.Length; l++)
+			for (int l = 0; l < shiPinItems.Length; l++)
 			{
-				if (!string.IsNullOrEmpty(componentsInChildren4[l].oneImageOrVideoUrl.fileUrl) && File.Exists(componentsInChildren4[l].oneImageOrVideoUrl.fileUrl))
+				if (!string.IsNullOrEmpty(shiPinItems[l].oneImageOrVideoUrl.fileUrl) && File.Exists(shiPinItems[l].oneImageOrVideoUrl.fileUrl))
 				{
 					// In the 3D category every video goes to shipin as its own record. In the
 					// other categories a single video goes to the video list, and the last one
 					// wins.
 					if (ASingletonObject<CanvasSpaceOverlay>.Instance.panelKanTu2.nowKanDe == "3D虚拟婚礼展示")
 					{
-						Debug.Log($"3D板块本地视频：{componentsInChildren4[l].oneImageOrVideoUrl.fileUrl}");
+						Debug.Log($"3D板块本地视频：{shiPinItems[l].oneImageOrVideoUrl.fileUrl}");
 						if (descriptionOfAProduct.shipin == null)
 						{
 							descriptionOfAProduct.shipin = new List<OneSyncFileData>();
 						}
 						descriptionOfAProduct.shipin.Add(new OneSyncFileData
 						{
-							name = Path.GetFileName(componentsInChildren4[l].oneImageOrVideoUrl.fileUrl),
-							url = componentsInChildren4[l].oneImageOrVideoUrl.fileUrl
+							name = Path.GetFileName(shiPinItems[l].oneImageOrVideoUrl.fileUrl),
+							url = shiPinItems[l].oneImageOrVideoUrl.fileUrl
 						});
 						continue;
 					}
-					Debug.Log($"本地视频：{componentsInChildren4[l].oneImageOrVideoUrl.fileUrl}");
+					Debug.Log($"本地视频：{shiPinItems[l].oneImageOrVideoUrl.fileUrl}");
 					if (descriptionOfAProduct.video == null)
 					{
 						descriptionOfAProduct.video = new List<string>();
@@ -619,7 +619,7 @@ public class PanelLocalChanPin : APanelUniversal
 					{
 						descriptionOfAProduct.video.Clear();
 					}
-					descriptionOfAProduct.video.Add(componentsInChildren4[l].oneImageOrVideoUrl.fileUrl);
+					descriptionOfAProduct.video.Add(shiPinItems[l].oneImageOrVideoUrl.fileUrl);
 				}
 			}
 		}
@@ -670,21 +670,21 @@ public class PanelLocalChanPin : APanelUniversal
 		string[] array = StandaloneFileBrowser.OpenFilePanel("上传图片", string.Empty, extensions, multiselect: true);
 		if (array != null && array.Length != 0)
 		{
-			string empty = string.Empty;
+			string pickedPaths = string.Empty;
 			for (int i = 0; i < array.Length; i++)
 			{
 				// Files that fail the Tools.IsGreaterThan check are skipped without any message.
 				// Each kind passes its own number to it.
 				if (Tools.IsGreaterThan(array[i], 0.4f))
 				{
-					empty = empty + array[i] + "\t";
+					pickedPaths = pickedPaths + array[i] + "\t";
 					GameObject gameObject = UnityEngine.Object.Instantiate(prefabYulantu, yulantuContent);
 					OneLocalImageOrVideoItem component = gameObject.GetComponent<OneLocalImageOrVideoItem>();
 					component.oneImageOrVideoUrl.url = array[i];
 					component.SetImag();
 				}
 			}
-			Debug.Log(empty);
+			Debug.Log(pickedPaths);
 		}
 		IsNotShangChuanBuXianShi();
 	}
@@ -940,16 +940,16 @@ public class PanelLocalChanPin : APanelUniversal
 			{
 				continue;
 			}
-			bool flag = false;
+			bool isListed = false;
 			for (int j = 0; j < loo.Count; j++)
 			{
 				if (loo[j].url == files[i].Name || loo[j].fileUrl == files[i].Name || loo[j].xmlUrl == files[i].Name)
 				{
-					flag = true;
+					isListed = true;
 					break;
 				}
 			}
-			if (!flag)
+			if (!isListed)
 			{
 				files[i].Delete();
 			}
@@ -1042,19 +1042,19 @@ public class PanelLocalChanPin : APanelUniversal
 		}
 		if (pppo.file_url != null && pppo.file_url.Count != 0)
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(prefabCeHuaWuLiaoItem, datInsItem.transform);
-			gameObject2.GetComponent<OneUpWenDangItem>().url = pppo.file_url[0];
-			gameObject2.GetComponentInChildren<Text>().text = "Dat文件";
-			gameObject2.GetComponent<RectTransform>().anchorMin = Vector2.zero;
-			gameObject2.GetComponent<RectTransform>().anchorMax = Vector2.one;
+			GameObject datRow = UnityEngine.Object.Instantiate(prefabCeHuaWuLiaoItem, datInsItem.transform);
+			datRow.GetComponent<OneUpWenDangItem>().url = pppo.file_url[0];
+			datRow.GetComponentInChildren<Text>().text = "Dat文件";
+			datRow.GetComponent<RectTransform>().anchorMin = Vector2.zero;
+			datRow.GetComponent<RectTransform>().anchorMax = Vector2.one;
 		}
 		if (pppo.mp3_url != null && pppo.mp3_url.Count != 0)
 		{
-			GameObject gameObject3 = UnityEngine.Object.Instantiate(prefabCeHuaWuLiaoItem, musicInsItem.transform);
-			gameObject3.GetComponent<OneUpWenDangItem>().url = pppo.mp3_url[0];
-			gameObject3.GetComponentInChildren<Text>().text = "音乐文件";
-			gameObject3.GetComponent<RectTransform>().anchorMin = Vector2.zero;
-			gameObject3.GetComponent<RectTransform>().anchorMax = Vector2.one;
+			GameObject musicRow = UnityEngine.Object.Instantiate(prefabCeHuaWuLiaoItem, musicInsItem.transform);
+			musicRow.GetComponent<OneUpWenDangItem>().url = pppo.mp3_url[0];
+			musicRow.GetComponentInChildren<Text>().text = "音乐文件";
+			musicRow.GetComponent<RectTransform>().anchorMin = Vector2.zero;
+			musicRow.GetComponent<RectTransform>().anchorMax = Vector2.one;
 		}
 		if (pppo.fang_an != null && pppo.fang_an.Count != 0)
 		{
@@ -1063,9 +1063,9 @@ public class PanelLocalChanPin : APanelUniversal
 				OneSyncFileData oneSyncFileData = pppo.fang_an[n];
 				if (!string.IsNullOrEmpty(oneSyncFileData.url))
 				{
-					GameObject gameObject4 = UnityEngine.Object.Instantiate(prefabCeHuaWuLiaoItem, ceHuaParent);
-					gameObject4.GetComponent<OneUpWenDangItem>().url = oneSyncFileData.url;
-					gameObject4.GetComponentInChildren<Text>().text = oneSyncFileData.name;
+					GameObject fangAnRow = UnityEngine.Object.Instantiate(prefabCeHuaWuLiaoItem, ceHuaParent);
+					fangAnRow.GetComponent<OneUpWenDangItem>().url = oneSyncFileData.url;
+					fangAnRow.GetComponentInChildren<Text>().text = oneSyncFileData.name;
 				}
 			}
 			RefreshTheInterface();
@@ -1074,12 +1074,12 @@ public class PanelLocalChanPin : APanelUniversal
 		{
 			for (int p = 0; p < pppo.wu_liao.Count; p++)
 			{
-				OneSyncFileData oneSyncFileData4 = pppo.wu_liao[p];
-				if (!string.IsNullOrEmpty(oneSyncFileData4.url))
+				OneSyncFileData oneSyncFileData = pppo.wu_liao[p];
+				if (!string.IsNullOrEmpty(oneSyncFileData.url))
 				{
-					GameObject gameObject5 = UnityEngine.Object.Instantiate(prefabCeHuaWuLiaoItem, baoJiaParent);
-					gameObject5.GetComponent<OneUpWenDangItem>().url = oneSyncFileData4.url;
-					gameObject5.GetComponentInChildren<Text>().text = oneSyncFileData4.name;
+					GameObject wuLiaoRow = UnityEngine.Object.Instantiate(prefabCeHuaWuLiaoItem, baoJiaParent);
+					wuLiaoRow.GetComponent<OneUpWenDangItem>().url = oneSyncFileData.url;
+					wuLiaoRow.GetComponentInChildren<Text>().text = oneSyncFileData.name;
 				}
 			}
 			RefreshTheInterface();
@@ -1088,24 +1088,24 @@ public class PanelLocalChanPin : APanelUniversal
 		{
 			for (int q = 0; q < pppo.shipin.Count; q++)
 			{
-				OneSyncFileData oneSyncFileData7 = pppo.shipin[q];
-				if (!string.IsNullOrEmpty(oneSyncFileData7.url))
+				OneSyncFileData oneSyncFileData = pppo.shipin[q];
+				if (!string.IsNullOrEmpty(oneSyncFileData.url))
 				{
 					shiPinParent.gameObject.SetActive(value: true);
 					shiPinParentYiQiKaiGuan.gameObject.SetActive(value: true);
-					GameObject gameObject6 = UnityEngine.Object.Instantiate(prefabYulantu, shiPinParent.GetComponentInChildren<HorizontalLayoutGroup>().transform);
-					AddVideoShowImage(gameObject6, oneSyncFileData7.url);
-					gameObject6.GetComponent<OneLocalImageOrVideoItem>().oneImageOrVideoUrl.fileUrl = oneSyncFileData7.url;
+					GameObject shiPinRow = UnityEngine.Object.Instantiate(prefabYulantu, shiPinParent.GetComponentInChildren<HorizontalLayoutGroup>().transform);
+					AddVideoShowImage(shiPinRow, oneSyncFileData.url);
+					shiPinRow.GetComponent<OneLocalImageOrVideoItem>().oneImageOrVideoUrl.fileUrl = oneSyncFileData.url;
 				}
 			}
 		}
 		// Only the first video is shown, which matches OnOkPay keeping one.
 		if (pppo.video != null && pppo.video.Count != 0)
 		{
-			GameObject gameObject7 = UnityEngine.Object.Instantiate(prefabYulantu, shiPinParent.GetComponentInChildren<HorizontalLayoutGroup>(true).transform);
+			GameObject videoRow = UnityEngine.Object.Instantiate(prefabYulantu, shiPinParent.GetComponentInChildren<HorizontalLayoutGroup>(true).transform);
 			SetShiPinParentAndShiPinParentYiQiKaiGuanActive();
-			gameObject7.GetComponent<OneLocalImageOrVideoItem>().oneImageOrVideoUrl.fileUrl = pppo.video[0];
-			AddVideoShowImage(gameObject7, pppo.video[0]);
+			videoRow.GetComponent<OneLocalImageOrVideoItem>().oneImageOrVideoUrl.fileUrl = pppo.video[0];
+			AddVideoShowImage(videoRow, pppo.video[0]);
 		}
 	}
 
@@ -1172,10 +1172,10 @@ public class PanelLocalChanPin : APanelUniversal
 		{
 			for (int j = 0; j < nowDescriptionOfAProduct.wu_liao.Count; j++)
 			{
-				OneSyncFileData oneSyncFileData3 = nowDescriptionOfAProduct.wu_liao[j];
-				if (oneSyncFileData3.url == de.url)
+				OneSyncFileData oneSyncFileData = nowDescriptionOfAProduct.wu_liao[j];
+				if (oneSyncFileData.url == de.url)
 				{
-					vids.Add(oneSyncFileData3.id);
+					vids.Add(oneSyncFileData.id);
 					nowDescriptionOfAProduct.wu_liao.Remove(nowDescriptionOfAProduct.wu_liao[j]);
 					return;
 				}
@@ -1195,9 +1195,9 @@ public class PanelLocalChanPin : APanelUniversal
 
 	public void SetShiPinParentAndShiPinParentYiQiKaiGuanActive()
 	{
-		bool flag = shiPinParent.GetComponentInChildren<HorizontalLayoutGroup>(true).transform.childCount != 0;
-		shiPinParent.gameObject.SetActive(flag);
-		shiPinParentYiQiKaiGuan.gameObject.SetActive(flag);
+		bool hasVideo = shiPinParent.GetComponentInChildren<HorizontalLayoutGroup>(true).transform.childCount != 0;
+		shiPinParent.gameObject.SetActive(hasVideo);
+		shiPinParentYiQiKaiGuan.gameObject.SetActive(hasVideo);
 	}
 
 	public void AddVideoShowImage(GameObject obj, string url)
