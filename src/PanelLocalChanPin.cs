@@ -261,8 +261,8 @@ public class PanelLocalChanPin : APanelUniversal
 
 	public void OnClickBtnOk()
 	{
-		string text = inputName.text.Trim();
-		if (string.IsNullOrEmpty(text))
+		string title = inputName.text.Trim();
+		if (string.IsNullOrEmpty(title))
 		{
 			ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("请填写作品名称");
 			return;
@@ -303,10 +303,10 @@ public class PanelLocalChanPin : APanelUniversal
 		switch (ASingletonObject<UserInfo>.Instance.softwareVersion)
 		{
 		case ThisSoftwareVersion.Free:
-			OnOkFree(text);
+			OnOkFree(title);
 			break;
 		case ThisSoftwareVersion.Pay:
-			OnOkPay(text);
+			OnOkPay(title);
 			break;
 		// An expired paid version does nothing on Save, with no prompt.
 		case ThisSoftwareVersion.PayExpired:
@@ -695,14 +695,14 @@ public class PanelLocalChanPin : APanelUniversal
 		{
 			new ExtensionFilter("图片文件", "png", "jpg")
 		};
-		string text = Tools.SelectOneFile("选择封面图片", extensions);
-		if (!string.IsNullOrEmpty(text))
+		string file = Tools.SelectOneFile("选择封面图片", extensions);
+		if (!string.IsNullOrEmpty(file))
 		{
-			Debug.Log(text);
-			fengMianUrl = text;
+			Debug.Log(file);
+			fengMianUrl = file;
 			// The cover is only previewed here. It is copied or uploaded on Save, from
 			// fengMianUrl.
-			StartCoroutine(ASingletonObject<DownFileManager>.Instance.DownloadImage(imgFengMian, "file://" + text));
+			StartCoroutine(ASingletonObject<DownFileManager>.Instance.DownloadImage(imgFengMian, "file://" + file));
 		}
 	}
 
@@ -1209,14 +1209,14 @@ public class PanelLocalChanPin : APanelUniversal
 			mediaPlayer.OpenVideoFromFile(MediaPlayer.FileLocation.RelativeToStreamingAssetsFolder, url, false);
 			return;
 		}
-		string text = ASingletonObject<DownFileManager>.Instance.savePath + '/' + Path.GetFileName(url);
-		if (File.Exists(text))
+		string savedPath = ASingletonObject<DownFileManager>.Instance.savePath + '/' + Path.GetFileName(url);
+		if (File.Exists(savedPath))
 		{
-			mediaPlayer.OpenVideoFromFile(MediaPlayer.FileLocation.RelativeToStreamingAssetsFolder, text, false);
+			mediaPlayer.OpenVideoFromFile(MediaPlayer.FileLocation.RelativeToStreamingAssetsFolder, savedPath, false);
 			return;
 		}
 		mediaPlayer.OpenVideoFromFile(MediaPlayer.FileLocation.AbsolutePathOrURL, url, false);
-		StartCoroutine(ASingletonObject<DownFileManager>.Instance.DownAFile(url, text));
+		StartCoroutine(ASingletonObject<DownFileManager>.Instance.DownAFile(url, savedPath));
 	}
 
 	public void OnDisable()
