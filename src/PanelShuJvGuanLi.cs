@@ -33,18 +33,18 @@ public class PanelShuJvGuanLi : APanelUniversal
                 "dat"
             })
         };
-        string text = Tools.SelectOneFile("选择汇美数据文件", extensions, 0f);
-        if (!string.IsNullOrEmpty(text))
+        string file = Tools.SelectOneFile("选择汇美数据文件", extensions, 0f);
+        if (!string.IsNullOrEmpty(file))
         {
-            Debug.Log(text);
+            Debug.Log(file);
             // Only files whose name starts with the same prefix that the backup save dialog
             // proposes are accepted.
-            if (!Path.GetFileName(text).StartsWith("汇美软件的数据备份"))
+            if (!Path.GetFileName(file).StartsWith("汇美软件的数据备份"))
             {
                 ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("您选择的不是汇美数据备份", null, null, null, true);
                 return;
             }
-            base.StartCoroutine(this.OnHuiFuData(text));
+            base.StartCoroutine(this.OnHuiFuData(file));
         }
     }
 
@@ -66,51 +66,49 @@ public class PanelShuJvGuanLi : APanelUniversal
         };
         DateTime now = DateTime.Now;
         // The proposed name uses unpadded numbers, so month 3 appears as "3月", not "03月".
-        string text = StandaloneFileBrowser.SaveFilePanel("选择备份数据的保存位置", string.Empty, string.Format("汇美软件的数据备份_{0}年{1}月{2}日", now.Year, now.Month, now.Day), extensions);
-        if (!string.IsNullOrEmpty(text))
+        string file = StandaloneFileBrowser.SaveFilePanel("选择备份数据的保存位置", string.Empty, string.Format("汇美软件的数据备份_{0}年{1}月{2}日", now.Year, now.Month, now.Day), extensions);
+        if (!string.IsNullOrEmpty(file))
         {
-            base.StartCoroutine(this.OnBackData(text));
+            base.StartCoroutine(this.OnBackData(file));
         }
     }
 
     public IEnumerator OnHuiFuData(string s)
     {
-        string text = s.Replace('\\', '/');
-        Debug.Log(string.Format("恢复备份：{0}", text));
+        string path = s.Replace('\\', '/');
+        Debug.Log(string.Format("恢复备份：{0}", path));
         ASingletonObject<CanvasShow>.Instance.panelWait.Show();
         ASingletonObject<CanvasShow>.Instance.panelWait.text.text = "正在恢复数据中...";
         // This sets a process-wide default, so entry names with Chinese characters are encoded as
         // GB2312 in every later zip operation, not just this one.
         ZipConstants.DefaultCodePage = Encoding.GetEncoding("gb2312").CodePage;
         string msg = string.Empty;
-        UnZipFile(text, this.backPath, ref msg);
+        UnZipFile(path, this.backPath, ref msg);
         Debug.Log(msg);
         yield return new WaitForSeconds(1f);
         yield return new WaitForSeconds(1f);
         ASingletonObject<CanvasShow>.Instance.panelWait.text.text = string.Empty;
         ASingletonObject<CanvasShow>.Instance.panelWait.Hide();
         ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("恢复已完成！", null, null, null, true);
-        yield break;
     }
 
     public IEnumerator OnBackData(string s)
     {
-        string text = s.Replace('\\', '/');
-        Debug.Log(string.Format("备份保存位置：{0}", text));
+        string path = s.Replace('\\', '/');
+        Debug.Log(string.Format("备份保存位置：{0}", path));
         ASingletonObject<CanvasShow>.Instance.panelWait.Show();
         ASingletonObject<CanvasShow>.Instance.panelWait.text.text = "正在备份数据中...";
         ZipConstants.DefaultCodePage = Encoding.GetEncoding("gb2312").CodePage;
         // CreateZip runs synchronously before the first yield, so the wait text is only drawn
         // after the whole archive has been written.
-        PanelShuJvGuanLi.CreateZip(this.backPath, text);
+        PanelShuJvGuanLi.CreateZip(this.backPath, path);
         yield return new WaitForSeconds(1f);
         yield return new WaitForSeconds(1f);
         ASingletonObject<CanvasShow>.Instance.panelWait.text.text = string.Empty;
         ASingletonObject<CanvasShow>.Instance.panelWait.Hide();
         // Opens the folder containing the new archive in the system shell.
-        System.Diagnostics.Process.Start(Path.GetDirectoryName(text));
+        System.Diagnostics.Process.Start(Path.GetDirectoryName(path));
         ASingletonObject<CanvasShow>.Instance.panelTiShi.TiShi("备份已完成！", null, null, null, true);
-        yield break;
     }
 
     public static void CreateZip(string sourceFilePath, string destinationZipFilePath)
@@ -143,30 +141,30 @@ public class PanelShuJvGuanLi : APanelUniversal
     {
         ICSharpCode.SharpZipLib.Checksum.Crc32 crc = new ICSharpCode.SharpZipLib.Checksum.Crc32();
         string[] fileSystemEntries = Directory.GetFileSystemEntries(sourceFilePath);
-        foreach (string text in fileSystemEntries)
+        foreach (string entryPath in fileSystemEntries)
         {
-            if (Directory.Exists(text))
+            if (Directory.Exists(entryPath))
             {
-                PanelShuJvGuanLi.CreateZipFiles(text, zipStream, subIndex);
+                PanelShuJvGuanLi.CreateZipFiles(entryPath, zipStream, subIndex);
             }
             else
             {
-                FileStream fileStream = File.OpenRead(text);
-                byte[] array = new byte[fileStream.Length];
-                fileStream.Read(array, 0, array.Length);
-                ZipEntry zipEntry = new ZipEntry(text.Substring(subIndex))
+                FileStream fileStream = File.OpenRead(entryPath);
+                byte[] bytes = new byte[fileStream.Length];
+                fileStream.Read(bytes, 0, bytes.Length);
+                ZipEntry zipEntry = new ZipEntry(entryPath.Substring(subIndex))
                 {
                     DateTime = DateTime.Now,
                     Size = fileStream.Length
                 };
                 fileStream.Close();
                 crc.Reset();
-                crc.Update(array);
+                crc.Update(bytes);
                 zipEntry.Crc = crc.Value;
                 // The size and CRC are set before PutNextEntry so the header already holds final
                 // values.
                 zipStream.PutNextEntry(zipEntry);
-                zipStream.Write(array, 0, array.Length);
+                zipStream.Write(bytes, 0, bytes.Length);
             }
         }
     }

@@ -42,7 +42,6 @@ public class PanelTiShiChangAnShouCang : APanelUniversal
         yield return new WaitForEndOfFrame();
         base.Show();
         base.transform.GetChild(0).position = ASingletonObject<CanvasSpaceOverlay>.Instance.panelKanTu2.AScrollToInsPrefabItem.GetChild(1).position;
-        yield break;
     }
 
     public void OnDisable()
