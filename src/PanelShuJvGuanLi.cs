@@ -5,7 +5,6 @@ using System.Text;
 using ICSharpCode.SharpZipLib.Zip;
 using SFB;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 /// <summary>
