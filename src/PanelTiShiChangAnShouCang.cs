@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 public class PanelTiShiChangAnShouCang : APanelUniversal
@@ -15,7 +14,7 @@ public class PanelTiShiChangAnShouCang : APanelUniversal
     public override void Start()
     {
         base.Start();
-        this.btnClose.onClick.AddListener(new UnityAction(this.OnClickBtnClose));
+        this.btnClose.onClick.AddListener(this.OnClickBtnClose);
     }
 
     public override void Show()
@@ -42,7 +41,6 @@ public class PanelTiShiChangAnShouCang : APanelUniversal
         yield return new WaitForEndOfFrame();
         base.Show();
         base.transform.GetChild(0).position = ASingletonObject<CanvasSpaceOverlay>.Instance.panelKanTu2.AScrollToInsPrefabItem.GetChild(1).position;
-        yield break;
     }
 
     public void OnDisable()
