@@ -113,10 +113,6 @@ public class OneSceneDesignData
 [Serializable]
 public class ItemAttributesOpenXml
 {
-    public ItemAttributesOpenXml()
-    {
-    }
-
     public string text;
     public Vector2 ShuXiangText;
     public float FaceDilate;
@@ -127,10 +123,6 @@ public class ItemAttributesOpenXml
 
 public class Reset2DText
 {
-    public Reset2DText()
-    {
-    }
-
     public string inputValue;
     public float aValue;
     public Color col;
@@ -157,27 +149,16 @@ public struct MyTransform
 
 public class ParticleRecord : ShowHideObject
 {
-    public ParticleRecord()
-    {
-    }
-
     public GameObject[] particleObj;
 }
 
 public class PositionGameObject : ShowHideObject
 {
-    public PositionGameObject()
-    {
-    }
-
     public TextMesh text;
 }
 
 public class SceneColorRecord : ShowHideObject
 {
-    public SceneColorRecord()
-    {
-    }
 }
 
 public class SceneEmissionRecord : ShowHideObject
@@ -430,10 +411,6 @@ public class SceneMatRecord : ShowHideObject
 
 public class TableFlowerRecord : ShowHideObject
 {
-    public TableFlowerRecord()
-    {
-    }
-
     public GameObject flower;
     public GameObject[] chairFlower;
 }
