@@ -157,10 +157,10 @@ public class OpenScene : ShowHideObject
     /// </summary>
     public IEnumerator DownXml(string save, string path)
     {
-        WWW upp = new WWW(path);
-        yield return upp;
+        WWW www = new WWW(path);
+        yield return www;
         FileStream fs = new FileStream(save, FileMode.Create);
-        byte[] bytes = upp.bytes;
+        byte[] bytes = www.bytes;
         int length = bytes.GetLength(0);
         fs.Write(bytes, 0, length);
         fs.Close();
@@ -1152,13 +1152,13 @@ public class OpenScene : ShowHideObject
     /// <param name="lightGo"></param>
     public void IsIfA(Animator am, LightControl lightGo)
     {
-        GameObject gogo = null;
-        // The last active shape wins. When none is active, gogo stays null and the non-yaotou
+        GameObject activeShape = null;
+        // The last active shape wins. When none is active, activeShape stays null and the non-yaotou
         // branch throws on SetActive.
         for (int i = 0; i < lightGo.lightShape.Length; i++)
         {
             if (lightGo.lightShape[i].activeSelf)
-                gogo = lightGo.lightShape[i];
+                activeShape = lightGo.lightShape[i];
         }
         am.enabled = true;
         if (lightGo.lightShape.Length > 0)
@@ -1170,7 +1170,7 @@ public class OpenScene : ShowHideObject
             else
             {
                 am.Play("_stop");
-                gogo.SetActive(true);
+                activeShape.SetActive(true);
                 
             }
         }
@@ -2399,23 +2399,23 @@ public class OpenScene : ShowHideObject
                 // component here, which added records so that it is not added twice.
                 if(sceneDesignData.list_OD[index].name.Contains("xiaokuai_a_rug_medallion_pattern_1270x1270"))
                 {
-                    Color rggb = tagret.GetComponent<MeshRenderer>().materials[0].color;
-                    tagret.GetComponent<MeshRenderer>().materials[0].color = new Color(1, rggb.g * 0.7f, rggb.b * 0.7f);
+                    Color oldColor = tagret.GetComponent<MeshRenderer>().materials[0].color;
+                    tagret.GetComponent<MeshRenderer>().materials[0].color = new Color(1, oldColor.g * 0.7f, oldColor.b * 0.7f);
                     tagret.AddComponent<Move>();
                     added = true;
                 }
 
                 if(sceneDesignData.list_OD[index].name.Contains("xiaokuai_w_sield_wall_hanging__decorative_metal_pattern_100x130cm") || sceneDesignData.list_OD[index].name.Contains("xiaokuai_w_sield_wall_hanging_decorative_metal_pattern_100x130cm"))
                 {
-                    Color rggb = tagret.GetComponent<MeshRenderer>().materials[0].color;
-                    tagret.GetComponent<MeshRenderer>().materials[0].color = new Color(rggb.r * 0.5f, rggb.g * 0.5f, rggb.b * 0.5f);
+                    Color oldColor = tagret.GetComponent<MeshRenderer>().materials[0].color;
+                    tagret.GetComponent<MeshRenderer>().materials[0].color = new Color(oldColor.r * 0.5f, oldColor.g * 0.5f, oldColor.b * 0.5f);
 
                     // The check is on children, but the second darkening hits the same root
                     // material again, so it ends at 25% of the original.
                     if(tagret.GetComponentInChildren<MeshRenderer>())
                     {
-                        Color rggb2 = tagret.GetComponent<MeshRenderer>().materials[0].color;
-                        tagret.GetComponent<MeshRenderer>().materials[0].color = new Color(rggb2.r * 0.5f, rggb2.g * 0.5f, rggb2.b * 0.5f);
+                        Color oldColor2 = tagret.GetComponent<MeshRenderer>().materials[0].color;
+                        tagret.GetComponent<MeshRenderer>().materials[0].color = new Color(oldColor2.r * 0.5f, oldColor2.g * 0.5f, oldColor2.b * 0.5f);
                     }
                 }
 
@@ -2578,14 +2578,14 @@ public class OpenScene : ShowHideObject
                     {
                         Debug.Log(sceneDesignData.list_OD[index].picType);
 
-                        Transform ttt = tagret.transform;
+                        Transform picTransform = tagret.transform;
                         // Needs the object to have a parent at this point. Otherwise
                         // transform.parent is null and this throws.
                         tagret.transform.parent.gameObject.AddComponent<WallObj>();
-                        for (int i = 0; i < ttt.childCount; i++)
+                        for (int i = 0; i < picTransform.childCount; i++)
                         {
-                            ttt.GetChild(i).GetComponent<MeshRenderer>().enabled = false;
-                            ttt.GetChild(i).GetComponent<MeshCollider>().enabled = false;
+                            picTransform.GetChild(i).GetComponent<MeshRenderer>().enabled = false;
+                            picTransform.GetChild(i).GetComponent<MeshCollider>().enabled = false;
                         }
                     }
                     else
@@ -3041,8 +3041,8 @@ public class OpenScene : ShowHideObject
                 {
                     for (int j = 0; j < lc[i].light1.Length; j++)
                     {
-                        Color yy = lc[i].light1[j].color;
-                        lc[i].light1[j].color = new Color(col.r, col.g, col.b, yy.a);
+                        Color oldColor = lc[i].light1[j].color;
+                        lc[i].light1[j].color = new Color(col.r, col.g, col.b, oldColor.a);
                     }
                 }
             }
