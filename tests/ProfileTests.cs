@@ -137,11 +137,12 @@ public class ProfileTests
 			Player.Click("CanvasSpaceOverlay/panelWelcome/btnClose");
 			Assert.True(PlayerPrefs.HasKey(PanelWelcome.PlayerPrefsKey));
 			PanelLianXiKeFu keFu = CanvasShow.Instance.panelLianXiKeFu;
-			// Logging in shows it when the channel answers before the main scene loads.
-			if (keFu.gameObject.activeSelf)
+			// Logging in shows it only when the channel answers before the main scene loads; its title is given when it closes.
+			if (!keFu.gameObject.activeSelf)
 			{
-				Player.Click("DontDestroyOnLoadObject/CanvasShow/panelLianXiKeFu/btnClose");
+				Player.Click(Menu + "btnLianXiKeFu");
 			}
+			Player.Click("DontDestroyOnLoadObject/CanvasShow/panelLianXiKeFu/btnClose");
 			Player.Click(Menu + "btnLianXiKeFu");
 			Assert.True(Player.Until(() => keFu.gameObject.activeSelf && Shown(keFu.img) == 7));
 			Assert.Equal(("13000000000", "您的专属客服："), (keFu.textPhone.text, keFu.textTitle.text));
